@@ -1,0 +1,12 @@
+using UnityEngine;
+#if UNITY_IOS
+#endif
+
+public class PushNotificationsManager : MonoBehaviour {
+
+    public PushNotificationsManager()
+    {
+
+    }
+	
+}

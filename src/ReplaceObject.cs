@@ -1,0 +1,12 @@
+using System;using System.Collections.Generic;
+using UnityEngine;
+
+public class ReplaceObject : MonoBehaviour
+{
+    public ReplaceObject()
+    {
+    }
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ShipAnimation : MonoBehaviour
+{
+    // Use this for initialization
+    private void Start()
+    {
+    }
+
+    // Update is called once per frame
+    private void Update()
+    {
+    }
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class SmoothFollow2D : MonoBehaviour
+{
+	public Transform m_Target;
+
+	public float m_DeltaDistanceX;
+	public float m_DeltaDistanceY;
+
+	private Vector3 m_StartPosition = new Vector3( 0.0f, 0.0f );
+
+	public float m_MoveSpeed = 10.0f;
+
+	void Start()
+	{
+		m_StartPosition = transform.position;
+	}
+
+	public void LerpDeltaDistanceX( float targetDeltaDistance, float time )
+	{
+		iTween.Stop( gameObject );
+
+		iTween.ValueTo( gameObject, iTween.Hash( "from", m_DeltaDistanceX, "to", targetDeltaDistance, "time", time, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "DeltaDistanceUpdateX", "name", "DeltaXChange" ) );
+	}
+
+	void DeltaDistanceUpdateX( float val )
+	{
+		m_DeltaDistanceX = val;
+	}
+
+	public void LerpDeltaDistanceY( float targetDeltaDistance, float time )
+	{
+		iTween.ValueTo( gameObject, iTween.Hash( "from", m_DeltaDistanceY, "to", targetDeltaDistance, "time", time, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "DeltaDistanceUpdateY", "name", "DeltaYChange" ) );
+	}
+
+	public void SlowStart( float targetSpeed, float time )
+	{
+		iTween.ValueTo( gameObject, iTween.Hash( "from", m_MoveSpeed, "to", targetSpeed, "time", time, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "MoveSpeedUpdate", "name", "MoveSpeedUpdate") );
+	}
+
+	public void SlowStop( float time )
+	{
+		iTween.ValueTo( gameObject, iTween.Hash( "from", m_MoveSpeed, "to", 0.0f, "time", time, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "MoveSpeedUpdate", "name", "MoveSpeedUpdate" ) );
+	}
+
+	void MoveSpeedUpdate( float val )
+	{
+		m_MoveSpeed = val;
+	}
+
+	void DeltaDistanceUpdateY( float val )
+	{
+		m_DeltaDistanceY = val;
+	}
+
+	void Update()
+	{
+		m_StartPosition.x = m_DeltaDistanceX + m_Target.position.x;
+		m_StartPosition.y = m_DeltaDistanceY + m_Target.position.y;
+
+		transform.position = Vector3.Lerp( transform.position, m_StartPosition, m_MoveSpeed * Time.deltaTime );
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SocialNetworkingAnalytics : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SpwanTrigger : MonoBehaviour
+{
+	public GameObject m_Prefab;
+
+	private void OnEnable()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TownWoodBar : LockReleaseObject
+{
+	public HingeJoint2D m_HingeJoint;
+
+	public override void Release()
+	{
+		m_HingeJoint.enabled = false;
+	}
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class TriggerLoader : MonoBehaviour
+{
+	public bool m_Activated;
+
+	public string m_ResourceName = string.Empty;
+
+	public Vector3 m_Position = Vector3.zero;
+
+	public Vector3 m_EulerAngles = Vector3.zero;
+
+	private void Start()
+	{
+	}
+
+	private void OnTriggerEnter2D(Collider2D collider)
+	{
+		if (collider.gameObject.CompareTag("Auto") && !m_Activated)
+		{
+			m_Activated = true;
+			GameObject val = Resources.Load(m_ResourceName) as GameObject;
+			if (val != null)
+			{
+				GameObject obj = Object.Instantiate<GameObject>(val);
+				obj.transform.parent = base.transform.parent.parent;
+				obj.transform.localPosition = m_Position;
+				obj.transform.localRotation = Quaternion.Euler(m_EulerAngles);
+			}
+			val = null;
+			Resources.UnloadUnusedAssets();
+		}
+	}
+
+	private void Update()
+	{
+	}
+}
