@@ -12,7 +12,7 @@ public class ColorBlender : MonoBehaviour {
         m_ImageRenderer = GetComponent<UnityEngine.UI.Image>();
     }
 
-    public void ColorBlend(float alpha, float time, bool immediate, float delay = 0, LoopType looptype = LoopType.Yoyo, bool ignoreTimeScale = false) {
+    public void ColorBlend(float alpha, float time, bool immediate = false, float delay = 0, LoopType looptype = LoopType.Yoyo, bool ignoreTimeScale = false) {
         Color to = Color.white;
         if (m_Image != null) {
             to              = m_Image.color;
@@ -28,7 +28,7 @@ public class ColorBlender : MonoBehaviour {
         ColorBlend(to, time, immediate, delay, looptype,ignoreTimeScale);
     }
 
-    public void ColorBlend(Color to, float time, bool immediate, float delay = 0, LoopType looptype = LoopType.Yoyo, bool ignoreTimeScale = false) {
+    public void ColorBlend(Color to, float time, bool immediate = false, float delay = 0, LoopType looptype = LoopType.Yoyo, bool ignoreTimeScale = false) {
         DOTween.Kill(this.gameObject);
         if (immediate == true) {
             if (m_Image != null) {

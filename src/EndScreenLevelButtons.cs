@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class EndScreenLevelButtons : MonoBehaviour
 {
-	public Button[] m_Buttons;
+	public UnityEngine.UI.Button[] m_Buttons;
 	public Image[] m_Locks;
 	public ColorBlender[] m_Glows;
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using DG.Tweening;
 using UnityEngine.Purchasing;
-using Stores;
 using UnityEngine.UI;
 using DG.Tweening.Core;
 using UnityEngine.Advertisements;

@@ -8,7 +8,7 @@ public class InventorySpellButton : MonoBehaviour {
     public Image m_Icon;
     public Text m_UseCountText;
 
-    private Button m_Button;
+    private UnityEngine.UI.Button m_Button;
 
     public int m_UnlockLevel;
 
@@ -20,7 +20,7 @@ public class InventorySpellButton : MonoBehaviour {
 
     public void Init()
     {
-        m_Button = GetComponent<Button>();
+        m_Button = GetComponent<UnityEngine.UI.Button>();
 
         PlayerPrefs.SetInt("MaxLevelUnlocked", 4);
         PlayerPrefs.Save();

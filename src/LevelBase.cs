@@ -22,7 +22,7 @@ public class LevelBase : MonoBehaviour {
 	[System.Serializable]
 	public class ConnectionDefine
 	{
-		public Button m_LevelButton;
+		public UnityEngine.UI.Button m_LevelButton;
 		public float m_LevelButtonViewPosition;
 		public Transform[] m_Intermediates;
 		public GameObject m_DotsParent;

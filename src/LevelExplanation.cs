@@ -9,7 +9,7 @@ public class LevelExplanation : MonoBehaviour
 {
 
 
-	public Button m_NextButton;
+	public UnityEngine.UI.Button m_NextButton;
 	public Image m_LoadingSprite;
 
 	AsyncOperation m_AsyncSceneLoader = null; 

@@ -17,7 +17,7 @@ public class StoreItem : MonoBehaviour
 	public StoreItem m_PrevItem = null;
 	public StoreItem m_NextItem = null;
 	public SpellManager.eSpells m_SpellType = SpellManager.eSpells.SPELL_CHAKRA;
-	public Button m_Button = null;
+	public UnityEngine.UI.Button m_Button = null;
 	public Transform m_SpellIcon = null;
 	public Image m_LockIcon = null;
 	public Image m_SpellIconImage = null;

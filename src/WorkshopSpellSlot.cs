@@ -13,7 +13,7 @@ public class WorkshopSpellSlot : MonoBehaviour
 {
     public int m_Slot;
     public Transform m_SpellIconParent;
-    public Button m_CloseButton;
+    public UnityEngine.UI.Button m_CloseButton;
     public Image m_RedBlink;
     public bool m_Picked = false;
 

@@ -1,0 +1,9 @@
+// How each scene that the code loads by name is put together: the part of the Unity scene files that the host plays.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	public static void RegisterAll()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Curves : MonoBehaviour
+{
+	public enum eCurves
+	{
+	}
+}

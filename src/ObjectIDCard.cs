@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ObjectIDCard : MonoBehaviour
+{
+	public DynamicLoader.eObjectName m_ObjectID;
+}

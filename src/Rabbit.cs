@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Rabbit : MonoBehaviour
+{
+	public void ChargingMachineDestroyed()
+	{
+	}
+}
