@@ -22,6 +22,7 @@ public class Host
 	public void Start(string scene)
 	{
 		Engine.ResetAll();
+		Input.Reset();
 		Scenes.RegisterAll();
 		Application.quitRequested = false;
 		Application.LoadLevel(scene);
