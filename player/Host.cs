@@ -54,10 +54,18 @@ public class Host
 				Frames((int)Math.Round(float.Parse(rest, CultureInfo.InvariantCulture) / FrameTime));
 				break;
 			case "click":
-				GameObject target = FindActive(rest);
-				if (target == null) m_Out.WriteLine("No active object named " + rest);
-				else if (!PointerInput.Click(target) && !MouseInput.Click(target)) m_Out.WriteLine(rest + " does not take clicks");
+				// Inside the next frame, as the event system handles clicks in Unity: a scene load it asks for waits for the frame's end.
+				Action click = null;
+				click = () =>
+				{
+					Engine.EarlyUpdate -= click;
+					GameObject target = FindActive(rest);
+					if (target == null) m_Out.WriteLine("No active object named " + rest);
+					else if (!PointerInput.Click(target) && !MouseInput.Click(target)) m_Out.WriteLine(rest + " does not take clicks");
+				};
+				Engine.EarlyUpdate += click;
 				Frames(1);
+				Engine.EarlyUpdate -= click;
 				break;
 			case "touch":
 			case "drag":

@@ -5,5 +5,8 @@ public static partial class Scenes
 {
 	public static void RegisterAll()
 	{
+		Engine.RegisterScene("Main Menu", BuildMainMenu);
+		Engine.RegisterScene("Loading", BuildLoading);
+		Engine.RegisterScene("Inbetweens", BuildInbetweens);
 	}
 }

@@ -63,7 +63,7 @@ public class Settings : Screens
 
     private void LoadValues()
     {
-        int sound = PlayerPrefs.GetInt("SOUND", 0);
+        int sound = PlayerPrefs.GetInt("SOUND", m_SoundOn ? 1 : 0);
         m_SoundOn = (sound == 1) ? true : false;
 
         LocalisationManager.Instance.RefreshCurrentLanguage();

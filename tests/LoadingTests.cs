@@ -1,0 +1,43 @@
+using UnityEngine;
+using Xunit;
+
+public class LoadingTests
+{
+	[Fact]
+	public void LoadingShowsNextAfterTheLoadAndFiveSecondsAndNextLetsTheWorldIn()
+	{
+		Fresh.DataFolder();
+		PlayerPrefs.SetInt("LevelLoad", (int)LevelSelect.eLevels.LEVEL_OCEAN);
+		Host host = Fresh.Play("Loading", true);
+		if (!Engine.HasScene("Ocean")) Engine.RegisterScene("Ocean", () => new GameObject("Ocean shell"));
+		host.Run("wait 4.9");
+		Assert.Null(Host.FindActive("Next"));
+		host.Run("wait 0.2");
+		Assert.NotNull(Host.FindActive("Next"));
+		host.Run("wait 3");
+		Assert.Equal("Loading", Application.loadedLevelName);
+		host.Run("click Next");
+		Assert.DoesNotContain("Exception", Fresh.Log);
+		host.Run("wait 2.1");
+		Assert.Equal("Ocean", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void StoryPastItsLastSlideOpensTheMainMenuOnLevelSelect()
+	{
+		Host host = Fresh.Play("Inbetweens");
+		host.Run("wait 0.5");
+		int showLevelSelect = -1;
+		Engine.RegisterScene("Main Menu", () => showLevelSelect = PlayerPrefs.GetInt("ShowLevelSelect"));
+		for (int slide = 1; slide < 5; slide++)
+		{
+			host.Run("click Next");
+			host.Run("wait 1.1");
+			Assert.NotNull(Host.FindActive("Previous"));
+		}
+		Assert.Equal("Inbetweens", Application.loadedLevelName);
+		host.Run("click Next");
+		Assert.Equal("Main Menu", Application.loadedLevelName);
+		Assert.Equal(1, showLevelSelect);
+	}
+}
