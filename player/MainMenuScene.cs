@@ -26,7 +26,9 @@ public static partial class Scenes
 		Build.Add<IAPManager>("IAPManager");
 		Build.Add<AdManager>("AdManager");
 		ZXMLParser parser = Build.Add<ZXMLParser>("Config");
-		parser.gameObject.AddComponent<Config>().m_XMLParser = parser;
+		Config config = parser.gameObject.AddComponent<Config>();
+		config.m_XMLParser = parser;
+		config.m_Url = Environment.GetEnvironmentVariable("GAME_CONFIG_URL") ?? string.Empty;
 
 		InitialLanguagePick pick = Build.Add<InitialLanguagePick>("Language Pick");
 		Transform t = pick.transform;

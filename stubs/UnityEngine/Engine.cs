@@ -262,7 +262,7 @@ namespace UnityEngine
 				IEnumerator top = co.m_Stack.Peek();
 				bool more;
 				try { more = top.MoveNext(); }
-				catch (Exception e) { Debug.LogException(e); more = false; co.m_Stack.Clear(); }
+				catch (Exception e) { Debug.LogException(e); co.m_Done = true; s_Coroutines.Remove(co); return; }
 				if (co.m_Done) return;
 				if (!more)
 				{

@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+public class ServicesTests
+{
+	// A server on 127.0.0.1 that answers one request with the body and then closes; it waits 10 s at most.
+	static string Serve(string body)
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+		probe.Stop();
+		HttpListener listener = new HttpListener();
+		listener.Prefixes.Add(url);
+		listener.Start();
+		Task.Run(async () =>
+		{
+			try
+			{
+				Task<HttpListenerContext> next = listener.GetContextAsync();
+				if (await Task.WhenAny(next, Task.Delay(10000)) != next) return;
+				byte[] bytes = Encoding.UTF8.GetBytes(body);
+				next.Result.Response.OutputStream.Write(bytes, 0, bytes.Length);
+				next.Result.Response.Close();
+			}
+			finally { listener.Close(); }
+		});
+		return url + "Config.xml";
+	}
+
+	// The main menu with its Config pointed at the server by the run's setting; LoadFromOnline called as a caller would.
+	static string LoadFromOnline(string body, Func<bool> done)
+	{
+		Environment.SetEnvironmentVariable("GAME_CONFIG_URL", Serve(body));
+		try { Fresh.Play("Main Menu"); }
+		finally { Environment.SetEnvironmentVariable("GAME_CONFIG_URL", null); }
+		string path = Path.Combine(Application.persistentDataPath, "Config.xml");
+		string before = File.ReadAllText(path);
+		Config.Instance.LoadFromOnline();
+		for (int i = 0; i < 1000 && !done(); i++)
+		{
+			Thread.Sleep(10);
+			Engine.Step(Host.FrameTime);
+		}
+		Assert.True(done());
+		return before;
+	}
+
+	[Fact]
+	public void OnlineConfigReplacesTheLocalFile()
+	{
+		string xml = "<element_list><element name=\"start_lives\" lives=\"7\"/></element_list>";
+		bool updated = false;
+		Config.ConfigUpdated onUpdated = () => updated = true;
+		Config.OnConfigUpdated += onUpdated;
+		try { LoadFromOnline(xml, () => updated); }
+		finally { Config.OnConfigUpdated -= onUpdated; }
+		Assert.Equal(xml, File.ReadAllText(Path.Combine(Application.persistentDataPath, "Config.xml")));
+		Assert.Equal(7, Config.Instance.GetIntValue("start_lives", "lives"));
+	}
+
+	[Fact]
+	public void AnOnlineAnswerThatIsNotXmlLeavesTheOldFile()
+	{
+		string before = LoadFromOnline("Service unavailable", () => Fresh.Log.Contains("XmlException"));
+		Assert.Equal(before, File.ReadAllText(Path.Combine(Application.persistentDataPath, "Config.xml")));
+		Assert.Equal(5, Config.Instance.GetIntValue("start_lives", "lives"));
+	}
+
+	[Fact]
+	public void CalibrationKeepsItsMedianAcrossRuns()
+	{
+		string dir = Fresh.DataFolder();
+		PlayerPrefs.SetFloat("Median", 0.8f);
+		PlayerPrefs.Save();
+		Engine.ResetAll();
+		Application.persistentDataPath = dir;
+		Build.Add<CalibrationManager>("Calibration");
+		Engine.Step(Host.FrameTime);
+		PlayerPrefs.DeleteKey("Median");
+		Engine.ResetAll();
+		Application.persistentDataPath = dir;
+		Assert.Equal(0.8f, PlayerPrefs.GetFloat("Median"));
+	}
+
+	[Fact]
+	public void LeaderboardPanelShowsPositionCrownNameAndScore()
+	{
+		Fresh.DataFolder();
+		LeaderboardPanel panel = Build.Fill(Build.Add<LeaderboardPanel>("Panel"));
+		panel.m_Crowns = new[] { "Gold", "Silver", "Bronze", "Plain" }.Select(name => Resources.Load<Sprite>(name)).ToArray();
+		panel.SetPanel(1, "Sam", 900);
+		Assert.Equal(new[] { "1", "Sam", "900" }, new[] { panel.m_Position.text, panel.m_PlayerName.text, panel.m_PlayerScore.text });
+		Assert.Same(panel.m_Crowns[0], panel.m_Crown.sprite);
+		panel.SetPanel(5, "Osa", 40);
+		Assert.Equal("5", panel.m_Position.text);
+		Assert.Same(panel.m_Crowns[3], panel.m_Crown.sprite);
+	}
+}
