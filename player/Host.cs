@@ -71,6 +71,7 @@ public class Host
 			case "drag":
 				string[] xy = rest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 				m_Finger = new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+				if (words[0] == "touch") PointerInput.Down(null, m_Finger); // a press on no UI object clears the selection, as the event system does
 				Input.SetTouch(true, m_Finger);
 				Frames(1);
 				break;
@@ -116,6 +117,8 @@ public class Host
 		if (mesh != null) line += " \"" + mesh.text + "\"";
 		UnityEngine.UI.Image image = t.GetComponent<UnityEngine.UI.Image>();
 		if (image != null && image.enabled && image.sprite != null) line += " [" + image.sprite.name + "]";
+		UnityEngine.UI.Selectable control = t.GetComponent<UnityEngine.UI.Selectable>();
+		if (control != null && !control.interactable) line += " (disabled)";
 		m_Out.WriteLine(line);
 		foreach (Transform child in t)
 			if (child.gameObject.activeSelf) Print(child, depth + 1);

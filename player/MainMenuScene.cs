@@ -72,8 +72,8 @@ public static partial class Scenes
 		levelSelect.m_Path = Build.Object("Path", t);
 		levelSelect.m_LevelIndicator = Build.Add<Image>("Level Indicator", t).gameObject;
 		using (Engine.PrefabScope()) levelSelect.m_LevelRingsPrefab = Build.Add<Image>("Level Rings").gameObject;
-		levelSelect.m_LevelSelectInfos = new LevelBase[5];
-		for (int w = 0; w < 5; w++)
+		levelSelect.m_LevelSelectInfos = new LevelBase[6]; // the five worlds and the endless run: the code reads m_LevelSelectInfos[(int)eLevels - 1]
+		for (int w = 0; w < 6; w++)
 		{
 			LevelSelect.eLevels level = (LevelSelect.eLevels)(w + 1);
 			LevelBase world = levelSelect.m_LevelSelectInfos[w] = Build.Add<LevelBase>(Title(level), levelSelect.m_LevelBase.transform);
@@ -87,7 +87,7 @@ public static partial class Scenes
 			{
 				Image dots = Build.Add<Image>("Dots", world.transform);
 				world.m_ConnectionDefines[i] = new LevelBase.ConnectionDefine { m_DotsParent = dots.gameObject, m_Intermediates = new[] { dots.transform },
-					m_LevelButton = Build.Button(Title(level) + " " + i, world.transform, levelSelect, "Hit" + Title(level), i), m_LevelButtonViewPosition = -100f - (w * 8 + i) * 256f };
+					m_LevelButton = Build.Button(Title(level) + " " + i, world.transform, levelSelect, "Hit" + Title(level), i), m_LevelButtonViewPosition = -100f - (w * 8 + i) * 216f };
 			}
 			Build.Fill(world);
 		}
@@ -95,7 +95,6 @@ public static partial class Scenes
 		Build.Button("Settings", t, levelSelect, "SettingsClicked");
 		Build.Button("Workshop", t, levelSelect, "WorkshopClicked");
 		Build.Button("Story", t, levelSelect, "HitStory");
-		Build.Button("Endless", t, levelSelect, "HitEndless", 0);
 		Clickable<TotalGearsCounter>("Gears", t, "Clicked");
 		LivesWidget lives = levelSelect.m_LivesWidget = Clickable<LivesWidget>("Battery", t, "BatteryClicked");
 		lives.m_LivesHud = lives.GetComponent<Image>();

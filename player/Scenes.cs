@@ -8,5 +8,6 @@ public static partial class Scenes
 		Engine.RegisterScene("Main Menu", BuildMainMenu);
 		Engine.RegisterScene("Loading", BuildLoading);
 		Engine.RegisterScene("Inbetweens", BuildInbetweens);
+		foreach (string world in Worlds) Engine.RegisterScene(world, () => BuildWorld(world));
 	}
 }

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Analytics;
 
 public class AnalyticsManager : MonoBehaviour
 {
@@ -63,6 +65,6 @@ public class AnalyticsManager : MonoBehaviour
 
 	private void Send(string eventName, string value)
 	{
-		Debug.Log("Analytics: " + eventName + " " + value);
+		Analytics.CustomEvent(eventName, new Dictionary<string, object> { { "value", value } });
 	}
 }

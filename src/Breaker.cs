@@ -47,6 +47,11 @@ public class Breaker : MonoBehaviour
 		CollectPieces();
 		m_Broken = true;
 
+		if (KillStreak.Instance != null)
+		{
+			KillStreak.Instance.AddDeath(transform.position);
+		}
+
 		Collider2D collider = GetComponent<Collider2D>();
 		if (collider != null)
 		{

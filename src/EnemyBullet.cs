@@ -70,6 +70,10 @@ public class EnemyBullet : MonoBehaviour
 			Game.Instance.m_PlayerVehicle.TakeDamage(m_Damage, m_Owner);
 			ExplodeAndDead();
 		}
+		else if (other.CompareTag("Ground"))
+		{
+			ExplodeAndDead();
+		}
 		else if (other.CompareTag("Bounds") && other.name.Contains("Left"))
 		{
 			Destroy();

@@ -20,6 +20,8 @@ public class GUIController : MonoBehaviour
 
 	public ProgressBar m_LevelProgressBar;
 
+	public Text m_ProgressText;
+
 	private float m_Meters;
 
 	public float metersCovered
@@ -51,6 +53,7 @@ public class GUIController : MonoBehaviour
 		if (m_LevelProgressBar.gameObject.activeSelf)
 		{
 			m_LevelProgressBar.UpdateBar(game.GetLevelProgress());
+			m_ProgressText.text = (int)(Mathf.Clamp01(game.GetLevelProgress()) * 100) + "%";
 		}
 
 		if (game.m_Endless)

@@ -536,10 +536,13 @@ public class Game : MonoBehaviour
 			if( currentIndex < 8 )
 			{
 				UnlockLevel(m_Level, currentIndex);
+				SetCurrentLevelIndex(currentIndex);
 			} else {
 
 				LevelSelect.eLevels level = (LevelSelect.eLevels)( (int)m_Level + 1 );
 				UnlockLevel(level, 0);
+				SetCurrentLevelIndex(0);
+				PlayerPrefs.SetInt("LevelLoad", (int)level);
 			}
 
 			ScreenTransitionController.Instance.InScreen (ScreenTransitionController.eScreen.LEVEL_COMPLETE);

@@ -138,6 +138,11 @@ public class LevelSelect : Screens
                 lb.SetInactive();
             }
         }
+        if (m_LevelRings != null)
+        {
+            Destroy(m_LevelRings.gameObject);
+            m_LevelRings = null;
+        }
         m_LevelIndicatorMoving = true;
         FitLevelButton();
         if (Game.Instance != null)
@@ -150,11 +155,6 @@ public class LevelSelect : Screens
         {
             m_LevelIndicatorMoving = false;
             SetLevelRings();
-        }
-        if (m_LevelRings != null)
-        {
-            Destroy(m_LevelRings.gameObject);
-            m_LevelRings = null;
         }
 
         m_Path.gameObject.SetActive(true);

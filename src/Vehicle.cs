@@ -15,6 +15,10 @@ public class Vehicle : MonoBehaviour
 	public int m_Health = 100;
 	public int m_MaxHealth = 100;
 
+	public float m_Speed = 10f;
+	public float m_StartDelay = 3f;
+	public float m_BossMoveBy = 10f;
+
 	public bool m_ShieldOn;
 	public bool m_TakeDamage = true;
 
@@ -24,15 +28,37 @@ public class Vehicle : MonoBehaviour
 
 	public GameObject m_AutoTop;
 
+	private Vector3 m_AutoTopPosition;
+
+	void Awake()
+	{
+		if (m_AutoTop != null)
+		{
+			m_AutoTopPosition = m_AutoTop.transform.localPosition;
+		}
+	}
+
 	public void Respawn()
 	{
 		gameObject.SetActive(true);
 		m_TakeDamage = true;
+		m_LastDamager = DynamicLoader.eObjectName.O_TOTAL;
 		ResetHealth();
 	}
 
+	// Ready for a run: the countdown plays first, then the auto drives off on its own.
 	public void InitAuto()
 	{
+		StopMovement();
+		if (m_AutoType == AutoType.AUTO_LAND)
+		{
+			StopAnimate();
+		}
+		else
+		{
+			AnimateAutoLoop();
+		}
+		Invoke("StartAutoMovement", m_StartDelay);
 	}
 
 	public void ResetHealth()
@@ -80,12 +106,34 @@ public class Vehicle : MonoBehaviour
 
 		if (m_Health == 0)
 		{
+			StopMovement();
 			Game.Instance.Gameover(true);
 		}
 	}
 
+	// Drives from where the auto stands to the level's end, as far as Game measures the level's progress.
 	public void StartAutoMovement()
 	{
+		CancelInvoke("StartAutoMovement");
+		if (m_Tweener != null)
+		{
+			m_Tweener.Play();
+			return;
+		}
+
+		PartInfo.InfoDefine info = PartInfo.Instance.m_InfoDefines[Game.Instance.m_CurrentLevelIndex];
+		float end = info.m_EndPosition - info.m_StartPosition + 100f;
+		float distance = Mathf.Max(0f, end - transform.position.x);
+		m_Tweener = transform.DOMoveX(end, distance / m_Speed).SetEase(Ease.Linear).OnComplete(MoveComplete);
+	}
+
+	void MoveComplete()
+	{
+		m_Tweener = null;
+		if (!Game.Instance.m_BossActivated && !Game.Instance.m_GameOver)
+		{
+			Game.Instance.MoveComplete();
+		}
 	}
 
 	public void StartMovement()
@@ -99,7 +147,7 @@ public class Vehicle : MonoBehaviour
 		{
 			m_Tweener.Play();
 		}
-		else
+		else if (!IsInvoking("StartAutoMovement"))
 		{
 			StartAutoMovement();
 		}
@@ -123,23 +171,42 @@ public class Vehicle : MonoBehaviour
 		}
 	}
 
+	// The boss fight: the auto rolls a little further in and holds its ground.
 	public void BossMove()
 	{
+		StopMovement();
+		m_Tweener = transform.DOMoveX(transform.position.x + m_BossMoveBy, 2f).SetEase(Ease.OutQuad);
+		m_Tweener.OnComplete(() => m_Tweener = null);
 	}
 
+	// The boss is down: the auto rolls to the middle of the view.
 	public void VehicleMidMove()
 	{
+		StopMovement();
+		m_Tweener = transform.DOMoveX(Camera.main.transform.position.x, 2f).SetEase(Ease.InOutQuad);
+		m_Tweener.OnComplete(() => m_Tweener = null);
 	}
 
 	public void HitGasPipe()
 	{
+		if (m_AutoTop != null)
+		{
+			m_AutoTop.transform.DOKill();
+			m_AutoTop.transform.DOShakeRotation(0.5f, new Vector3(0f, 0f, 10f));
+		}
 	}
 
+	// Floats the auto's top up and down, as an auto in water or air and the preview auto do.
 	public void AnimateAutoLoop()
 	{
+		StopAnimate();
+		m_AutoTop.transform.DOLocalMoveY(m_AutoTopPosition.y + 0.2f, 0.5f).SetEase(Ease.InOutSine).SetLoops(-1, LoopType.Yoyo);
 	}
 
 	public void StopAnimate()
 	{
+		m_AutoTop.transform.DOKill();
+		m_AutoTop.transform.localPosition = m_AutoTopPosition;
+		m_AutoTop.transform.localRotation = Quaternion.identity;
 	}
 }
