@@ -127,7 +127,6 @@ public static partial class Scenes
 			streak.m_TextPrefab.gameObject.AddComponent<TextMesh>();
 			streak.m_RedStarPrefab = Build.Fill(Build.Add<KillStreakRedStar>("Red Star"));
 		}
-		Box(Build.Fill(Build.Add<BossActivator>("Boss Activator")).gameObject, 1f, 100f, true);
 
 		Game game = Build.Add<Game>("Game");
 		game.m_PlayerVehicle = vehicle;
@@ -201,6 +200,7 @@ public static partial class Scenes
 		Transform t = failed.transform;
 		Build.Button("Retry", t, failed, "RetryClicked");
 		Build.Button("Home", t, failed, "HomeClicked");
+		Build.Button("Share", t, game, "Share");
 		failed.m_PreviewImage = Build.Add<Image>("Killer", t);
 		failed.m_ProgressBar = Build.Object("Progress Bar", t);
 		failed.m_ProgressText = Label("Progress", failed.m_ProgressBar.transform);
@@ -210,6 +210,7 @@ public static partial class Scenes
 		TooHardScreen tooHard = Build.Add<TooHardScreen>("Too Hard", t);
 		Build.Button("Store", tooHard.transform, tooHard, "StoreClicked");
 		Build.Button("Cancel", tooHard.transform, tooHard, "ClickedCancel");
+		Bosses(world, failed);
 		Build.Fill(failed);
 
 		WorldMap(map);

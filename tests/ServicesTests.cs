@@ -104,4 +104,26 @@ public class ServicesTests
 		Assert.Equal("5", panel.m_Position.text);
 		Assert.Same(panel.m_Crowns[3], panel.m_Crown.sprite);
 	}
+
+	[Fact]
+	public void ShareOnTheFailedScreenWritesTheTextAndTheLevelScreenshot()
+	{
+		string dir = Fresh.DataFolder();
+		PlayerPrefs.SetInt("LevelIndex", 1);
+		PlayerPrefs.SetInt("LevelLoad", 1);
+		PlayerPrefs.SetInt("LIVES", 3);
+		Host host = Fresh.Play("Town", true);
+		host.Run("wait 1");
+		host.Run("click Close");
+		host.Run("wait 4");
+		Game.Instance.CollidedWithPlayer(1000, DynamicLoader.eObjectName.O_COCKROACH);
+		host.Run("wait 2");
+		host.Run("click Share");
+		string[] texts = Directory.GetFiles(Path.Combine(dir, "share"), "*.txt");
+		string[] pngs = Directory.GetFiles(Path.Combine(dir, "share"), "*.png");
+		Assert.Single(texts);
+		Assert.Contains("Just shot some enemies", File.ReadAllText(texts[0]));
+		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(pngs.Single()).Take(4).ToArray());
+		Assert.Contains(pngs[0], Fresh.Log);
+	}
 }
