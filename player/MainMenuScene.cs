@@ -136,6 +136,7 @@ public static partial class Scenes
 		workshop.m_ItemsStrip = Build.Object("Items", workshop.transform).AddComponent<RectTransform>();
 		Build.Button("Close", workshop.transform, workshop, "CloseClicked");
 		Build.Fill(workshop);
+		Workshop(workshop);
 		Build.Button("Back", credits.transform, transitions, "ShowPreviousScreen");
 		menu.gameObject.SetActive(false);
 	}

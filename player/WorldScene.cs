@@ -118,6 +118,7 @@ public static partial class Scenes
 			});
 		}
 		Build.Add<ParticleSystem>("Blast", Build.Add<AutoExplosionEffect>("Auto Explosion").transform);
+		Hazards(world, loader, collector, auto, gun.m_BulletPrefab, layers[0]);
 
 		KillStreak streak = Build.Add<KillStreak>("Kill Streak", cam.transform);
 		streak.m_Muththirai = Build.Fill(Build.Add<KillStreakMuththirai>("Streak Badge", streak.transform));
@@ -222,6 +223,9 @@ public static partial class Scenes
 		store.m_AdsLivesText = Label("Lives", Build.Button("Watch Video", t, store, "WatchVideoAd").transform);
 		store.m_AnyPurchase = Build.Add<Image>("Any Purchase", t);
 		Build.Button("Close", t, store, "CloseClicked");
+		BuildTutorial(world, canvas.transform);
+		BuildEndless(world, game, ground, failed);
+		WorldSpells(spells, workshop, cam, gun.m_BulletPrefab, loader);
 	}
 
 	// The level select map, as a completed level shows it: each world's eight level buttons along a path the indicator travels.
@@ -233,8 +237,8 @@ public static partial class Scenes
 		map.m_LevelIndicator = Build.Add<Image>("Level Indicator", t).gameObject;
 		map.m_MoveSpeed = 200f;
 		using (Engine.PrefabScope()) map.m_LevelRingsPrefab = Build.Add<Image>("Level Rings").gameObject;
-		map.m_LevelSelectInfos = new LevelBase[5];
-		for (int w = 0; w < 5; w++)
+		map.m_LevelSelectInfos = new LevelBase[6];
+		for (int w = 0; w < 6; w++)
 		{
 			LevelSelect.eLevels level = (LevelSelect.eLevels)(w + 1);
 			LevelBase world = map.m_LevelSelectInfos[w] = Build.Add<LevelBase>(Title(level), map.m_LevelBase.transform);

@@ -18,34 +18,19 @@ public class CraftingLab : Screens
 
 	private int m_SelectedSlot = -1;
 
-	void Awake()
-	{
-		if (Instance == null)
-		{
-			Instance = this;
-		}
-	}
-
-	public override void InitScreen()
-	{
-		if (Instance == null)
-		{
-			Instance = this;
-		}
-	}
-
-	void OnDestroy()
-	{
-		Instance = null;
-	}
-
+	// The lab is there while its screen is open: Game's focus pause and the tutorial ask for it only then.
 	void OnEnable()
 	{
+		Instance = this;
 		EasyTouch.On_Swipe += On_Swipe;
 	}
 
 	void OnDisable()
 	{
+		if (Instance == this)
+		{
+			Instance = null;
+		}
 		EasyTouch.On_Swipe -= On_Swipe;
 	}
 
@@ -65,11 +50,7 @@ public class CraftingLab : Screens
 	{
 		base.Show();
 
-		// The first spell is there from the start; a spell popped up on the map becomes usable here.
-		if (!PlayerPrefs.HasKey(SpellManager.eSpells.SPELL_CHAKRA + "_UNLOCKED"))
-		{
-			PlayerPrefs.SetInt(SpellManager.eSpells.SPELL_CHAKRA + "_UNLOCKED", 1);
-		}
+		// A spell popped up on the map becomes usable here; its item then plays the unlock sequence once.
 		for (SpellManager.eSpells spell = 0; spell < SpellManager.eSpells.SPELL_TOTAL; spell++)
 		{
 			if (PlayerPrefs.HasKey(spell + "_JUST_UNLOCKED"))

@@ -23,6 +23,52 @@ public class DynamicLoader : MonoBehaviour
 		O_TOWN_WOOD_BAR,
 		O_TOWN_WOOD_BLOCKADE,
 		O_TOWN_WOOD_PLATFORM,
+		O_BOSS_CAT,
+		O_BOSS_RAT,
+		O_BOSS_ALIEN,
+		O_BOSS_OSA,
+		O_OCEAN_ARROW_GLASS,
+		O_OCEAN_CAVE,
+		O_OCEAN_ENCLOSE,
+		O_OCEAN_FIRE_MACHINE,
+		O_OCEAN_GLASS_DOOR,
+		O_OCEAN_LASER,
+		O_OCEAN_MINE,
+		O_OCEAN_RAZOR,
+		O_OCEAN_ROCK,
+		O_OCEAN_SPIKE,
+		O_SEA_HORSE_BULLET,
+		O_LASER_BULLET,
+		O_FOREST_SPIKE_TRAP,
+		O_RABBIT,
+		O_BEE,
+		O_BEE_BULLET,
+		O_BUG,
+		O_COCONUT,
+		O_SPIKES,
+		O_STONES,
+		O_PLANT_BULLET,
+		O_WEB_FIRE_BULLET,
+		O_CITY_BOUNCER,
+		O_CITY_BOUNCER_BALL,
+		O_CITY_BULB,
+		O_CITY_CREATURE_CABIN,
+		O_CITY_MIRROR,
+		O_CITY_ROTATE_GUN,
+		O_CITY_TRANSFORM_WHEEL,
+		O_BAT,
+		O_DUSTBIN,
+		O_PIPE,
+		O_DYNAMITE,
+		O_COLLECTABLE,
+		O_SKY_ALIEN_SHIP,
+		O_SKY_BALLOON,
+		O_SKY_BARRIER,
+		O_SKY_CHAIN,
+		O_SKY_CYCLE,
+		O_SKY_SPIKE,
+		O_SKY_UMBRELLA,
+		O_BUG_BOMB,
 		O_BOSS_SEA_HORSE,
 		O_TOTAL
 	}
@@ -141,6 +187,7 @@ public class DynamicLoader : MonoBehaviour
 			card = go.AddComponent<ObjectIDCard>();
 		}
 		card.m_ObjectID = kind;
+		go.SendMessage("InitObstacle", SendMessageOptions.DontRequireReceiver);
 		m_Pool.Add(card);
 		return card;
 	}
@@ -172,6 +219,7 @@ public class DynamicLoader : MonoBehaviour
 		if (lockRelease != null)
 		{
 			lockRelease.Reset();
+			go.SetActive(true);
 		}
 
 		go.transform.localPosition = spawner.m_Position;
@@ -199,6 +247,15 @@ public class DynamicLoader : MonoBehaviour
 		else if (breaker != null)
 		{
 			breaker.Reset();
+		}
+		else if (go.GetComponent<Collectable>() != null)
+		{
+			go.GetComponent<Collectable>().Reuse();
+		}
+		else if (go.GetComponent<EnemyBullet>() != null)
+		{
+			go.GetComponent<EnemyBullet>().Respawn();
+			go.GetComponent<EnemyBullet>().Fire(-go.transform.right);
 		}
 		print("Spawned " + spawner.m_Object + " at " + spawner.m_Position.x);
 	}

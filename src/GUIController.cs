@@ -178,12 +178,24 @@ public class GUIController : MonoBehaviour
 			return;
 		}
 
+		// Each tutorial is shown once; the spell one only when a spell sits on a button, and it counts as shown when it is done.
+		string key = tutorial == Tutorial.eTutorial.USE_SPELL ? "SPELL_USE_TUTORIAL_SHOWN" : tutorial + "_TUTORIAL_SHOWN";
+		if (PlayerPrefs.GetInt(key, 0) == 1)
+		{
+			return;
+		}
+
 		if (tutorial == Tutorial.eTutorial.USE_SPELL)
 		{
-			if (PlayerPrefs.GetInt("SPELL_USE_TUTORIAL_SHOWN", 0) == 1 || SpellManager.Instance.GetFirstOccupiedSpellButton() == null)
+			if (SpellManager.Instance.GetFirstOccupiedSpellButton() == null)
 			{
 				return;
 			}
+		}
+		else
+		{
+			PlayerPrefs.SetInt(key, 1);
+			PlayerPrefs.Save();
 		}
 
 		tut.ShowTutorial(tutorial);

@@ -163,6 +163,9 @@ public class Game : MonoBehaviour
 
 	void HandleOnSpellAdd(SpellManager.eSpells spell)
 	{
+		if (m_Tutorial != null && m_Tutorial.m_CurrentTutorial == Tutorial.eTutorial.USE_SPELL) {
+			m_Tutorial.HideTutorial ();
+		}
 	}
 
 	public void FadeToWhite(){

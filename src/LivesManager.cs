@@ -33,7 +33,7 @@ public class LivesManager : MonoBehaviour {
 	public static int TakeOneLife()
 	{
 		bool isUnlimited = isChargeUnlimited();
-		if (!isUnlimited) {
+		if (!isUnlimited && GetLives() > 0) {
 			AddLives (-1);
 		}
 		if (OnLivesAdded != null) {

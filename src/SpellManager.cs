@@ -130,20 +130,19 @@ public class SpellManager : MonoBehaviour
 		}
 	}
 
+	// Packs every running spell up at once, so what it switched on (the shield, slow motion, the radar's listener) is off again.
 	public void RemoveAllSpellsNow()
 	{
-		for (int i = 0; i < m_ActiveSpells.Count; i++)
-		{
-			if (m_ActiveSpells[i] != null)
-			{
-				Destroy(m_ActiveSpells[i].gameObject);
-			}
-		}
+		Spells[] spells = m_ActiveSpells.ToArray();
 		m_ActiveSpells.Clear();
-
-		if (CameraEffectsSpell.Instance != null)
+		for (int i = 0; i < spells.Length; i++)
 		{
-			CameraEffectsSpell.Instance.StopCameraAction();
+			if (spells[i] != null)
+			{
+				iTween.Stop(spells[i].gameObject);
+				spells[i].PackUp();
+				Destroy(spells[i].gameObject);
+			}
 		}
 	}
 

@@ -111,7 +111,7 @@ public class Vehicle : MonoBehaviour
 		}
 	}
 
-	// Drives from where the auto stands to the level's end, as far as Game measures the level's progress.
+	// Drives from where the auto stands to the level's end, as far as Game measures the level's progress; an endless run has no end.
 	public void StartAutoMovement()
 	{
 		CancelInvoke("StartAutoMovement");
@@ -122,7 +122,7 @@ public class Vehicle : MonoBehaviour
 		}
 
 		PartInfo.InfoDefine info = PartInfo.Instance.m_InfoDefines[Game.Instance.m_CurrentLevelIndex];
-		float end = info.m_EndPosition - info.m_StartPosition + 100f;
+		float end = Game.Instance.m_Endless ? transform.position.x + m_Speed * 3600f : info.m_EndPosition - info.m_StartPosition + 100f;
 		float distance = Mathf.Max(0f, end - transform.position.x);
 		m_Tweener = transform.DOMoveX(end, distance / m_Speed).SetEase(Ease.Linear).OnComplete(MoveComplete);
 	}

@@ -22,7 +22,7 @@ public class DataTests
 		Config config = StartConfig();
 		Assert.True(File.Exists(Path.Combine(dir, "Config.xml")));
 		Assert.Equal(5, config.GetIntValue("START_LIVES", "lives"));
-		Assert.Equal(-1, config.GetIntValue("unlocks", "index_0"));
+		Assert.Equal(-1, config.GetIntValue("unlocks", "index_2"));
 		Assert.Equal(0, config.GetIntValue("no_such_entry", "lives"));
 		Assert.Equal(string.Empty, config.GetValue("start_lives", "no_such_attr"));
 	}
