@@ -69,6 +69,11 @@ public class CraftingLab : Screens
 		{
 			WorkshopSpellSlot slot = m_Slots[i];
 			int saved = PlayerPrefs.GetInt("SLOT_" + slot.m_Slot, -1);
+			StoreItem held = GetItem(slot.m_SpellPicked);
+			if (held != null)
+			{
+				held.m_Button.interactable = false;
+			}
 			if (!slot.isFree() || saved < 0)
 			{
 				continue;
@@ -111,6 +116,13 @@ public class CraftingLab : Screens
 		item.Pick();
 		slot.Pick(item.m_SpellIcon, spell);
 		m_SelectedSlot = -1;
+
+		// A spell dropped into a slot is what the workshop tutorial asks for.
+		Tutorial tutorial = Game.Instance != null ? Game.Instance.m_Tutorial : null;
+		if (tutorial != null && tutorial.m_CurrentTutorial == Tutorial.eTutorial.DRAG_DROP_SPELL)
+		{
+			tutorial.HideTutorial();
+		}
 	}
 
 	void StopBlink()

@@ -16,7 +16,7 @@ public class EndlessGeneratorRecursive : MonoBehaviour
 			ObjectSpawner spawner = m_Next.GetComponent<ObjectSpawner>();
 			if (spawner != null)
 			{
-				spawner.m_Activated = false;
+				//x
 			}
 			m_Next.SetActive(true);
 		}

@@ -194,7 +194,7 @@ public class GUIController : MonoBehaviour
 		}
 		else
 		{
-			PlayerPrefs.SetInt(key, 1);
+			//x
 			PlayerPrefs.Save();
 		}
 

@@ -4,9 +4,11 @@ using Step = Tutorial.eTutorial;
 
 public class TutorialEndlessTests
 {
-	static Host World(string scene, int level, int lives = 3)
+	// The scene at the given level on a fresh save folder, with the given flags set.
+	static Host World(string scene, int level, int lives = 3, params string[] flags)
 	{
 		Fresh.DataFolder();
+		foreach (string flag in flags) PlayerPrefs.SetInt(flag, 1);
 		PlayerPrefs.SetInt("LevelIndex", level);
 		PlayerPrefs.SetInt("LevelLoad", 1);
 		PlayerPrefs.SetInt("LIVES", lives);
@@ -91,6 +93,28 @@ public class TutorialEndlessTests
 		Assert.False(Running);
 		host.Run("wait 1.2");
 		Assert.Equal("3", Game.Instance.m_PausetimerText.text);
+	}
+
+	[Fact]
+	public void TheWorkshopHintGoesWithASpellInASlotAndTheSpellHintWithTheSpellUsed()
+	{
+		Host host = World("Town", 1, 3, "SPELL_CHAKRA_UNLOCKED");
+		Assert.True(Running);
+		Assert.True(Shown("Drag And Drop Text"));
+		host.Run("click Chakra");
+		Assert.False(Running);
+		host.Run("click Close");
+		host.Run("wait 6");
+		Assert.True(Running);
+		Assert.True(Shown("Use Spell Tutorial"));
+		float x = AutoX;
+		host.Run("wait 1");
+		Assert.Equal(x, AutoX);
+		host.Run("click Spell 1");
+		Assert.False(Running);
+		Assert.Equal(1, PlayerPrefs.GetInt("SPELL_USE_TUTORIAL_SHOWN"));
+		host.Run("wait 1");
+		Assert.True(AutoX > x + 5f);
 	}
 
 	[Fact]
