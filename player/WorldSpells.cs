@@ -117,8 +117,8 @@ public static partial class Scenes
 				}),
 				Spell<Magneto>(eSpells.SPELL_MAGNETO, s =>
 				{
-					s.m_MiddlePosition = Part("Middle", s.transform, 1.5f, 1.5f).transform;
-					s.m_Magnet = Part("Magnet", s.transform, 1.5f, 1.5f).AddComponent<SpriteRenderer>();
+					s.m_MiddlePosition = Part("Middle", s.transform, 3f, 3f).transform;
+					s.m_Magnet = Part("Magnet", s.transform, 3f, 3f).AddComponent<SpriteRenderer>();
 					s.m_Magnet.gameObject.AddComponent<Magnet>();
 					Box(s.m_Magnet.gameObject, 1f, 1f, true);
 					s.m_MapWaves = new[] { Build.Add<SpriteRenderer>("Map Wave", s.transform) };

@@ -36,6 +36,7 @@ public static partial class Scenes
 
 		Transform spell = Hints(tutorial.m_UseSpellTutorials = Build.Object("Use Spell Tutorial", t), tutorial, null, null);
 		tutorial.m_UseSpellHand = Hint("Hand", spell, "Tap The Spell").rectTransform.gameObject;
+		foreach (SpellButton button in canvas.GetComponentsInChildren<SpellButton>(true)) button.gameObject.AddComponent<RectTransform>();
 
 		StepAt(Step.FIRE_DOWN, 0, 30f);
 		StepAt(Step.FIRE_UP, 0, 55f);

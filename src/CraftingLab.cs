@@ -116,8 +116,12 @@ public class CraftingLab : Screens
 		item.Pick();
 		slot.Pick(item.m_SpellIcon, spell);
 		m_SelectedSlot = -1;
+		EndTutorial();
+	}
 
-		// A spell dropped into a slot is what the workshop tutorial asks for.
+	// A spell dropped into a slot is what the workshop tutorial asks for; leaving the workshop ends it too.
+	void EndTutorial()
+	{
 		Tutorial tutorial = Game.Instance != null ? Game.Instance.m_Tutorial : null;
 		if (tutorial != null && tutorial.m_CurrentTutorial == Tutorial.eTutorial.DRAG_DROP_SPELL)
 		{
@@ -181,6 +185,7 @@ public class CraftingLab : Screens
 			ScreenTransitionController.Instance.ShowPreviousScreen();
 		}
 
+		EndTutorial();
 		if (OnChangedSpellPick != null)
 		{
 			OnChangedSpellPick();

@@ -16,7 +16,7 @@ public class EndlessGeneratorRecursive : MonoBehaviour
 			ObjectSpawner spawner = m_Next.GetComponent<ObjectSpawner>();
 			if (spawner != null)
 			{
-				//x
+				spawner.m_Activated = false;
 			}
 			m_Next.SetActive(true);
 		}

@@ -17,8 +17,10 @@ public class EnemyDetector : MonoBehaviour
 		m_Scale = transform.localScale;
 	}
 
+	// A fresh sweep: the range grows from nothing and reports again what it meets.
 	public void ScaleUp()
 	{
+		m_Objects.Clear();
 		transform.DOKill();
 		transform.localScale = Vector3.zero;
 		transform.DOScale(m_Scale, m_ScaleTime);

@@ -178,9 +178,10 @@ public class GUIController : MonoBehaviour
 			return;
 		}
 
-		// Each tutorial is shown once; the spell one only when a spell sits on a button, and it counts as shown when it is done.
+		// Each tutorial is shown once; the workshop one only when there is a spell to drag, the spell one only when a spell sits
+		// on a button, and that one counts as shown when it is done.
 		string key = tutorial == Tutorial.eTutorial.USE_SPELL ? "SPELL_USE_TUTORIAL_SHOWN" : tutorial + "_TUTORIAL_SHOWN";
-		if (PlayerPrefs.GetInt(key, 0) == 1)
+		if (PlayerPrefs.GetInt(key, 0) == 1 || tutorial == Tutorial.eTutorial.DRAG_DROP_SPELL && !SpellToDrag())
 		{
 			return;
 		}
@@ -194,11 +195,23 @@ public class GUIController : MonoBehaviour
 		}
 		else
 		{
-			//x
+			PlayerPrefs.SetInt(key, 1);
 			PlayerPrefs.Save();
 		}
 
 		tut.ShowTutorial(tutorial);
+	}
+
+	static bool SpellToDrag()
+	{
+		for (SpellManager.eSpells spell = 0; spell < SpellManager.eSpells.SPELL_TOTAL; spell++)
+		{
+			if (PlayerPrefs.GetInt(spell + "_UNLOCKED", 0) == 1 || PlayerPrefs.HasKey(spell + "_JUST_UNLOCKED"))
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	public void LoadLevel()

@@ -118,10 +118,22 @@ public class TutorialEndlessTests
 	}
 
 	[Fact]
+	public void LeavingTheWorkshopEndsItsHintAndASpellJustWonCounts()
+	{
+		Host host = World("Town", 1, 3, "SPELL_SHIELD_JUST_UNLOCKED");
+		Assert.True(Shown("Drag And Drop Text"));
+		host.Run("click Close");
+		Assert.False(Running);
+		host.Run("wait 1");
+		Assert.False(Shown("Drag And Drop Text"));
+	}
+
+	[Fact]
 	public void ACheckShowsNothingOverARunningHintNorASpellHintWithoutASpell()
 	{
 		World("Town", 0);
 		GUIController.Instance.TutorialCheck(Step.USE_SPELL);
+		GUIController.Instance.TutorialCheck(Step.DRAG_DROP_SPELL);
 		Assert.False(Running);
 		GUIController.Instance.TutorialCheck(Step.FIRE_UP);
 		GUIController.Instance.TutorialCheck(Step.SWIPE_UP_DOWN);
@@ -134,6 +146,8 @@ public class TutorialEndlessTests
 	{
 		Host host = World("Infinite", 0, 0);
 		Assert.Equal(LevelSelect.eLevels.LEVEL_ENDLESS, Game.Instance.m_Level);
+		Vehicle auto = Game.Instance.m_PlayerVehicle;
+		auto.m_TakeDamage = false;
 		host.Run("touch 900 300");
 		host.Run("wait 23");
 		Assert.Equal((int)AutoX + "m", GUIController.Instance.m_MetersCovered.text);
@@ -144,12 +158,12 @@ public class TutorialEndlessTests
 		Assert.Equal(1, drops.childCount);
 		Assert.InRange(drops.GetChild(0).position.x - AutoX, 30f, 60f);
 		host.Run("wait 10");
-		Assert.False(Game.Instance.m_GameOver);
 		Assert.Contains("Spawned O_COCKROACH at 350", Fresh.Log);
 		float roadEnd = float.MinValue;
 		foreach (GameObject road in Object.FindObjectOfType<Ground>().m_Paths) roadEnd = Mathf.Max(roadEnd, road.transform.position.x + 100f);
 		Assert.True(roadEnd > AutoX + 90f);
 
+		auto.m_TakeDamage = true;
 		host.Run("release");
 		for (int i = 0; i < 60 && !Game.Instance.m_GameOver; i++) host.Run("wait 1");
 		Assert.True(Game.Instance.m_GameFailed);

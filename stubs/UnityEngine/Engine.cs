@@ -132,6 +132,8 @@ namespace UnityEngine
 			s_InFrame = true;
 			Time.Advance(dt);
 			EarlyUpdate?.Invoke();
+			foreach (MonoBehaviour mb in Running())
+				if (s_Started.Add(mb)) Messages.Send(mb, "Start");
 			Time.s_FixedAccumulator += Time.deltaTime;
 			int steps = 0;
 			while (Time.s_FixedAccumulator >= Time.fixedDeltaTime && steps++ < 10)
@@ -143,8 +145,6 @@ namespace UnityEngine
 				Time.s_InFixedStep = false;
 				ResumeCoroutines(typeof(WaitForFixedUpdate));
 			}
-			foreach (MonoBehaviour mb in Running())
-				if (s_Started.Add(mb)) Messages.Send(mb, "Start");
 			foreach (MonoBehaviour mb in Running()) if (s_Started.Contains(mb)) Messages.Send(mb, "Update");
 			RunInvokes();
 			ResumeCoroutines(null);
