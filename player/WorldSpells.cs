@@ -49,7 +49,7 @@ public static partial class Scenes
 		Workshop(lab);
 		camera.AddComponent<CameraEffectsSpell>();
 		foreach (DynamicLoader.ObjectDefine o in loader.m_Objects)
-			if (o.m_Prefab.GetComponent<Enemy>() != null) o.m_Prefab.layer = LayerMask.NameToLayer("Enemy");
+			if (o.m_Prefab != null && o.m_Prefab.GetComponent<Enemy>() != null) o.m_Prefab.layer = LayerMask.NameToLayer("Enemy");
 		using (Engine.PrefabScope())
 		{
 			GameObject burst = Build.Add<ParticleSystem>("Gas Burst").gameObject;

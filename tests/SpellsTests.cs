@@ -163,7 +163,7 @@ public class SpellsTests
 			Assert.True(Within(host, 3f, kind.seen), kind.spell + " had no effect");
 			SpellManager.Instance.RemoveAllSpellsNow();
 			UnityEngine.Object.Destroy(target.gameObject);
-			host.Run("wait 0.5");
+			host.Run("wait 0.25");
 			Assert.Equal(1f, Time.timeScale);
 			Assert.False(auto.m_ShieldOn);
 		}
