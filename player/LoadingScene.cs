@@ -8,7 +8,7 @@ public static partial class Scenes
 {
 	static void BuildLoading()
 	{
-		SoundManagerIfNone();
+		if (SoundManager.Instance == null) Sounds(); // the sound manager lives on from the scene before; a scene started on its own makes one
 		LevelExplanation explanation = Build.Add<LevelExplanation>("Level Explanation");
 		explanation.m_NextButton = Build.Button("Next", explanation.transform, explanation, "NextClicked");
 		InbetweenController slides = Build.Add<InbetweenController>("Inbetweens", explanation.transform);
@@ -22,17 +22,4 @@ public static partial class Scenes
 		Build.Fill(explanation);
 	}
 
-	// The sound manager lives on from the scene before; a scene started on its own makes one.
-	static void SoundManagerIfNone()
-	{
-		if (SoundManager.Instance != null) return;
-		SoundManager sound = Build.Add<SoundManager>("Sound Manager");
-		sound.gameObject.AddComponent<AudioSource>();
-		sound.m_Sounds = new SoundManager.SoundsDatabase[0];
-		using (Engine.PrefabScope())
-		{
-			sound.m_BGMPrefab = Build.Add<BGM>("BGM");
-			sound.m_BGMPrefab.m_AudioSource = sound.m_BGMPrefab.gameObject.AddComponent<AudioSource>();
-		}
-	}
 }

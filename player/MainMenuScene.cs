@@ -11,17 +11,7 @@ public static partial class Scenes
 	static void BuildMainMenu()
 	{
 		Build.Add<LocalisationManager>("LocalisationManager");
-		SoundManager sound = Build.Add<SoundManager>("SoundManager");
-		for (int i = 0; i < 3; i++) sound.gameObject.AddComponent<AudioSource>();
-		using (Engine.PrefabScope())
-		{
-			sound.m_BGMPrefab = Build.Add<BGM>("BGM");
-			sound.m_BGMPrefab.m_AudioSource = sound.m_BGMPrefab.gameObject.AddComponent<AudioSource>();
-			sound.m_BGMPrefab.m_BGMS = new[] { Resources.Load<AudioClip>("Theme") };
-		}
-		sound.m_Normal = Resources.Load<AudioMixerSnapshot>("Normal");
-		sound.m_Sounds = Array.ConvertAll((SoundManager.eSounds[])Enum.GetValues(typeof(SoundManager.eSounds)), s => new SoundManager.SoundsDatabase
-			{ m_Sound = s, m_AudioClip = Resources.Load<AudioClip>(s.ToString()), m_AudioMixerOuput = Resources.Load<AudioMixerGroup>("Effects"), m_SnapShot = sound.m_Normal });
+		Sounds();
 		Build.Add<AnalyticsManager>("AnalyticsManager");
 		Build.Add<IAPManager>("IAPManager");
 		Build.Add<AdManager>("AdManager");
@@ -68,48 +58,12 @@ public static partial class Scenes
 		Build.Fill(main);
 
 		t = levelSelect.transform;
-		levelSelect.m_LevelBase = Build.Object("Map", t);
-		levelSelect.m_Path = Build.Object("Path", t);
-		levelSelect.m_LevelIndicator = Build.Add<Image>("Level Indicator", t).gameObject;
-		using (Engine.PrefabScope()) levelSelect.m_LevelRingsPrefab = Build.Add<Image>("Level Rings").gameObject;
-		levelSelect.m_LevelSelectInfos = new LevelBase[6]; // the five worlds and the endless run: the code reads m_LevelSelectInfos[(int)eLevels - 1]
-		for (int w = 0; w < 6; w++)
-		{
-			LevelSelect.eLevels level = (LevelSelect.eLevels)(w + 1);
-			LevelBase world = levelSelect.m_LevelSelectInfos[w] = Build.Add<LevelBase>(Title(level), levelSelect.m_LevelBase.transform);
-			world.m_Level = level;
-			world.m_LevelIndicatorParent = Build.Object("Indicator", world.transform).AddComponent<RectTransform>();
-			world.m_LevelSelectFlag = Build.Add<LevelSelectFlag>("Flag", world.transform);
-			world.m_LevelSelectFlag.m_Flag = world.m_LevelSelectFlag.gameObject.AddComponent<Image>();
-			world.m_LevelSelectFlag.m_Level = level;
-			world.m_ConnectionDefines = new LevelBase.ConnectionDefine[8];
-			for (int i = 0; i < 8; i++)
-			{
-				Image dots = Build.Add<Image>("Dots", world.transform);
-				world.m_ConnectionDefines[i] = new LevelBase.ConnectionDefine { m_DotsParent = dots.gameObject, m_Intermediates = new[] { dots.transform },
-					m_LevelButton = Build.Button(Title(level) + " " + i, world.transform, levelSelect, "Hit" + Title(level), i), m_LevelButtonViewPosition = -100f - (w * 8 + i) * 216f };
-			}
-			Build.Fill(world);
-		}
+		WorldMap(levelSelect);
 		Build.Button("Home", t, levelSelect, "HomeClicked");
 		Build.Button("Settings", t, levelSelect, "SettingsClicked");
 		Build.Button("Workshop", t, levelSelect, "WorkshopClicked");
 		Build.Button("Story", t, levelSelect, "HitStory");
 		Clickable<TotalGearsCounter>("Gears", t, "Clicked");
-		LivesWidget lives = levelSelect.m_LivesWidget = Clickable<LivesWidget>("Battery", t, "BatteryClicked");
-		lives.m_LivesHud = lives.GetComponent<Image>();
-		lives.m_LivesText = Label("Lives", lives.transform);
-		SpellUnlocked unlocked = levelSelect.m_SpellUnlocked = Build.Add<SpellUnlocked>("Spell Unlocked", t);
-		unlocked.m_LevelSelect = levelSelect;
-		unlocked.m_SpellSpriteCollection = Array.ConvertAll((SpellManager.eSpells[])Enum.GetValues(typeof(SpellManager.eSpells)), s => new SpellUnlocked.SpellSpriteDirectory
-			{ m_Spell = s, m_SpellName = Title(s), m_SpellIcon = Resources.Load<Sprite>(Title(s)) });
-		unlocked.m_SpellUnlockedText = Label("Spell Name", unlocked.transform);
-		Build.Fill(unlocked).gameObject.SetActive(false);
-		levelSelect.m_TaptoContinueText = Lang("Tap To Continue", t);
-		levelSelect.m_TaptoContinueText.gameObject.SetActive(false);
-		levelSelect.m_DebugUnlockAllLevelsToggle = Build.Add<Toggle>("Unlock All Levels", t);
-		levelSelect.m_DebugUnlockAllLevelsToggle.gameObject.SetActive(false);
-		Build.Fill(levelSelect);
 
 		t = settings.transform;
 		settings.m_Language = Build.Add<Image>("Language", t);
@@ -139,6 +93,23 @@ public static partial class Scenes
 		Workshop(workshop);
 		Build.Button("Back", credits.transform, transitions, "ShowPreviousScreen");
 		menu.gameObject.SetActive(false);
+	}
+
+	// The sound manager with its audio sources, its BGM prefab and a clip for every sound the code plays.
+	static SoundManager Sounds()
+	{
+		SoundManager sound = Build.Add<SoundManager>("SoundManager");
+		for (int i = 0; i < 3; i++) sound.gameObject.AddComponent<AudioSource>();
+		using (Engine.PrefabScope())
+		{
+			sound.m_BGMPrefab = Build.Add<BGM>("BGM");
+			sound.m_BGMPrefab.m_AudioSource = sound.m_BGMPrefab.gameObject.AddComponent<AudioSource>();
+			sound.m_BGMPrefab.m_BGMS = new[] { Resources.Load<AudioClip>("Theme") };
+		}
+		sound.m_Normal = Resources.Load<AudioMixerSnapshot>("Normal");
+		sound.m_Sounds = Array.ConvertAll((SoundManager.eSounds[])Enum.GetValues(typeof(SoundManager.eSounds)), s => new SoundManager.SoundsDatabase
+			{ m_Sound = s, m_AudioClip = Resources.Load<AudioClip>(s.ToString()), m_AudioMixerOuput = Resources.Load<AudioMixerGroup>("Effects"), m_SnapShot = sound.m_Normal });
+		return sound;
 	}
 
 	static T Screen<T>(string name, Component parent) where T : Screens

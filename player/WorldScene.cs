@@ -151,11 +151,7 @@ public static partial class Scenes
 			ScoreText score = game.m_ScoreTextPrefab = Build.Add<ScoreText>("Score Text");
 			score.m_Text = score.gameObject.AddComponent<TextMesh>();
 			game.m_SpawnTextPrefab = Build.Fill(Build.Add<SpawnText>("Spawn Text"));
-			SoundManager sound = game.m_SoundManagerPrefab = Build.Add<SoundManager>("Sound Manager");
-			sound.gameObject.AddComponent<AudioSource>();
-			sound.m_Sounds = new SoundManager.SoundsDatabase[0];
-			sound.m_BGMPrefab = Build.Add<BGM>("BGM");
-			sound.m_BGMPrefab.m_AudioSource = sound.m_BGMPrefab.gameObject.AddComponent<AudioSource>();
+			game.m_SoundManagerPrefab = Sounds();
 		}
 
 		GameObject canvas = Build.Object("Canvas");
@@ -228,7 +224,7 @@ public static partial class Scenes
 		WorldSpells(spells, workshop, cam, gun.m_BulletPrefab, loader);
 	}
 
-	// The level select map, as a completed level shows it: each world's eight level buttons along a path the indicator travels.
+	// The level select map, on the main menu and as a completed level shows it: each world's eight level buttons along a path the indicator travels.
 	static void WorldMap(LevelSelect map)
 	{
 		Transform t = map.transform;
@@ -256,7 +252,7 @@ public static partial class Scenes
 				UnityEngine.UI.Button button = Build.Button(Title(level) + " " + i, world.transform, map, "Hit" + Title(level), i);
 				button.transform.localPosition = new Vector3(i * 100f, 0f, 0f);
 				world.m_ConnectionDefines[i] = new LevelBase.ConnectionDefine { m_DotsParent = dots.gameObject, m_Intermediates = new[] { dots.transform },
-					m_LevelButton = button, m_LevelButtonViewPosition = -100f - (w * 8 + i) * 100f };
+					m_LevelButton = button, m_LevelButtonViewPosition = -100f - (w * 8 + i) * 216f };
 			}
 			Build.Fill(world);
 		}

@@ -41,7 +41,11 @@ namespace UnityEngine
 		}
 
 		// Objects made inside the returned scope are prefabs: not in the scene, sent no messages, only cloned.
-		public static IDisposable PrefabScope() { return new Scope(() => s_BuildingAsset = true, () => s_BuildingAsset = false); }
+		public static IDisposable PrefabScope()
+		{
+			bool outer = s_BuildingAsset;
+			return new Scope(() => s_BuildingAsset = true, () => s_BuildingAsset = outer);
+		}
 		// Objects made inside it get Awake and OnEnable when it ends, after the host has wired their fields.
 		public static IDisposable BuildScope() { return new Scope(() => s_Building++, EndBuild); }
 
