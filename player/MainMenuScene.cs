@@ -79,13 +79,7 @@ public static partial class Scenes
 		Build.Button("Close", t, settings, "CloseClicked");
 		Lang("Settings Title", t);
 
-		t = store.transform;
-		store.m_SmallPackLivesText = Label("Lives", Build.Button("Small Pack", t, store, "ChargePack", 0).transform);
-		store.m_MediumPackLivesText = Label("Lives", Build.Button("Medium Pack", t, store, "ChargePack", 1).transform);
-		Build.Button("Unlimited Pack", t, store, "ChargePack", 2);
-		store.m_AdsLivesText = Label("Lives", Build.Button("Watch Video", t, store, "WatchVideoAd").transform);
-		store.m_AnyPurchase = Build.Add<Image>("Any Purchase", t);
-		Build.Button("Close", t, store, "CloseClicked");
+		StorePacks(store);
 
 		workshop.m_ItemsStrip = Build.Object("Items", workshop.transform).AddComponent<RectTransform>();
 		Build.Button("Close", workshop.transform, workshop, "CloseClicked");
@@ -110,6 +104,18 @@ public static partial class Scenes
 		sound.m_Sounds = Array.ConvertAll((SoundManager.eSounds[])Enum.GetValues(typeof(SoundManager.eSounds)), s => new SoundManager.SoundsDatabase
 			{ m_Sound = s, m_AudioClip = Resources.Load<AudioClip>(s.ToString()), m_AudioMixerOuput = Resources.Load<AudioMixerGroup>("Effects"), m_SnapShot = sound.m_Normal });
 		return sound;
+	}
+
+	// The store's packs, each button wired to the handler it names, with the lives each gives.
+	static void StorePacks(Store store)
+	{
+		Transform t = store.transform;
+		store.m_SmallPackLivesText = Label("Lives", Build.Button("Small Pack", t, store, "ChargePack", 0).transform);
+		store.m_MediumPackLivesText = Label("Lives", Build.Button("Medium Pack", t, store, "ChargePack", 1).transform);
+		Build.Button("Unlimited Pack", t, store, "ChargePack", 2);
+		store.m_AdsLivesText = Label("Lives", Build.Button("Watch Video", t, store, "WatchVideoAd").transform);
+		store.m_AnyPurchase = Build.Add<Image>("Any Purchase", t);
+		Build.Button("Close", t, store, "CloseClicked");
 	}
 
 	static T Screen<T>(string name, Component parent) where T : Screens

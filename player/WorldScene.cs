@@ -212,13 +212,7 @@ public static partial class Scenes
 
 		WorldMap(map);
 
-		t = store.transform;
-		store.m_SmallPackLivesText = Label("Lives", Build.Button("Small Pack", t, store, "ChargePack", 0).transform);
-		store.m_MediumPackLivesText = Label("Lives", Build.Button("Medium Pack", t, store, "ChargePack", 1).transform);
-		Build.Button("Unlimited Pack", t, store, "ChargePack", 2);
-		store.m_AdsLivesText = Label("Lives", Build.Button("Watch Video", t, store, "WatchVideoAd").transform);
-		store.m_AnyPurchase = Build.Add<Image>("Any Purchase", t);
-		Build.Button("Close", t, store, "CloseClicked");
+		StorePacks(store);
 		BuildTutorial(world, canvas.transform);
 		BuildEndless(world, game, ground, failed);
 		WorldSpells(spells, workshop, cam, gun.m_BulletPrefab, loader);
