@@ -66,6 +66,15 @@ public static partial class Scenes
 			layers[i] = mover.gameObject.AddComponent<SpriteRenderer>();
 		}
 
+		SpriteLooper looper = Build.Add<SpriteLooper>("Foreground", cam.transform);
+		looper.m_FollowObject = auto.gameObject;
+		for (int i = 0; i < 3; i++)
+		{
+			BoxCollider2D size = Box(Build.Object("Set " + i, looper.transform), 20f, 1f, true);
+			size.enabled = false;
+			looper.m_SpriteSets.Add(size.gameObject.AddComponent<SpriteRenderer>());
+		}
+
 		GameObject controls = Build.Object("Controls", cam.transform);
 		controls.AddComponent<RectTransform>();
 		controls.transform.localPosition = new Vector3(0f, 0f, 10f);
