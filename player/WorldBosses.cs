@@ -162,11 +162,8 @@ public static partial class Scenes
 	// An enemy bullet of the boss, out of play until fired: the auto's bullets shoot it down.
 	static T Shot<T>(string name, Transform parent, Kind owner) where T : EnemyBullet
 	{
-		T shot = Build.Add<T>(name, parent);
-		shot.gameObject.layer = LayerMask.NameToLayer("EnemyBullet");
-		shot.m_Owner = owner;
+		T shot = Shot<T>(name, parent, owner, 0f, 0f);
 		shot.m_Destroyed = true;
-		Box(shot.gameObject, 0.6f, 0.6f, true);
 		shot.gameObject.AddComponent<Rigidbody2D>().isKinematic = true;
 		shot.gameObject.SetActive(false);
 		return shot;

@@ -60,44 +60,44 @@ public static partial class Scenes
 			manager.m_SpellPrefabs = new Spells[] {
 				Spell<Chakra>(eSpells.SPELL_CHAKRA, s =>
 				{
-					GameObject disc = Part("Chakkar", s.transform, 3f, 1f);
+					GameObject disc = At("Chakkar", s.transform, 3f, 1f);
 					disc.AddComponent<Chakkar>();
 					Box(disc, 2f, 2f, true);
 					Grow(s, disc);
 				}),
 				Spell<Bomber>(eSpells.SPELL_WAVE, s =>
 				{
-					s.m_WaveStartPosition = Part("Wave Start", s.transform, 2f, 1f).transform;
-					s.m_Baloon = Part("Balloon", s.transform, 0f, 3f);
+					s.m_WaveStartPosition = At("Wave Start", s.transform, 2f, 1f).transform;
+					s.m_Baloon = At("Balloon", s.transform, 0f, 3f);
 					s.m_WavePrefab = wave;
 				}),
 				Spell<ChainGun>(eSpells.SPELL_CHAIN_GUN, s =>
 				{
-					s.m_BulletSpawnPosition = Part("Bullet Spawn", s.transform, 1f, 1.5f).transform;
-					s.m_FullBullet = Part("Full Bullet", s.transform, 1f, 1.5f);
+					s.m_BulletSpawnPosition = At("Bullet Spawn", s.transform, 1f, 1.5f).transform;
+					s.m_FullBullet = At("Full Bullet", s.transform, 1f, 1.5f);
 					s.m_MainBulletSprite = Build.Add<SpriteRenderer>("Main Bullet", s.m_FullBullet.transform);
 					for (int i = 0; i < 16; i++) Shell(Build.Add<Bullet>("Bullet", s.m_FullBullet.transform));
 				}),
 				Spell<Companion>(eSpells.SPELL_COMPANION, s =>
 				{
-					s.m_FallBody = Part("Fall Body", s.transform, 0f, 0f);
-					s.m_Body = Part("Body", s.transform, 0f, 0f);
-					s.m_Seat = Part("Seat", s.transform, 0f, 0f);
-					s.m_Gun = Part("Gun", s.transform, -0.5f, 2f);
-					s.m_GunFirePosition = Part("Muzzle", s.m_Gun.transform, 0.8f, 0f).transform;
+					s.m_FallBody = At("Fall Body", s.transform, 0f, 0f);
+					s.m_Body = At("Body", s.transform, 0f, 0f);
+					s.m_Seat = At("Seat", s.transform, 0f, 0f);
+					s.m_Gun = At("Gun", s.transform, -0.5f, 2f);
+					s.m_GunFirePosition = At("Muzzle", s.m_Gun.transform, 0.8f, 0f).transform;
 					s.m_GunFireMuzzle = s.m_GunFirePosition.gameObject.AddComponent<SpriteRenderer>();
 					s.m_GunFireBulletPrefab = bullet;
 				}),
 				Spell<DiamondGun>(eSpells.SPELL_DIAMOND_GUN, s =>
 				{
-					for (int i = 0; i < 3; i++) Box(Part("Diamond", s.transform, 1f - 3f * i, 0.5f + 0.5f * i), 0.5f, 0.5f, true).gameObject.AddComponent<FreezeGunBullet>();
+					for (int i = 0; i < 3; i++) Box(At("Diamond", s.transform, 1f - 3f * i, 0.5f + 0.5f * i), 0.5f, 0.5f, true).gameObject.AddComponent<FreezeGunBullet>();
 				}),
 				Spell<Fixit>(eSpells.SPELL_FIXIT, null),
 				Spell<GasPipe>(eSpells.SPELL_GAS_PIPE, s =>
 				{
 					for (int i = 0; i < 3; i++)
 					{
-						GameObject gas = Part("Gas", s.transform, 1.5f, 1f);
+						GameObject gas = At("Gas", s.transform, 1.5f, 1f);
 						gas.transform.localRotation = Quaternion.Euler(0f, 0f, -90f + 15f * i);
 						Box(gas, 1f, 1f, true);
 						gas.AddComponent<Rigidbody2D>().gravityScale = 0f;
@@ -109,7 +109,7 @@ public static partial class Scenes
 				{
 					for (int i = 0; i < 3; i++)
 					{
-						GameObject bomb = Part("Bomb", s.transform, 3f + 2f * i, 5f);
+						GameObject bomb = At("Bomb", s.transform, 3f + 2f * i, 5f);
 						Box(bomb, 0.5f, 0.5f, true);
 						bomb.AddComponent<Rigidbody2D>();
 						bomb.AddComponent<Bomb>().m_BlastTime = 0.5f;
@@ -117,30 +117,30 @@ public static partial class Scenes
 				}),
 				Spell<Magneto>(eSpells.SPELL_MAGNETO, s =>
 				{
-					s.m_MiddlePosition = Part("Middle", s.transform, 3f, 3f).transform;
-					s.m_Magnet = Part("Magnet", s.transform, 3f, 3f).AddComponent<SpriteRenderer>();
+					s.m_MiddlePosition = At("Middle", s.transform, 3f, 3f).transform;
+					s.m_Magnet = At("Magnet", s.transform, 3f, 3f).AddComponent<SpriteRenderer>();
 					s.m_Magnet.gameObject.AddComponent<Magnet>();
 					Box(s.m_Magnet.gameObject, 1f, 1f, true);
 					s.m_MapWaves = new[] { Build.Add<SpriteRenderer>("Map Wave", s.transform) };
 					s.m_MapGlows = new[] { Build.Add<SpriteRenderer>("Map Glow", s.transform) };
-					s.m_EnemyDetector = Box(Part("Pull Range", s.transform, 8f, 2f), 12f, 8f, true).gameObject.AddComponent<EnemyDetector>();
+					s.m_EnemyDetector = Box(At("Pull Range", s.transform, 8f, 2f), 12f, 8f, true).gameObject.AddComponent<EnemyDetector>();
 					s.m_EnemyBulletsDetector = s.m_EnemyDetector.gameObject.AddComponent<EnemyBulletsDetector>();
 					s.m_StartDelay = 0.5f;
 				}),
 				Spell<Radar>(eSpells.SPELL_RADAR, s =>
 				{
-					s.m_OutGoingBeam = Part("Outgoing Beam", s.transform, 0f, 3f);
+					s.m_OutGoingBeam = At("Outgoing Beam", s.transform, 0f, 3f);
 					s.m_IncomingBeamPrefab = beam;
-					s.m_EnemyDetector = Box(Part("Radar Range", s.transform, 10f, 3f), 30f, 12f, true).gameObject.AddComponent<EnemyDetector>();
+					s.m_EnemyDetector = Box(At("Radar Range", s.transform, 10f, 3f), 30f, 12f, true).gameObject.AddComponent<EnemyDetector>();
 				}),
 				Spell<Shield>(eSpells.SPELL_SHIELD, s =>
 				{
 					Box(s.gameObject, 5f, 4f, true).offset = new Vector2(0f, 1f);
-					s.m_KnifeHolderLand = Part("Knives", s.transform, 0f, 0f);
-					s.m_KnifeHolderUW = Part("Knives Under Water", s.transform, 0f, 0f);
+					s.m_KnifeHolderLand = At("Knives", s.transform, 0f, 0f);
+					s.m_KnifeHolderUW = At("Knives Under Water", s.transform, 0f, 0f);
 					s.m_KnifeHolderLand.SetActive(false);
 					s.m_KnifeHolderUW.SetActive(false);
-					Grow(s, Part("Bubble", s.transform, 0f, 1f));
+					Grow(s, At("Bubble", s.transform, 0f, 1f));
 				}),
 				Spell<SlowMotion>(eSpells.SPELL_SLOW_MOTION, s =>
 				{
@@ -149,10 +149,10 @@ public static partial class Scenes
 				}),
 				Spell<Techies>(eSpells.SPELL_TECHIES, s =>
 				{
-					s.m_Vehicle = Part("Cart", s.transform, -2f, 0f);
-					s.m_Body = Part("Body", s.transform, -2f, 1f);
-					s.m_Gun = Part("Gun", s.transform, -2f, 2f);
-					s.m_GunFirePosition = Part("Muzzle", s.m_Gun.transform, 1f, 0f).transform;
+					s.m_Vehicle = At("Cart", s.transform, -2f, 0f);
+					s.m_Body = At("Body", s.transform, -2f, 1f);
+					s.m_Gun = At("Gun", s.transform, -2f, 2f);
+					s.m_GunFirePosition = At("Muzzle", s.m_Gun.transform, 1f, 0f).transform;
 					s.m_GunMuzzle = Build.Add<MuzzleFire>("Flash", s.m_GunFirePosition);
 					s.m_GunFireBulletPrefab = bullet;
 				}),
@@ -174,13 +174,6 @@ public static partial class Scenes
 		spell.gameObject.AddComponent<Rigidbody2D>().isKinematic = true;
 		if (parts != null) parts(spell);
 		return Build.Fill(spell);
-	}
-
-	static GameObject Part(string name, Transform parent, float x, float y)
-	{
-		GameObject go = Build.Object(name, parent);
-		go.transform.localPosition = new Vector3(x, y, 0f);
-		return go;
 	}
 
 	// A part that the spell's assembly scales up from nothing.
@@ -205,10 +198,10 @@ public static partial class Scenes
 
 	static Gun SpellGun(Transform parent, Bullet bullet, float y)
 	{
-		Gun gun = Part("Gun", parent, 0.5f, y).AddComponent<Gun>();
+		Gun gun = At("Gun", parent, 0.5f, y).AddComponent<Gun>();
 		gun.m_BulletPrefab = bullet;
 		gun.m_BulletAutoDestroy = false;
-		gun.m_RunFireSpawnPosition = Part("Muzzle", gun.transform, 1f, 0f).transform;
+		gun.m_RunFireSpawnPosition = At("Muzzle", gun.transform, 1f, 0f).transform;
 		return Build.Fill(gun);
 	}
 }
