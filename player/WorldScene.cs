@@ -267,6 +267,9 @@ public static partial class Scenes
 		unlocked.m_SpellUnlockedText = Label("Spell Name", unlocked.transform);
 		Build.Fill(unlocked).gameObject.SetActive(false);
 		map.m_TaptoContinueText = Lang("Tap To Continue", t);
+		ImageColorer blink = map.m_TaptoContinueText.gameObject.AddComponent<ImageColorer>();
+		blink.m_ColorTo = new Color(1f, 1f, 1f, 0f);
+		blink.m_LoopType = DG.Tweening.LoopType.Yoyo;
 		map.m_TaptoContinueText.gameObject.SetActive(false);
 		map.m_DebugUnlockAllLevelsToggle = Build.Add<Toggle>("Unlock All Levels", t);
 		map.m_DebugUnlockAllLevelsToggle.gameObject.SetActive(false);
@@ -317,6 +320,9 @@ public static partial class Scenes
 			cockroach.m_RigidBody = cockroach.gameObject.AddComponent<Rigidbody2D>();
 			cockroach.m_RigidBody.isKinematic = true;
 			cockroach.m_BulletSpawnPosition1 = Build.Object("Bullet Spawn", cockroach.transform).transform;
+			SpriteAnimator crawl = cockroach.gameObject.AddComponent<SpriteAnimator>();
+			crawl.m_Image = cockroach.gameObject.AddComponent<Image>();
+			crawl.m_SpritesInfo = new[] { new SpriteAnimator.SpritesInfo { m_AnimationName = "Crawl", m_Sprites = new[] { Resources.Load<Sprite>("cockroach 1"), Resources.Load<Sprite>("cockroach 2") } } };
 			Build.Fill(cockroach);
 			LockReleaseObject laser = Build.Add<LockReleaseObject>("Boss Laser Beam");
 			Box(laser.gameObject, 0.5f, 6f, true);
