@@ -320,8 +320,8 @@ public static partial class Scenes
 			cockroach.m_RigidBody = cockroach.gameObject.AddComponent<Rigidbody2D>();
 			cockroach.m_RigidBody.isKinematic = true;
 			cockroach.m_BulletSpawnPosition1 = Build.Object("Bullet Spawn", cockroach.transform).transform;
+			cockroach.gameObject.AddComponent<Image>();
 			SpriteAnimator crawl = cockroach.gameObject.AddComponent<SpriteAnimator>();
-			crawl.m_Image = cockroach.gameObject.AddComponent<Image>();
 			crawl.m_SpritesInfo = new[] { new SpriteAnimator.SpritesInfo { m_AnimationName = "Crawl", m_Sprites = new[] { Resources.Load<Sprite>("cockroach 1"), Resources.Load<Sprite>("cockroach 2") } } };
 			Build.Fill(cockroach);
 			LockReleaseObject laser = Build.Add<LockReleaseObject>("Boss Laser Beam");
