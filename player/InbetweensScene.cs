@@ -1,4 +1,4 @@
-// The "Inbetweens" scene: the story slides with next and previous buttons; past the last slide the main menu opens.
+// The "Inbetweens" scene: the story slides (a picture and a subtitle each) with next and previous buttons; past the last slide the main menu opens.
 using System.Linq;
 using UnityEngine;
 
@@ -8,9 +8,18 @@ public static partial class Scenes
 	{
 		StoryboardManager story = Build.Add<StoryboardManager>("Storyboard");
 		using (Engine.PrefabScope())
-			story.m_Scenes = Enumerable.Range(1, 5).Select(i => Build.Add<Scene>("Slide " + i)).ToArray();
+			story.m_Scenes = Enumerable.Range(1, 5).Select(Slide).ToArray();
 		story.m_NextButton = StoryButton("Next", story, "NextScene");
 		story.m_PreviousButton = StoryButton("Previous", story, "PreviousScene");
+	}
+
+	// A slide: its picture and the subtitle that Scene fades out.
+	static Scene Slide(int number)
+	{
+		Scene slide = Build.Add<Scene>("Slide " + number);
+		Build.Add<TextMesh>("Subtitle", slide.transform);
+		Build.Add<SpriteRenderer>("Picture", slide.transform).sprite = Resources.Load<Sprite>("Slide " + number);
+		return slide;
 	}
 
 	static SpriteButton StoryButton(string name, StoryboardManager story, string handler)

@@ -1,7 +1,8 @@
 /*
  * Runs a story slideshow from an array of scene prefabs. Start instantiates the starting scene as
  * a child. NextScene and PreviousScene step the index within the array's bounds and call
- * MoveScene, which slides the held scene instances sideways with iTween and fades out the previous
+ * MoveScene, which instances the stepped-to scene beside the current one, slides both sideways
+ * with iTween and fades out the previous
  * one. The buttons are hidden while a slide runs and shown again when the tween calls
  * MoveComplete. Stepping past the last scene sets PlayerPrefs so the main menu opens level select
  * at level 1, then loads it.
@@ -77,6 +78,7 @@ public class StoryboardManager : MonoBehaviour
 		m_Moving = true;
 		m_PreviousButton.gameObject.SetActive (false);
 		m_NextButton.gameObject.SetActive (false);
+		InstanceScene (m_CurrentScene, m_CurrentSceneInstance.transform.localPosition - new Vector3 (amount, 0f, 0f));
 
 		if(m_PreviousSceneInstance!=null)
 		{

@@ -23,6 +23,22 @@ public class LoadingTests
 	}
 
 	[Fact]
+	public void StoryNextSlidesTheSecondSlideInAndPreviousStepsBack()
+	{
+		Host host = Fresh.Play("Inbetweens");
+		host.Run("wait 0.5");
+		host.Run("click Next");
+		host.Run("wait 2.5");
+		Assert.NotNull(Host.FindActive("Slide 2(Clone)"));
+		Assert.Null(Host.FindActive("Slide 1(Clone)"));
+		host.Run("click Previous");
+		host.Run("wait 2.5");
+		Assert.NotNull(Host.FindActive("Slide 1(Clone)"));
+		Assert.Null(Host.FindActive("Slide 2(Clone)"));
+		Assert.DoesNotContain("Exception", Fresh.Log);
+	}
+
+	[Fact]
 	public void StoryPastItsLastSlideOpensTheMainMenuOnLevelSelect()
 	{
 		Host host = Fresh.Play("Inbetweens");
