@@ -19,6 +19,7 @@ public static partial class Scenes
 		Config config = parser.gameObject.AddComponent<Config>();
 		config.m_XMLParser = parser;
 		config.m_Url = Environment.GetEnvironmentVariable("GAME_CONFIG_URL") ?? string.Empty;
+		if (config.m_Url.Length > 0) config.LoadFromOnline();
 
 		InitialLanguagePick pick = Build.Add<InitialLanguagePick>("Language Pick");
 		Transform t = pick.transform;

@@ -36,42 +36,44 @@ public class ServicesTests
 		return url + "Config.xml";
 	}
 
-	// The main menu with its Config pointed at the server by the run's setting; LoadFromOnline called as a caller would.
-	static string LoadFromOnline(string body, Func<bool> done)
+	// The main menu started with its Config pointed at the server by the run's setting; frames run until done.
+	static Host StartWithOnlineConfig(string body, Func<bool> done)
 	{
 		Environment.SetEnvironmentVariable("GAME_CONFIG_URL", Serve(body));
-		try { Fresh.Play("Main Menu"); }
+		Host host;
+		try { host = Fresh.Play("Main Menu"); }
 		finally { Environment.SetEnvironmentVariable("GAME_CONFIG_URL", null); }
-		string path = Path.Combine(Application.persistentDataPath, "Config.xml");
-		string before = File.ReadAllText(path);
-		Config.Instance.LoadFromOnline();
 		for (int i = 0; i < 1000 && !done(); i++)
 		{
 			Thread.Sleep(10);
 			Engine.Step(Host.FrameTime);
 		}
 		Assert.True(done());
-		return before;
+		return host;
 	}
 
 	[Fact]
-	public void OnlineConfigReplacesTheLocalFile()
+	public void OnlineConfigReplacesTheLocalFileAndSetsTheStartLives()
 	{
 		string xml = "<element_list><element name=\"start_lives\" lives=\"7\"/></element_list>";
 		bool updated = false;
 		Config.ConfigUpdated onUpdated = () => updated = true;
 		Config.OnConfigUpdated += onUpdated;
-		try { LoadFromOnline(xml, () => updated); }
+		Host host;
+		try { host = StartWithOnlineConfig(xml, () => updated); }
 		finally { Config.OnConfigUpdated -= onUpdated; }
 		Assert.Equal(xml, File.ReadAllText(Path.Combine(Application.persistentDataPath, "Config.xml")));
-		Assert.Equal(7, Config.Instance.GetIntValue("start_lives", "lives"));
+		host.Run("click Close");
+		host.Run("wait 3");
+		host.Run("click Play");
+		Assert.Equal(7, PlayerPrefs.GetInt("LIVES"));
 	}
 
 	[Fact]
-	public void AnOnlineAnswerThatIsNotXmlLeavesTheOldFile()
+	public void AnOnlineAnswerThatIsNotXmlLeavesTheShippedFile()
 	{
-		string before = LoadFromOnline("Service unavailable", () => Fresh.Log.Contains("XmlException"));
-		Assert.Equal(before, File.ReadAllText(Path.Combine(Application.persistentDataPath, "Config.xml")));
+		StartWithOnlineConfig("Service unavailable", () => Fresh.Log.Contains("XmlException"));
+		Assert.Equal(Resources.Load<TextAsset>("Config").text, File.ReadAllText(Path.Combine(Application.persistentDataPath, "Config.xml")));
 		Assert.Equal(5, Config.Instance.GetIntValue("start_lives", "lives"));
 	}
 
