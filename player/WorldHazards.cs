@@ -233,7 +233,6 @@ public static partial class Scenes
 			}),
 			Hazard<SkyChain>(Kind.O_SKY_CHAIN, h =>
 			{
-				h.m_Breaker.gameObject.AddComponent<Resetter>();
 				for (int i = 0; i < 3; i++)
 				{
 					Breaker link = Part<Breaker>("Chain Link", h.transform, 2f * i - 2f, 1f + (i % 2), 1f, 1f);
@@ -308,10 +307,10 @@ public static partial class Scenes
 	}
 
 	// A hazard whose named body (or none) stays free to fall once its code lets it go, as the editor left it.
-	static DynamicLoader.ObjectDefine Loose(DynamicLoader.ObjectDefine define, string body)
+	static DynamicLoader.ObjectDefine Loose(DynamicLoader.ObjectDefine define, string body, float gravityScale = 0f)
 	{
 		foreach (Rigidbody2D rb in define.m_Prefab.GetComponentsInChildren<Rigidbody2D>(true))
-			if (rb.name == body) { rb.isKinematic = false; rb.gravityScale = 0f; }
+			if (rb.name == body) { rb.isKinematic = false; rb.gravityScale = gravityScale; }
 		return define;
 	}
 

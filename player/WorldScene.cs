@@ -1,6 +1,7 @@
 // The world scenes ("Town", "Ocean", "Forest", "City", "Sky" and "Infinite"): a level of the world with its auto, its level data,
 // the HUD and the in-game screens (workshop, pause, failed, the level select map for a completed level, store).
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -329,7 +330,8 @@ public static partial class Scenes
 
 			return new[] {
 				Define(Kind.O_COCKROACH, cockroach.gameObject),
-				Hazard<TownBalancer>(Kind.O_TOWN_BALANCER),
+				Hazard<TownBalancer>(Kind.O_TOWN_BALANCER, h => HurtOnParts(h, h.m_FirstBox = At("First Box", h.transform, -0.6f, 1.2f, null, 1f, 1f),
+					h.m_SecondBox = At("Second Box", h.transform, 0.6f, 1.2f, null, 1f, 1f))),
 				Hazard<TownBlader>(Kind.O_TOWN_BLADER),
 				Hazard<TownBomber>(Kind.O_TOWN_BOMBER, h =>
 				{
@@ -368,11 +370,26 @@ public static partial class Scenes
 					h.gameObject.AddComponent<Rigidbody2D>();
 					h.gameObject.AddComponent<Resetter>();
 				}),
-				Hazard<TownLaser>(Kind.O_TOWN_LASER, h => h.m_LaserObject = Beam("Laser", h.transform)),
-				Hazard<TownLaserBeam>(Kind.O_TOWN_LASER_BEAM, h => h.m_LaserMachine = Beam("Laser Machine", h.transform).transform),
+				Hazard<TownLaser>(Kind.O_TOWN_LASER, h =>
+				{
+					h.m_LaserObject = Falls(h, Beam("Laser", h.transform));
+					GameObject toggle = At("Laser Toggle", h.transform, 0f, 2.5f, null, 0.5f, 0.5f);
+					toggle.AddComponent<Rigidbody2D>();
+					DirectionMover shuttle = toggle.AddComponent<DirectionMover>();
+					shuttle.m_isLocal = true;
+					shuttle.m_MoveSpeed = 2f;
+				}),
+				Hazard<TownLaserBeam>(Kind.O_TOWN_LASER_BEAM, h => h.m_LaserMachine = Falls(h, Beam("Laser Machine", h.transform)).transform),
 				Hazard<TownMovingBar>(Kind.O_TOWN_MOVING_BAR),
 				Hazard<TownSpikeBanger>(Kind.O_TOWN_SPIKE_BANGER),
-				Hazard<TownWoodBar>(Kind.O_TOWN_WOOD_BAR),
+				Loose(Hazard<TownWoodBar>(Kind.O_TOWN_WOOD_BAR, h =>
+				{
+					GameObject bar = At("Bar", h.transform, 0f, 1f, null, 3f, 0.5f);
+					bar.AddComponent<Rigidbody2D>();
+					bar.AddComponent<Resetter>();
+					h.m_HingeJoint = bar.AddComponent<HingeJoint2D>();
+					HurtOnParts(h, bar);
+				}), "Bar", 1f),
 				Hazard<TownWoodBlockade>(Kind.O_TOWN_WOOD_BLOCKADE),
 				Hazard<TownWoodPlatform>(Kind.O_TOWN_WOOD_PLATFORM),
 			};
@@ -384,7 +401,7 @@ public static partial class Scenes
 		return new DynamicLoader.ObjectDefine { m_Name = kind, m_Prefab = prefab, m_PreviewImage = Resources.Load<Sprite>(kind.ToString().ToLowerInvariant()) };
 	}
 
-	// A hazard's body hurts the auto; shooting its lock releases it, shooting the breaker in front of it breaks that.
+	// A hazard's body hurts the auto; shooting its lock releases it and lets the breaker in front of it fall, shooting that breaker breaks it.
 	static DynamicLoader.ObjectDefine Hazard<T>(Kind kind, Action<T> setup = null) where T : LockReleaseObject
 	{
 		T hazard = Build.Add<T>(Title(kind));
@@ -395,6 +412,7 @@ public static partial class Scenes
 		lockRelease.transform.localPosition = new Vector3(0f, 5f, 0f);
 		Box(lockRelease.gameObject, 1f, 1f, true);
 		lockRelease.m_LockReleaseObjects = new LockReleaseObject[] { hazard };
+		lockRelease.m_DisableAfterRelease = true;
 		Build.Fill(lockRelease);
 		Breaker breaker = hazard.m_Breaker = Build.Add<Breaker>("Breaker", go.transform);
 		breaker.tag = "Breaker";
@@ -402,10 +420,27 @@ public static partial class Scenes
 		Box(breaker.gameObject, 1f, 2f, true);
 		Build.Add<Rigidbody2D>("Piece", breaker.transform);
 		Build.Add<Rigidbody2D>("Piece", breaker.transform);
+		Falls(hazard, breaker.gameObject);
 		if (setup != null) setup(hazard);
 		Build.Fill(hazard);
 		foreach (Rigidbody2D body in go.GetComponentsInChildren<Rigidbody2D>(true)) body.isKinematic = true;
 		return Define(kind, go);
+	}
+
+	// A part that the hazard's lock lets fall when it is shot, back in place when the hazard is reset.
+	static GameObject Falls(LockReleaseObject hazard, GameObject part)
+	{
+		LockRelease lockRelease = hazard.GetComponentInChildren<LockRelease>();
+		lockRelease.m_Peices = lockRelease.m_Peices.Append(part.AddComponent<Rigidbody2D>()).ToArray();
+		part.AddComponent<Resetter>();
+		return part;
+	}
+
+	// For a hazard whose Release moves its parts away instead of calling the base: those parts hurt the auto, sharing the body's damage.
+	static void HurtOnParts(LockReleaseObject hazard, params GameObject[] parts)
+	{
+		UnityEngine.Object.DestroyImmediate(hazard.GetComponent<BoxCollider2D>());
+		foreach (GameObject part in parts) part.AddComponent<Damager>().m_Damage = hazard.m_Damage / parts.Length;
 	}
 
 	static GameObject Beam(string name, Transform parent)

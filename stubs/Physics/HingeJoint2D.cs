@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.HingeJoint2D (Unity engine): a joint the plain physics does not simulate; only enabled matters.
+// Stand-in for UnityEngine.HingeJoint2D (Unity engine): while enabled it pins its body where it hangs (the body may still turn).
 namespace UnityEngine
 {
 	public class HingeJoint2D : Behaviour
