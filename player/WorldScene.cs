@@ -410,7 +410,7 @@ public static partial class Scenes
 		Box(go, 2f, 3f, true).offset = new Vector2(0f, 1.5f);
 		LockRelease lockRelease = Build.Add<LockRelease>("Lock", go.transform);
 		lockRelease.transform.localPosition = new Vector3(0f, 5f, 0f);
-		Box(lockRelease.gameObject, 1f, 1f, true);
+		Box(lockRelease.gameObject, 2f, 2f, true);
 		lockRelease.m_LockReleaseObjects = new LockReleaseObject[] { hazard };
 		lockRelease.m_DisableAfterRelease = true;
 		Build.Fill(lockRelease);

@@ -36,6 +36,12 @@ public class HazardsTests
 		return Object.FindObjectsOfType<ObjectIDCard>().Single(c => c.m_ObjectID == kind && !before.Contains(c));
 	}
 
+	// Takes the level's own objects out, so that only what a test spawns meets the auto.
+	static void WithoutLevelObjects()
+	{
+		foreach (ObjectSpawner spawner in Object.FindObjectsOfType<ObjectSpawner>()) Object.Destroy(spawner.gameObject);
+	}
+
 	static string State(ObjectIDCard card)
 	{
 		return card == null ? "gone" : string.Join(";", card.GetComponentsInChildren<Transform>(true).Select(t =>
@@ -99,6 +105,42 @@ public class HazardsTests
 		spikeLock.Release();
 		host.Run("wait 2.2");
 		Assert.Equal(y + spike.m_MoveBy, spike.transform.position.y, 2);
+	}
+
+	[Fact]
+	public void TheTownLaserSwitchesItsBeamOnAndOffAndTheBeamHurtsWhileOn()
+	{
+		Host host = World("Town");
+		WithoutLevelObjects();
+		TownLaser laser = Spawn(Kind.O_TOWN_LASER, 40f, 0f).GetComponent<TownLaser>();
+		bool on = false, offAgain = false;
+		for (int i = 0; i < 300 && !offAgain; i++)
+		{
+			host.Run("wait 0.02");
+			on |= laser.m_LaserObject.activeSelf;
+			offAgain = on && !laser.m_LaserObject.activeSelf;
+		}
+		Assert.True(offAgain);
+		while (!laser.m_LaserObject.activeSelf) host.Run("wait 0.02");
+		laser.transform.position = Auto.transform.position + new Vector3(2f, 0f, 0f);
+		host.Run("wait 1");
+		Assert.Equal(100 - laser.m_Damage - laser.m_Breaker.m_Damage - laser.m_LaserObject.GetComponent<Damager>().m_Damage, Auto.m_Health);
+	}
+
+	[Fact]
+	public void HazardsWhoseReleaseMovesTheirPartsHurtNoMoreOnceTheirLockIsShot()
+	{
+		Host host = World("Town");
+		WithoutLevelObjects();
+		foreach (Kind kind in new[] { Kind.O_TOWN_BALANCER, Kind.O_TOWN_WOOD_BAR })
+		{
+			ObjectIDCard card = Spawn(kind, 15f, 0f);
+			host.Run("wait 0.2");
+			card.GetComponentInChildren<LockRelease>().Release();
+			host.Run("wait 2");
+			Assert.True(Auto.transform.position.x > card.transform.position.x + 3f);
+		}
+		Assert.Equal(100, Auto.m_Health);
 	}
 
 	[Fact]
