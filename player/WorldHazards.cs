@@ -38,39 +38,52 @@ public static partial class Scenes
 
 	static DynamicLoader.ObjectDefine[] OceanObjects()
 	{
+		// The Ocean's camera sits level with the auto, so its gun sweeps lower than the Town's: a lock hangs in front of its
+		// hazard, over the breaker, from just above the auto's roof to where a shot aimed a little up reaches from afar.
+		// The arrow glass, which can bob five down, keeps its lock high.
+		Action<LockReleaseObject> low = h =>
+		{
+			LockRelease lockRelease = h.GetComponentInChildren<LockRelease>();
+			lockRelease.transform.localPosition = new Vector3(-2f, 3.25f, 0f);
+			lockRelease.GetComponent<BoxCollider2D>().size = new Vector2(1f, 2f);
+		};
 		return new[] {
 			Hazard<OceanArrowGlass>(Kind.O_OCEAN_ARROW_GLASS),
 			Hazard<OceanCave>(Kind.O_OCEAN_CAVE, h =>
 			{
+				low(h);
 				h.m_CaveTop = At("Cave Top", h.transform, 0f, 1.5f, null, 2f, 1f);
 				h.m_CaveTop.AddComponent<KillOnEnter>();
 				h.m_CaveDown = At("Cave Down", h.transform, 0f, -1f, null, 2f, 1f);
 			}),
 			Hazard<OceanEnclose>(Kind.O_OCEAN_ENCLOSE, h =>
 			{
+				low(h);
 				OceanShield shield = Part<OceanShield>("Shield", h.transform, -3f, 2f, 1f, 4f);
 				shield.m_Image = shield.gameObject.AddComponent<SpriteRenderer>();
 				shield.m_BrokenShields = Sprites("Broken Shield", 5);
 				Build.Fill(shield);
 			}),
-			Hazard<OceanFireMachine>(Kind.O_OCEAN_FIRE_MACHINE),
+			Hazard<OceanFireMachine>(Kind.O_OCEAN_FIRE_MACHINE, low),
 			Hazard<OceanGlassDoor>(Kind.O_OCEAN_GLASS_DOOR, h =>
 			{
+				low(h);
 				Part<LockKeyObjectActivator>("Door Sensor", h.transform, -10f, 0f, 1f, 100f).m_LockReleaseObject = h;
 				Build.Fill(Build.Add<OceanGlassFish>("Glass Fish", h.transform));
 			}),
-			Hazard<OceanLaser>(Kind.O_OCEAN_LASER),
-			Hazard<OceanMine>(Kind.O_OCEAN_MINE),
+			Hazard<OceanLaser>(Kind.O_OCEAN_LASER, low),
+			Hazard<OceanMine>(Kind.O_OCEAN_MINE, low),
 			Loose(Hazard<OceanRazor>(Kind.O_OCEAN_RAZOR, h =>
 			{
+				low(h);
 				h.m_Hanger = Part<Rigidbody2D>("Hanger", h.transform, 0f, 4f, 0.5f, 2f);
 				h.m_Hanger.gameObject.AddComponent<Resetter>();
 				h.m_Blade = Part<Rigidbody2D>("Blade", h.m_Hanger.transform, 0f, -2f, 2f, 2f);
 				h.m_BladeJoint = h.m_Blade.gameObject.AddComponent<HingeJoint2D>();
 				h.m_AnchorCollider = Box(At("Anchor", h.transform, 0f, 6f), 1f, 0.5f, true);
 			}), "Hanger"),
-			Hazard<OceanRock>(Kind.O_OCEAN_ROCK),
-			Hazard<OceanSpike>(Kind.O_OCEAN_SPIKE),
+			Hazard<OceanRock>(Kind.O_OCEAN_ROCK, low),
+			Hazard<OceanSpike>(Kind.O_OCEAN_SPIKE, low),
 			Thing<SeaHorseBullet>(Kind.O_SEA_HORSE_BULLET, b => Shot(b, Kind.O_SEA_HORSE_BULLET).gameObject.AddComponent<Rigidbody2D>().gravityScale = 0f),
 			Thing<LaserBullet>(Kind.O_LASER_BULLET, b => Shot(b, Kind.O_LASER_BULLET)),
 			Collectable(),
