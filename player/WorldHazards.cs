@@ -212,6 +212,9 @@ public static partial class Scenes
 			Hazard<SkyAlienShip>(Kind.O_SKY_ALIEN_SHIP, h =>
 			{
 				SkyAlienCabin cabin = h.m_AlienCabin = Shot<SkyAlienCabin>("Alien Cabin", null, Kind.O_SKY_ALIEN_SHIP, 0f, 0f);
+				BoxCollider2D body = cabin.GetComponent<BoxCollider2D>();
+				body.size = new Vector2(0.6f, 3.2f);
+				body.offset = new Vector2(0f, 0.3f);
 				cabin.m_MuzzleFire = Build.Add<MuzzleFire>("Muzzle Fire", cabin.transform);
 				cabin.m_GunFireBulletPrefab = Shot<EnemyBullet>("Alien Bullet", null, Kind.O_SKY_ALIEN_SHIP, 0f, 0f);
 				Build.Fill(cabin);
