@@ -223,6 +223,7 @@ public static partial class Scenes
 			{
 				h.m_Fort = Part<Rigidbody2D>("Fort", h.transform, 0f, -1f, 2f, 1f).gameObject;
 				h.m_Fort.AddComponent<Resetter>();
+				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-1.5f, 2.5f, 0f);
 			}),
 			Hazard<SkyBarrier>(Kind.O_SKY_BARRIER, h =>
 			{
@@ -242,6 +243,7 @@ public static partial class Scenes
 					link.tag = "Breaker";
 					link.gameObject.AddComponent<Resetter>();
 				}
+				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-1.5f, 3.6f, 0f);
 			}),
 			Hazard<SkyCycle>(Kind.O_SKY_CYCLE, h =>
 			{
