@@ -241,7 +241,7 @@ public static partial class Scenes
 				{
 					Breaker link = Part<Breaker>("Chain Link", h.transform, 2f * i - 2f, 1f + (i % 2), 1f, 1f);
 					link.tag = "Breaker";
-					link.gameObject.AddComponent<Resetter>();
+					Falls(h, link.gameObject);
 				}
 				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-1.5f, 3.6f, 0f);
 			}),
@@ -251,16 +251,16 @@ public static partial class Scenes
 				for (int i = 0; i < 2; i++)
 				{
 					h.m_Spikes[i] = Shot<EnemyBullet>("Cycle Spike", h.transform, Kind.O_SKY_CYCLE, -1f, 0.5f + i);
-					h.m_Spikes[i].gameObject.AddComponent<Rigidbody2D>();
-					h.m_Spikes[i].gameObject.AddComponent<Resetter>();
+					Falls(h, h.m_Spikes[i].gameObject);
 				}
 				h.m_SpikeEffects = new[] { At("Smoke", h.transform, -1f, 0.5f), At("Smoke", h.transform, -1f, 1.5f) };
 			}),
 			Hazard<SkySpike>(Kind.O_SKY_SPIKE, h =>
 			{
-				h.m_Spike = Part<Damager>("Spike", h.transform, 0f, -1f, 0.5f, 1f).gameObject;
-				h.m_Spike.AddComponent<Rigidbody2D>();
-				h.m_Spike.AddComponent<Resetter>();
+				h.m_Spike = Falls(h, Part<Damager>("Spike", h.transform, 0f, -1f, 0.5f, 1f).gameObject);
+				h.m_Spike.GetComponent<Rigidbody2D>().gravityScale = 5f;
+				h.m_Breaker.GetComponent<Rigidbody2D>().gravityScale = 5f;
+				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-5f, -2.5f, 0f);
 			}),
 			Hazard<SkyUmbrella>(Kind.O_SKY_UMBRELLA, h =>
 			{
