@@ -225,6 +225,9 @@ public static partial class Scenes
 			Hazard<SkyAlienShip>(Kind.O_SKY_ALIEN_SHIP, h =>
 			{
 				SkyAlienCabin cabin = h.m_AlienCabin = Shot<SkyAlienCabin>("Alien Cabin", null, Kind.O_SKY_ALIEN_SHIP, 0f, 0f);
+				BoxCollider2D body = cabin.GetComponent<BoxCollider2D>();
+				body.size = new Vector2(0.6f, 3.2f);
+				body.offset = new Vector2(0f, 0.3f);
 				cabin.m_MuzzleFire = Build.Add<MuzzleFire>("Muzzle Fire", cabin.transform);
 				cabin.m_GunFireBulletPrefab = Shot<EnemyBullet>("Alien Bullet", null, Kind.O_SKY_ALIEN_SHIP, 0f, 0f);
 				Build.Fill(cabin);
@@ -233,6 +236,7 @@ public static partial class Scenes
 			{
 				h.m_Fort = Part<Rigidbody2D>("Fort", h.transform, 0f, -1f, 2f, 1f).gameObject;
 				h.m_Fort.AddComponent<Resetter>();
+				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-1.5f, 2.5f, 0f);
 			}),
 			Hazard<SkyBarrier>(Kind.O_SKY_BARRIER, h =>
 			{
@@ -250,8 +254,9 @@ public static partial class Scenes
 				{
 					Breaker link = Part<Breaker>("Chain Link", h.transform, 2f * i - 2f, 1f + (i % 2), 1f, 1f);
 					link.tag = "Breaker";
-					link.gameObject.AddComponent<Resetter>();
+					Falls(h, link.gameObject);
 				}
+				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-1.5f, 3.6f, 0f);
 			}),
 			Hazard<SkyCycle>(Kind.O_SKY_CYCLE, h =>
 			{
@@ -259,16 +264,16 @@ public static partial class Scenes
 				for (int i = 0; i < 2; i++)
 				{
 					h.m_Spikes[i] = Shot<EnemyBullet>("Cycle Spike", h.transform, Kind.O_SKY_CYCLE, -1f, 0.5f + i);
-					h.m_Spikes[i].gameObject.AddComponent<Rigidbody2D>();
-					h.m_Spikes[i].gameObject.AddComponent<Resetter>();
+					Falls(h, h.m_Spikes[i].gameObject);
 				}
 				h.m_SpikeEffects = new[] { At("Smoke", h.transform, -1f, 0.5f), At("Smoke", h.transform, -1f, 1.5f) };
 			}),
 			Hazard<SkySpike>(Kind.O_SKY_SPIKE, h =>
 			{
-				h.m_Spike = Part<Damager>("Spike", h.transform, 0f, -1f, 0.5f, 1f).gameObject;
-				h.m_Spike.AddComponent<Rigidbody2D>();
-				h.m_Spike.AddComponent<Resetter>();
+				h.m_Spike = Falls(h, Part<Damager>("Spike", h.transform, 0f, -1f, 0.5f, 1f).gameObject);
+				h.m_Spike.GetComponent<Rigidbody2D>().gravityScale = 5f;
+				h.m_Breaker.GetComponent<Rigidbody2D>().gravityScale = 5f;
+				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-5f, -2.5f, 0f);
 			}),
 			Hazard<SkyUmbrella>(Kind.O_SKY_UMBRELLA, h =>
 			{
