@@ -256,7 +256,7 @@ public static partial class Scenes
 					link.tag = "Breaker";
 					Falls(h, link.gameObject);
 				}
-				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-1.5f, 3.6f, 0f);
+				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-1.5f, 4.1f, 0f);
 			}),
 			Hazard<SkyCycle>(Kind.O_SKY_CYCLE, h =>
 			{
