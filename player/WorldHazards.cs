@@ -41,12 +41,7 @@ public static partial class Scenes
 		// The Ocean's camera sits level with the auto, so its gun sweeps lower than the Town's: a lock hangs in front of its
 		// hazard, over the breaker, from just above the auto's roof to where a shot aimed a little up reaches from afar.
 		// The arrow glass, which can bob five down, keeps its lock high.
-		Action<LockReleaseObject> low = h =>
-		{
-			LockRelease lockRelease = h.GetComponentInChildren<LockRelease>();
-			lockRelease.transform.localPosition = new Vector3(-2f, 3.25f, 0f);
-			lockRelease.GetComponent<BoxCollider2D>().size = new Vector2(1f, 2f);
-		};
+		Action<LockReleaseObject> low = h => LockAt(h, -2f, 3.25f).GetComponent<BoxCollider2D>().size = new Vector2(1f, 2f);
 		return new[] {
 			Hazard<OceanArrowGlass>(Kind.O_OCEAN_ARROW_GLASS),
 			Hazard<OceanCave>(Kind.O_OCEAN_CAVE, h =>
@@ -236,7 +231,7 @@ public static partial class Scenes
 			{
 				h.m_Fort = Part<Rigidbody2D>("Fort", h.transform, 0f, -1f, 2f, 1f).gameObject;
 				h.m_Fort.AddComponent<Resetter>();
-				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-1.5f, 2.5f, 0f);
+				LockAt(h, -1.5f, 2.5f);
 			}),
 			Hazard<SkyBarrier>(Kind.O_SKY_BARRIER, h =>
 			{
@@ -256,7 +251,7 @@ public static partial class Scenes
 					link.tag = "Breaker";
 					Falls(h, link.gameObject);
 				}
-				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-1.5f, 4.1f, 0f);
+				LockAt(h, -1.5f, 4.1f);
 			}),
 			Hazard<SkyCycle>(Kind.O_SKY_CYCLE, h =>
 			{
@@ -273,7 +268,7 @@ public static partial class Scenes
 				h.m_Spike = Falls(h, Part<Damager>("Spike", h.transform, 0f, -1f, 0.5f, 1f).gameObject);
 				h.m_Spike.GetComponent<Rigidbody2D>().gravityScale = 5f;
 				h.m_Breaker.GetComponent<Rigidbody2D>().gravityScale = 5f;
-				h.GetComponentInChildren<LockRelease>().transform.localPosition = new Vector3(-5f, -2.5f, 0f);
+				LockAt(h, -5f, -2.5f);
 			}),
 			Hazard<SkyUmbrella>(Kind.O_SKY_UMBRELLA, h =>
 			{

@@ -427,6 +427,14 @@ public static partial class Scenes
 		return Define(kind, go);
 	}
 
+	// Moves the hazard's lock to where the gun reaches it.
+	static LockRelease LockAt(LockReleaseObject hazard, float x, float y)
+	{
+		LockRelease lockRelease = hazard.GetComponentInChildren<LockRelease>();
+		lockRelease.transform.localPosition = new Vector3(x, y, 0f);
+		return lockRelease;
+	}
+
 	// A part that the hazard's lock lets fall when it is shot, back in place when the hazard is reset.
 	static GameObject Falls(LockReleaseObject hazard, GameObject part)
 	{

@@ -85,9 +85,12 @@ namespace UnityEngine
 			float step = m_Velocity.magnitude * dt;
 			if (step > 2f) m_Velocity *= 2f / step;
 			if (System.Math.Abs(m_AngularVelocity * dt) > 90f) m_AngularVelocity = System.Math.Sign(m_AngularVelocity) * 90f / dt;
-			HingeJoint2D hinge = GetComponent<HingeJoint2D>();
-			if (hinge != null && hinge.enabled) m_Velocity = Vector2.zero; // the hinge pins the body where it hangs; it may still turn
-			if (m_Velocity != Vector2.zero) position += m_Velocity * dt;
+			if (m_Velocity != Vector2.zero)
+			{
+				HingeJoint2D hinge = GetComponent<HingeJoint2D>();
+				if (hinge != null && hinge.enabled) m_Velocity = Vector2.zero; // the hinge pins the body where it hangs; it may still turn
+				else position += m_Velocity * dt;
+			}
 			if (m_AngularVelocity != 0f) transform.Rotate(new Vector3(0f, 0f, m_AngularVelocity * dt), Space.World);
 		}
 	}
