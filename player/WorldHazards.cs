@@ -88,7 +88,8 @@ public static partial class Scenes
 	static DynamicLoader.ObjectDefine[] ForestObjects()
 	{
 		return new[] {
-			Hazard<ForestSpikeTrap>(Kind.O_FOREST_SPIKE_TRAP),
+			// The trap's Release lifts it, breaker and all, out of the auto's way: its breaker rides up instead of falling onto the road.
+			Hazard<ForestSpikeTrap>(Kind.O_FOREST_SPIKE_TRAP, h => h.GetComponentInChildren<LockRelease>().m_Peices = new Rigidbody2D[0]),
 			Hazard<LockReleaseObject>(Kind.O_RABBIT, h =>
 			{
 				RabbitChargingMachine machine = Part<RabbitChargingMachine>("Charging Machine", h.transform, -3f, 1f, 1f, 2f);

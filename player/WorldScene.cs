@@ -420,7 +420,8 @@ public static partial class Scenes
 		Box(breaker.gameObject, 1f, 2f, true);
 		Build.Add<Rigidbody2D>("Piece", breaker.transform);
 		Build.Add<Rigidbody2D>("Piece", breaker.transform);
-		Falls(hazard, breaker.gameObject);
+		// A shot lock drops the breaker fast, out of the road before the auto reaches it.
+		Falls(hazard, breaker.gameObject).GetComponent<Rigidbody2D>().gravityScale = 5f;
 		if (setup != null) setup(hazard);
 		Build.Fill(hazard);
 		foreach (Rigidbody2D body in go.GetComponentsInChildren<Rigidbody2D>(true)) body.isKinematic = true;

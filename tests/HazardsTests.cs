@@ -144,6 +144,18 @@ public class HazardsTests
 	}
 
 	[Fact]
+	public void ASpikeTrapShotJustAheadOfTheAutoLiftsItsBreakerOutOfTheWay()
+	{
+		Host host = World("Forest");
+		WithoutLevelObjects();
+		ObjectIDCard card = Spawn(Kind.O_FOREST_SPIKE_TRAP, 8f, 0f);
+		card.GetComponentInChildren<LockRelease>().Release();
+		host.Run("wait 2");
+		Assert.True(Auto.transform.position.x > card.transform.position.x + 3f);
+		Assert.Equal(100, Auto.m_Health);
+	}
+
+	[Fact]
 	public void ResetPutsAHazardBackAsItCame()
 	{
 		Host host = World("Sky");
