@@ -42,6 +42,16 @@ public class HazardsTests
 		foreach (ObjectSpawner spawner in Object.FindObjectsOfType<ObjectSpawner>()) Object.Destroy(spawner.gameObject);
 	}
 
+	// Spawns a hazard ahead of the auto, shoots its lock a moment later and drives past it.
+	static void ShootTheLockAndPass(Host host, Kind kind, float ahead)
+	{
+		ObjectIDCard card = Spawn(kind, ahead, 0f);
+		host.Run("wait 0.2");
+		card.GetComponentInChildren<LockRelease>().Release();
+		host.Run("wait 2");
+		Assert.True(Auto.transform.position.x > card.transform.position.x + 3f);
+	}
+
 	static string State(ObjectIDCard card)
 	{
 		return card == null ? "gone" : string.Join(";", card.GetComponentsInChildren<Transform>(true).Select(t =>
@@ -132,14 +142,8 @@ public class HazardsTests
 	{
 		Host host = World("Town");
 		WithoutLevelObjects();
-		foreach (Kind kind in new[] { Kind.O_TOWN_BALANCER, Kind.O_TOWN_WOOD_BAR })
-		{
-			ObjectIDCard card = Spawn(kind, 15f, 0f);
-			host.Run("wait 0.2");
-			card.GetComponentInChildren<LockRelease>().Release();
-			host.Run("wait 2");
-			Assert.True(Auto.transform.position.x > card.transform.position.x + 3f);
-		}
+		ShootTheLockAndPass(host, Kind.O_TOWN_BALANCER, 15f);
+		ShootTheLockAndPass(host, Kind.O_TOWN_WOOD_BAR, 15f);
 		Assert.Equal(100, Auto.m_Health);
 	}
 
@@ -148,10 +152,7 @@ public class HazardsTests
 	{
 		Host host = World("Forest");
 		WithoutLevelObjects();
-		ObjectIDCard card = Spawn(Kind.O_FOREST_SPIKE_TRAP, 8f, 0f);
-		card.GetComponentInChildren<LockRelease>().Release();
-		host.Run("wait 2");
-		Assert.True(Auto.transform.position.x > card.transform.position.x + 3f);
+		ShootTheLockAndPass(host, Kind.O_FOREST_SPIKE_TRAP, 10f);
 		Assert.Equal(100, Auto.m_Health);
 	}
 
