@@ -55,6 +55,7 @@ public class InbetweenController : MonoBehaviour
         {
             m_LoadedLevelSprites[a] = m_InbetweenImageInfo[m_SelectedLevelIndex].GetSprite(a);
         }
+        m_CurrentInbetweenIndex = 0;
         
         CancelInvoke("ShowCurrent");
         InvokeRepeating("ShowCurrent", 0.0f, 3f);

@@ -23,6 +23,23 @@ public class LoadingTests
 	}
 
 	[Fact]
+	public void ASecondSlideshowStartsAtItsFirstSlide()
+	{
+		Fresh.DataFolder();
+		PlayerPrefs.SetInt("LevelLoad", (int)LevelSelect.eLevels.LEVEL_OCEAN);
+		Host host = Fresh.Play("Loading", true);
+		host.Run("wait 5");
+		InbetweenController slides = Object.FindObjectOfType<InbetweenController>();
+		slides.m_InbetweenImageInfo[0].m_SlideNames = new[] { "town_1", "town_2" };
+		slides.StartSlideShow(LevelSelect.eLevels.LEVEL_TOWN);
+		host.Run("wait 0.1");
+		Assert.Equal("town_1(Clone)", Host.FindActive("Photo").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		host.Run("wait 6");
+		Assert.Equal("town_1(Clone)", Host.FindActive("Photo").GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.DoesNotContain("Exception", Fresh.Log);
+	}
+
+	[Fact]
 	public void StoryNextSlidesTheSecondSlideInAndPreviousStepsBack()
 	{
 		Host host = Fresh.Play("Inbetweens");
