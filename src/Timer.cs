@@ -61,11 +61,11 @@ public class Timer : MonoBehaviour
 	{
 		m_Glow.enabled = true;
 		// The glow blinks on and off twice, 0.05 s each, before the shrink.
-		yield return new WaitForSeconds (0.05f);
+		yield return new WaitForSecondsRealtime (0.05f);
 		m_Glow.enabled = false;
-		yield return new WaitForSeconds (0.05f);
+		yield return new WaitForSecondsRealtime (0.05f);
 		m_Glow.enabled = true;
-		yield return new WaitForSeconds (0.05f);
+		yield return new WaitForSecondsRealtime (0.05f);
 		m_Glow.enabled = false;
 		iTween.ScaleTo(gameObject, iTween.Hash(
 			"x", 0f,

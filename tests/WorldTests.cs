@@ -107,6 +107,26 @@ public class WorldTests
 	}
 
 	[Fact]
+	public void ACountdownDialThatRunsOutDuringThePauseFlashesAndShrinksAway()
+	{
+		Host host = Town(0);
+		host.Run("wait 4");
+		host.Run("click Pause");
+		host.Run("wait 0.1");
+		Assert.Equal(0.0001f, Time.timeScale);
+		GameObject dial = new GameObject("Timer");
+		Timer timer = dial.AddComponent<Timer>();
+		timer.m_Background = new GameObject("Background").AddComponent<SpriteRenderer>();
+		timer.m_Hand = new GameObject("Hand").AddComponent<SpriteRenderer>();
+		timer.m_Glow = new GameObject("Glow").AddComponent<SpriteRenderer>();
+		host.Run("wait 0.1");
+		timer.StartTimer(1f);
+		host.Run("wait 1.6");
+		Assert.False(timer.m_Glow.enabled);
+		Assert.Equal(Vector3.zero, dial.transform.localScale);
+	}
+
+	[Fact]
 	public void HeldTouchShootsTheCockroachAndTheStreakCountsIt()
 	{
 		Host host = Town(1);
