@@ -55,7 +55,7 @@ public class LoadingScreen : MonoBehaviour {
 
 	public void PlayMovie(string movieName)
 	{
-		Handheld.PlayFullScreenMovie ("samosafull.mp4", Color.black, FullScreenMovieControlMode.CancelOnInput);
+		Handheld.PlayFullScreenMovie (movieName + ".mp4", Color.black, FullScreenMovieControlMode.CancelOnInput);
 	}
 
 	// Use this for initialization

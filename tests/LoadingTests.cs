@@ -23,6 +23,21 @@ public class LoadingTests
 	}
 
 	[Fact]
+	public void ALevelLoadedForTheFirstTimePlaysItsOwnIntro()
+	{
+		Fresh.DataFolder();
+		GameObject go = new GameObject("Loading Screen");
+		go.SetActive(false);
+		LoadingScreen loading = go.AddComponent<LoadingScreen>();
+		loading.m_Next = loading.m_LoadingText = loading.m_LoadingAnimator = loading.m_Tips = new GameObject("Part");
+		loading.m_LevelSelectInstance = new GameObject("Level Select").AddComponent<LevelSelect>();
+		go.SetActive(true);
+		loading.SetLoadLevel(LevelSelect.eLevels.LEVEL_OCEAN);
+		Assert.Contains("Playing movie: ocean.mp4", Fresh.Log);
+		Assert.DoesNotContain("samosafull", Fresh.Log);
+	}
+
+	[Fact]
 	public void ASecondSlideshowStartsAtItsFirstSlide()
 	{
 		Fresh.DataFolder();
