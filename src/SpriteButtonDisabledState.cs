@@ -22,6 +22,7 @@ public class SpriteButtonDisabledState : SpriteButton
 		else
 		{
 			m_Image.sprite = m_NormalSprite;
+			m_Image.color = new Color(1, 1, 1, 1);
 		}
 	}
 
@@ -51,7 +52,7 @@ public class SpriteButtonDisabledState : SpriteButton
 
 	public override void OnMouseUp()
 	{
-		OnMouseUpAsButton();
+		base.OnMouseUp();
 	}
 
 	void Awake()

@@ -71,6 +71,28 @@ public class LoadingTests
 	}
 
 	[Fact]
+	public void ADisabledStateButtonSetBackToNormalLooksEnabledAndStepsTheStoryOnceAClick()
+	{
+		Host host = Fresh.Play("Inbetweens");
+		host.Run("wait 0.5");
+		GameObject go = new GameObject("Skip");
+		go.AddComponent<SpriteRenderer>();
+		go.AddComponent<BoxCollider2D>();
+		SpriteButtonDisabledState button = go.AddComponent<SpriteButtonDisabledState>();
+		button.m_TargetObject = Object.FindObjectOfType<StoryboardManager>();
+		button.m_TargetFunctionName = "NextScene";
+		button.SetState(SpriteButtonDisabledState.eButtonState.STATE_DISABLED);
+		host.Run("click Skip");
+		Assert.NotNull(Host.FindActive("Slide 1(Clone)"));
+		button.SetState(SpriteButtonDisabledState.eButtonState.STATE_NORMAL);
+		Assert.Equal(1f, go.GetComponent<SpriteRenderer>().color.a);
+		host.Run("click Skip");
+		host.Run("wait 2.5");
+		Assert.NotNull(Host.FindActive("Slide 2(Clone)"));
+		Assert.Null(Host.FindActive("Slide 3(Clone)"));
+	}
+
+	[Fact]
 	public void StoryPastItsLastSlideOpensTheMainMenuOnLevelSelect()
 	{
 		Host host = Fresh.Play("Inbetweens");
