@@ -30,7 +30,7 @@ public class Scene : MonoBehaviour
         {
             SpriteRenderer child = m_ChildSprites[x];
             Color childColor = child.color;
-            childColor.a *= val;
+            childColor.a = val;
             child.color = childColor;
         }
     }

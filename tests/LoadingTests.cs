@@ -71,6 +71,19 @@ public class LoadingTests
 	}
 
 	[Fact]
+	public void TheSlideLeftBehindFadesItsPictureWithItsSubtitle()
+	{
+		Host host = Fresh.Play("Inbetweens");
+		host.Run("wait 0.5");
+		Transform slide = Host.FindActive("Slide 1(Clone)").transform;
+		host.Run("click Next");
+		host.Run("wait 0.2");
+		float subtitle = slide.Find("Subtitle").GetComponent<TextMesh>().color.a / 0.05f;
+		Assert.InRange(subtitle, 0.1f, 0.9f);
+		Assert.Equal(subtitle, slide.Find("Picture").GetComponent<SpriteRenderer>().color.a, 3);
+	}
+
+	[Fact]
 	public void ADisabledStateButtonSetBackToNormalLooksEnabledAndStepsTheStoryOnceAClick()
 	{
 		Host host = Fresh.Play("Inbetweens");
