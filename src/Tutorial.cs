@@ -443,6 +443,7 @@ public class Tutorial : MonoBehaviour {
 			break;
 		case eTutorial.SWIPE_UP_DOWN:
 			{	
+				m_Ring.rectTransform.DOKill();
 				BringOutFireDown();
 			}
 			break;
@@ -492,9 +493,7 @@ public class Tutorial : MonoBehaviour {
 		m_AutoReleased = true;
 		
 		m_DragAndDropText.DOKill();
-		m_DragAndDropText.DOFade(0, 1).SetEase(Ease.InOutQuad);
-
-		m_Level2Tutorials.gameObject.SetActive(false);
+		m_DragAndDropText.DOFade(0, 1).SetEase(Ease.InOutQuad).OnComplete(Level2TutorialsOff);
 	}
 
 	private void BringInUseSpellTutorial()
