@@ -54,7 +54,7 @@ public class LevelBase : MonoBehaviour {
 	{
 		for(int i = 0; i < 8; i++)
 		{
-			m_ConnectionDefines[i].m_LevelButton.DOKill();
+			m_ConnectionDefines[i].m_LevelButton.image.DOKill();
 			m_ConnectionDefines[i].m_LevelButton.image.DOFade(0, 0.5f);
 		}
 

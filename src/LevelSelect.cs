@@ -178,6 +178,7 @@ public class LevelSelect : Screens
     {
         base.Hide();
         CancelInvoke("TransitionComplete");
+        CancelInvoke("MoveAutoToCurrentLevel");
         m_LivesWidget.Hide();
 
         m_Path.gameObject.SetActive(false);

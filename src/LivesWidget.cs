@@ -66,7 +66,7 @@ public class LivesWidget : MonoBehaviour {
 		m_LivesText.DOFade(0, 1).SetEase(Ease.Linear);
 		m_LivesHud.DOKill();		
 		m_LivesHud.DOFade(0, 1).SetEase(Ease.Linear);
-		m_LivesTextRectTransform.DOKill();
+		m_LivesTextRectTransform.DOKill(true);
 	}
 	
 	
