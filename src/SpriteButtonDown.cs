@@ -7,7 +7,7 @@ public class SpriteButtonDown : SpriteButton
 	{
 		base.OnMouseDown();
 
-		if (m_TargetFunctionName.Length > 0 && m_TargetObject != null)
+		if (!m_Down && m_TargetFunctionName.Length > 0 && m_TargetObject != null)
 		{
 			m_TargetObject.SendMessage(m_TargetFunctionName);
 		}
