@@ -16,6 +16,7 @@ public class SpriteAnimator: MonoBehaviour
 		Sprite[] m_Sprites = GetSprites(m_CurrentAnimation);
 
 		m_CurrentSprite = 0;
+		m_IncDirection = 1;
 		if (m_Sprites != null) 
 		{
 			m_MaxFrames = m_Sprites.Length - 1;
@@ -59,13 +60,14 @@ public class SpriteAnimator: MonoBehaviour
 			else
 			{
 
-				if (m_Loop)
+				if (m_CurrentSprite > m_MaxFrames || m_CurrentSprite < 0 && m_Loop)
 				{
-					if (m_CurrentSprite < 0 || m_CurrentSprite > m_MaxFrames)
-					{
-						m_IncDirection *= -1;
-					}
-					m_CurrentSprite += m_IncDirection;
+					m_IncDirection *= -1;
+					m_CurrentSprite = Mathf.Clamp(m_CurrentSprite + 2 * m_IncDirection, 0, m_MaxFrames);
+				}
+				else if (m_CurrentSprite < 0)
+				{
+					m_CurrentSprite = 0;
 				}
 			}
 

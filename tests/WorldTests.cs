@@ -169,4 +169,38 @@ public class WorldTests
 		Assert.Equal(3, PlayerPrefs.GetInt("LIVES"));
 		Assert.Equal("∞", Object.FindObjectOfType<LevelFailedScreen>().m_LivesWidget.m_LivesText.text);
 	}
+
+	// The frames a ping-pong animation of four sprites shows in its first 2 s: there and back, then again when it loops.
+	static string PingPongFrames(bool loop)
+	{
+		Fresh.DataFolder();
+		Sprite[] sprites = { Resources.Load<Sprite>("a"), Resources.Load<Sprite>("b"), Resources.Load<Sprite>("c"), Resources.Load<Sprite>("d") };
+		SpriteAnimator animator;
+		using (Engine.BuildScope())
+		{
+			animator = Build.Add<SpriteAnimator>("Animator");
+			animator.gameObject.AddComponent<UnityEngine.UI.Image>();
+			animator.m_SpritesInfo = new[] { new SpriteAnimator.SpritesInfo { m_AnimationName = "Swing", m_Sprites = sprites } };
+			animator.m_PingPong = true;
+			animator.m_Loop = loop;
+		}
+		string frames = string.Empty;
+		Sprite shown = null;
+		for (int i = 0; i < 120; i++)
+		{
+			Engine.Step(Host.FrameTime);
+			if (animator.m_Image.sprite == shown) continue;
+			shown = animator.m_Image.sprite;
+			frames += System.Array.IndexOf(sprites, shown);
+		}
+		Assert.DoesNotContain("Exception", Fresh.Log);
+		return frames;
+	}
+
+	[Fact]
+	public void PingPongAnimationSwingsBackAndStopsAtTheFirstFrameUnlessLooped()
+	{
+		Assert.StartsWith("012321012", PingPongFrames(true));
+		Assert.Equal("0123210", PingPongFrames(false));
+	}
 }
