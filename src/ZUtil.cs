@@ -43,8 +43,8 @@ public class ZUtil : MonoBehaviour {
         float[] floatNum = new float[strNum.Length];
         for (int i = 0; i < strNum.Length; ++i)
         {
-            // Unparsable pieces become 0, and the current culture decides the decimal separator.
-            float.TryParse(strNum[i], out floatNum[i]);
+            // Unparsable pieces become 0; the decimal separator is a point whatever the culture.
+            float.TryParse(strNum[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out floatNum[i]);
         }
         return floatNum;
     }

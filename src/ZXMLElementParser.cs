@@ -172,7 +172,7 @@ public class ZXMLElementParser {
         // string.Empty is passed so that a missing key or index fails TryParse and falls back to
         // defaultValue.
         string strValue = GetValueAt(index, strKey, string.Empty).Trim();
-        if (!float.TryParse(strValue, out value))
+        if (!float.TryParse(strValue, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value))
         {
             value = defaultValue;
         }

@@ -76,6 +76,26 @@ public class DataTests
 	}
 
 	[Fact]
+	public void DecimalsWithAPointReadTheSameWhereTheCultureWritesAComma()
+	{
+		Fresh.DataFolder();
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		System.Globalization.CultureInfo.CurrentCulture = comma;
+		try
+		{
+			ZXMLParser parser = new GameObject("Parser").AddComponent<ZXMLParser>();
+			parser.Initialize_Maxi("<element_list><element x=\"12.5\" scale=\"0.75\"/></element_list>", null);
+			Assert.Equal(12.5f, parser.GetFloatValueAt(0, "x"));
+			Assert.Equal(0.75f, parser.GetFloatValueAt(0, "scale", 1f));
+			Assert.Equal(new Vector3(1.5f, -2f, 0.25f), ZUtil.GetVector3("1.5, -2, 0.25"));
+		}
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
+	}
+
+	[Fact]
 	public void TinyXmlReaderWalksTagsAndContents()
 	{
 		TinyXmlReader reader = new TinyXmlReader("<save><level id=\"3\"> 12 </level><name>Sam</name></save>");
