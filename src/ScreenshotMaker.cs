@@ -45,9 +45,9 @@ public class ScreenshotMaker : MonoBehaviour
                 Color bgColor   = (targetTexture.GetPixel(x + xp, y + yp));
                 Color addColor  = (texture.GetPixel(xp, yp));
                 Color finalColor = Color.white;
-                finalColor.r = bgColor.r * bgColor.a + addColor.r * addColor.a;
-                finalColor.g = bgColor.g * bgColor.a + addColor.g * addColor.a;
-                finalColor.b = bgColor.b * bgColor.a + addColor.b * addColor.a;
+                finalColor.r = bgColor.r * bgColor.a * (1f - addColor.a) + addColor.r * addColor.a;
+                finalColor.g = bgColor.g * bgColor.a * (1f - addColor.a) + addColor.g * addColor.a;
+                finalColor.b = bgColor.b * bgColor.a * (1f - addColor.a) + addColor.b * addColor.a;
                 finalColor.a = 1f;
                 targetTexture.SetPixel(x + xp, y + yp, finalColor);
             }
@@ -61,8 +61,9 @@ public class ScreenshotMaker : MonoBehaviour
         m_LevelIndex = levelIndex;
 
         Sprite baseImage = m_BaseImagesInfo[(int)m_Level - 1].GetRandomTexture();
-        CombineTexture(437, 545, 466, 47, m_LevelTextImages[levelIndex], baseImage.texture);
-        CombineTexture(35, 505, 323, 111, m_BaseImagesInfo[(int)m_Level - 1].GetLanguageTitle(), baseImage.texture);
-        return baseImage.texture;
+        Texture2D texture = Instantiate(baseImage.texture);
+        CombineTexture(437, 545, 466, 47, m_LevelTextImages[levelIndex], texture);
+        CombineTexture(35, 505, 323, 111, m_BaseImagesInfo[(int)m_Level - 1].GetLanguageTitle(), texture);
+        return texture;
     }
 }

@@ -128,4 +128,22 @@ public class ServicesTests
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(pngs.Single()).Take(4).ToArray());
 		Assert.Contains(pngs[0], Fresh.Log);
 	}
+
+	[Fact]
+	public void ScreenshotsLayTheTitlesOverTheSlideAndEachStartsFromACleanSlide()
+	{
+		Fresh.Play("Town");
+		ScreenshotMaker shots = Game.Instance.m_ScreenShotMaker;
+		Texture2D grey = new Texture2D(1, 1), red = new Texture2D(1, 1);
+		grey.SetPixel(0, 0, new Color(0.5f, 0.5f, 0.5f, 1f));
+		red.SetPixel(0, 0, Color.red);
+		shots.CombineTexture(0, 0, 1, 1, red, grey);
+		Assert.Equal(Color.red, grey.GetPixel(0, 0));
+
+		shots.m_LevelTextImages = new[] { red, new Texture2D(1, 1) };
+		Texture2D first = shots.SetScreenShotTexture(LevelSelect.eLevels.LEVEL_TOWN, 0);
+		Texture2D second = shots.SetScreenShotTexture(LevelSelect.eLevels.LEVEL_TOWN, 1);
+		Assert.Equal(Color.red, first.GetPixel(437, 545));
+		Assert.Equal(Color.black, second.GetPixel(437, 545));
+	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Resources and TextAsset (Unity engine): text files from the Resources folder beside the program,
-// prefabs that the host registered, and blank placeholders for art.
+// prefabs that the host registered, and blank placeholders for art, one object for each name.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +9,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		static Dictionary<string, Object> s_Registered = new Dictionary<string, Object>();
+		static Dictionary<string, Object> s_Placeholders = new Dictionary<string, Object>();
 
 		public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
@@ -35,8 +36,11 @@ namespace UnityEngine
 				if (type == typeof(TextAsset)) return null;
 			}
 			if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-			Object placeholder = (Object)Activator.CreateInstance(type, true);
+			Object placeholder;
+			if (s_Placeholders.TryGetValue(type.FullName + ":" + path, out placeholder)) return placeholder;
+			placeholder = (Object)Activator.CreateInstance(type, true);
 			placeholder.name = Path.GetFileName(path);
+			s_Placeholders[type.FullName + ":" + path] = placeholder;
 			return placeholder;
 		}
 
