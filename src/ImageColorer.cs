@@ -130,17 +130,17 @@ public class ImageColorer : MonoBehaviour
 
         if(m_Image != null)
         {
-            m_Image.DOComplete();
+            m_Image.DOKill();
         }
 
         if (m_Text != null)
         {
-            m_Text.DOComplete();
+            m_Text.DOKill();
         }
 
         if (m_SpriteRenderer != null)
         {
-            m_SpriteRenderer.DOComplete();
+            m_SpriteRenderer.DOKill();
         }
     }
 }

@@ -203,4 +203,23 @@ public class WorldTests
 		Assert.StartsWith("012321012", PingPongFrames(true));
 		Assert.Equal("0123210", PingPongFrames(false));
 	}
+
+	[Fact]
+	public void AStoppedColourLoopHoldsItsColourUntilStartedAgain()
+	{
+		Fresh.DataFolder();
+		ImageColorer blink = Build.Add<ImageColorer>("Blink");
+		UnityEngine.UI.Image image = blink.gameObject.AddComponent<UnityEngine.UI.Image>();
+		blink.m_ColorTo = new Color(1f, 1f, 1f, 0f);
+		blink.m_LoopType = DG.Tweening.LoopType.Yoyo;
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		blink.StopAction();
+		Color held = image.color;
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		Assert.Equal(held, image.color);
+		blink.StartAction();
+		Assert.Equal(Color.white, image.color);
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		Assert.InRange(image.color.a, 0.1f, 0.9f);
+	}
 }
