@@ -29,7 +29,7 @@ public class ColorBlender : MonoBehaviour {
     }
 
     public void ColorBlend(Color to, float time, bool immediate = false, float delay = 0, LoopType looptype = LoopType.Yoyo, bool ignoreTimeScale = false) {
-        DOTween.Kill(this.gameObject);
+        Stop();
         if (immediate == true) {
             if (m_Image != null) {
                 m_Image.color = to;

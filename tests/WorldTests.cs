@@ -205,7 +205,7 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void AStoppedColourLoopHoldsItsColourUntilStartedAgain()
+	public void AStoppedOrReplacedColourLoopLeavesNoOldLoopRunning()
 	{
 		Fresh.DataFolder();
 		ImageColorer blink = Build.Add<ImageColorer>("Blink");
@@ -221,5 +221,17 @@ public class WorldTests
 		Assert.Equal(Color.white, image.color);
 		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
 		Assert.InRange(image.color.a, 0.1f, 0.9f);
+
+		ColorBlender glow;
+		using (Engine.BuildScope())
+		{
+			glow = Build.Add<ColorBlender>("Glow");
+			image = glow.gameObject.AddComponent<UnityEngine.UI.Image>();
+		}
+		glow.ColorBlend(0f, 0.5f);
+		for (int i = 0; i < 15; i++) Engine.Step(Host.FrameTime);
+		glow.ColorBlend(0.6f, 0.2f, true);
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		Assert.Equal(0.6f, image.color.a);
 	}
 }
