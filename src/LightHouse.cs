@@ -7,7 +7,11 @@ public class LightHouse : MonoBehaviour {
 	float m_Value;
 
 	void Start () {
-		DOTween.To(() => m_Value, x => m_Value = x, 1f, 2f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutQuad).OnUpdate(LightUpdate);
+		DOTween.To(() => m_Value, x => m_Value = x, 1f, 2f).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.InOutQuad).OnUpdate(LightUpdate).SetId(this);
+	}
+
+	void OnDestroy () {
+		DOTween.Kill(this);
 	}
 
 	public void LightUpdate()

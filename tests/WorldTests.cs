@@ -234,4 +234,19 @@ public class WorldTests
 		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
 		Assert.Equal(0.6f, image.color.a);
 	}
+
+	[Fact]
+	public void TheLighthouseBeamStopsWithTheLighthouse()
+	{
+		Fresh.DataFolder();
+		LightHouse lighthouse = Build.Add<LightHouse>("Lighthouse");
+		lighthouse.m_SideLight = Build.Add<SpriteRenderer>("Side Light");
+		lighthouse.m_FrontLight = Build.Add<SpriteRenderer>("Front Light");
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		Object.Destroy(lighthouse.gameObject);
+		Engine.Step(Host.FrameTime);
+		Color side = lighthouse.m_SideLight.color;
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		Assert.Equal(side, lighthouse.m_SideLight.color);
+	}
 }

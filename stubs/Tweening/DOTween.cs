@@ -7,12 +7,12 @@ namespace DG.Tweening
 	{
 		public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
 		{
-			return new Tweener(null, () => getter(), v => setter(v.x), s => endValue, duration) { m_Owner = setter.Target };
+			return new Tweener(null, () => getter(), v => setter(v.x), s => endValue, duration);
 		}
 
 		public static Tweener To(DOSetter<float> setter, float startValue, float endValue, float duration)
 		{
-			return new Tweener(null, () => startValue, v => setter(v.x), s => endValue, duration) { m_Owner = setter.Target };
+			return new Tweener(null, () => startValue, v => setter(v.x), s => endValue, duration);
 		}
 
 		public static Sequence Sequence() { return new Sequence(); }
