@@ -86,7 +86,7 @@ public class SpriteLooper : MonoBehaviour
 			if(m_FollowObject == null)
 			{
 				Vector3 moveSpeed = spriteSet.transform.localPosition;
-				moveSpeed.x += m_MoveDirection * m_MoveSpeed * Time.fixedDeltaTime;
+				moveSpeed.x += m_MoveDirection * m_MoveSpeed * Time.deltaTime;
 				spriteSet.transform.localPosition = moveSpeed;
 			}
 			else

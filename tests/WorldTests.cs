@@ -249,4 +249,26 @@ public class WorldTests
 		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
 		Assert.Equal(side, lighthouse.m_SideLight.color);
 	}
+
+	// How far a looping strip without a followed object scrolls in 2 s at the given frame rate.
+	static float ScrolledIn2Seconds(int framesPerSecond)
+	{
+		Fresh.DataFolder();
+		SpriteLooper looper;
+		using (Engine.BuildScope())
+		{
+			looper = Build.Add<SpriteLooper>("Strip");
+			looper.m_SpriteSets.Add(Build.Add<SpriteRenderer>("Set"));
+			looper.m_SpriteSets[0].gameObject.AddComponent<BoxCollider2D>().size = new Vector2(20f, 1f);
+		}
+		for (int i = 0; i < 2 * framesPerSecond; i++) Engine.Step(1f / framesPerSecond);
+		return -looper.m_SpriteSets[0].transform.localPosition.x;
+	}
+
+	[Fact]
+	public void AStripScrollsAtItsSpeedWhateverTheFrameRate()
+	{
+		Assert.InRange(ScrolledIn2Seconds(60), 1.9f, 2.05f);
+		Assert.InRange(ScrolledIn2Seconds(30), 1.9f, 2.05f);
+	}
 }
