@@ -54,7 +54,12 @@ public class Config : MonoBehaviour {
             filePath = Application.persistentDataPath;
             System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(loader.text);
+            try {
+                xmlDoc.LoadXml(loader.text);
+            } catch {
+                m_LoadingFromOnline = false;
+                throw;
+            }
 
             System.IO.File.WriteAllText(filePath + "/Config.xml", loader.text);
 

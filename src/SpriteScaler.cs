@@ -31,11 +31,11 @@ public class SpriteScaler : MonoBehaviour
 
 		if(m_LoopType == LoopType.Incremental)
 		{
-			transform.DOScale(m_EndScale,m_Time).SetDelay(m_Delay).SetEase(m_EaseType).SetUpdate(true);
+			m_Tweener = transform.DOScale(m_EndScale,m_Time).SetDelay(m_Delay).SetEase(m_EaseType).SetUpdate(true);
 		}
 		else
 		{
-			transform.DOScale(m_EndScale,m_Time).SetDelay(m_Delay).SetEase(m_EaseType).SetLoops(-1,m_LoopType).SetUpdate(true);
+			m_Tweener = transform.DOScale(m_EndScale,m_Time).SetDelay(m_Delay).SetEase(m_EaseType).SetLoops(-1,m_LoopType).SetUpdate(true);
 		}
 	}
 

@@ -136,10 +136,10 @@ public class ZUtil : MonoBehaviour {
         for (var i = 0; i < values.Length; ++i)
         {
             // Each value is added as delimiter, space, value, so {1, 2, 3} builds ", 1, 2, 3";
-            // removing the first two characters then leaves "1, 2, 3".
+            // removing the leading delimiter and space then leaves "1, 2, 3", and no values leave "".
             ret += string.Format("{0} {1}", delimiter, values[i]);
         }
-        ret = ret.Substring(2);
+        ret = ret.Length > 0 ? ret.Substring(delimiter.Length + 1) : ret;
         return ret;
     }
 
