@@ -189,4 +189,106 @@ public class WorldTests
 		Assert.Equal(3, PlayerPrefs.GetInt("LIVES"));
 		Assert.Equal("∞", Object.FindObjectOfType<LevelFailedScreen>().m_LivesWidget.m_LivesText.text);
 	}
+
+	// The frames a ping-pong animation of four sprites shows in its first 2 s: there and back, then again when it loops.
+	static string PingPongFrames(bool loop)
+	{
+		Fresh.DataFolder();
+		Sprite[] sprites = { Resources.Load<Sprite>("a"), Resources.Load<Sprite>("b"), Resources.Load<Sprite>("c"), Resources.Load<Sprite>("d") };
+		SpriteAnimator animator;
+		using (Engine.BuildScope())
+		{
+			animator = Build.Add<SpriteAnimator>("Animator");
+			animator.gameObject.AddComponent<UnityEngine.UI.Image>();
+			animator.m_SpritesInfo = new[] { new SpriteAnimator.SpritesInfo { m_AnimationName = "Swing", m_Sprites = sprites } };
+			animator.m_PingPong = true;
+			animator.m_Loop = loop;
+		}
+		string frames = string.Empty;
+		Sprite shown = null;
+		for (int i = 0; i < 120; i++)
+		{
+			Engine.Step(Host.FrameTime);
+			if (animator.m_Image.sprite == shown) continue;
+			shown = animator.m_Image.sprite;
+			frames += System.Array.IndexOf(sprites, shown);
+		}
+		Assert.DoesNotContain("Exception", Fresh.Log);
+		return frames;
+	}
+
+	[Fact]
+	public void PingPongAnimationSwingsBackAndStopsAtTheFirstFrameUnlessLooped()
+	{
+		Assert.StartsWith("012321012", PingPongFrames(true));
+		Assert.Equal("0123210", PingPongFrames(false));
+	}
+
+	[Fact]
+	public void AStoppedOrReplacedColourLoopLeavesNoOldLoopRunning()
+	{
+		Fresh.DataFolder();
+		ImageColorer blink = Build.Add<ImageColorer>("Blink");
+		UnityEngine.UI.Image image = blink.gameObject.AddComponent<UnityEngine.UI.Image>();
+		blink.m_ColorTo = new Color(1f, 1f, 1f, 0f);
+		blink.m_LoopType = DG.Tweening.LoopType.Yoyo;
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		blink.StopAction();
+		Color held = image.color;
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		Assert.Equal(held, image.color);
+		blink.StartAction();
+		Assert.Equal(Color.white, image.color);
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		Assert.InRange(image.color.a, 0.1f, 0.9f);
+
+		ColorBlender glow;
+		using (Engine.BuildScope())
+		{
+			glow = Build.Add<ColorBlender>("Glow");
+			image = glow.gameObject.AddComponent<UnityEngine.UI.Image>();
+		}
+		glow.ColorBlend(0f, 0.5f);
+		for (int i = 0; i < 15; i++) Engine.Step(Host.FrameTime);
+		glow.ColorBlend(0.6f, 0.2f, true);
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		Assert.Equal(0.6f, image.color.a);
+	}
+
+	[Fact]
+	public void TheLighthouseBeamStopsWithTheLighthouse()
+	{
+		Fresh.DataFolder();
+		LightHouse lighthouse = Build.Add<LightHouse>("Lighthouse");
+		lighthouse.m_SideLight = Build.Add<SpriteRenderer>("Side Light");
+		lighthouse.m_FrontLight = Build.Add<SpriteRenderer>("Front Light");
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		Object.Destroy(lighthouse.gameObject);
+		Engine.Step(Host.FrameTime);
+		Color side = lighthouse.m_SideLight.color;
+		for (int i = 0; i < 30; i++) Engine.Step(Host.FrameTime);
+		Assert.Equal(side, lighthouse.m_SideLight.color);
+	}
+
+	// How far a looping strip without a followed object scrolls in 2 s at the given frame rate.
+	static float ScrolledIn2Seconds(int framesPerSecond)
+	{
+		Fresh.DataFolder();
+		SpriteLooper looper;
+		using (Engine.BuildScope())
+		{
+			looper = Build.Add<SpriteLooper>("Strip");
+			looper.m_SpriteSets.Add(Build.Add<SpriteRenderer>("Set"));
+			looper.m_SpriteSets[0].gameObject.AddComponent<BoxCollider2D>().size = new Vector2(20f, 1f);
+		}
+		for (int i = 0; i < 2 * framesPerSecond; i++) Engine.Step(1f / framesPerSecond);
+		return -looper.m_SpriteSets[0].transform.localPosition.x;
+	}
+
+	[Fact]
+	public void AStripScrollsAtItsSpeedWhateverTheFrameRate()
+	{
+		Assert.InRange(ScrolledIn2Seconds(60), 1.9f, 2.05f);
+		Assert.InRange(ScrolledIn2Seconds(30), 1.9f, 2.05f);
+	}
 }
