@@ -32,7 +32,6 @@ public static partial class Scenes
 		vehicle.m_AutoTop = Build.Object("Auto Top", auto.transform);
 		Gun gun = Build.Add<Gun>("Gun", vehicle.m_AutoTop.transform);
 		gun.transform.localPosition = new Vector3(0.5f, 1.5f, 0f);
-		gun.m_BulletAutoDestroy = false;
 		gun.m_RunFireSpawnPosition = Build.Object("Muzzle", gun.transform).transform;
 		gun.m_RunFireSpawnPosition.localPosition = new Vector3(1f, 0f, 0f);
 		gun.m_MuzzleFlash = Build.Add<ParticleSystem>("Muzzle Flash", gun.m_RunFireSpawnPosition);

@@ -200,7 +200,6 @@ public static partial class Scenes
 	{
 		Gun gun = At("Gun", parent, 0.5f, y).AddComponent<Gun>();
 		gun.m_BulletPrefab = bullet;
-		gun.m_BulletAutoDestroy = false;
 		gun.m_RunFireSpawnPosition = At("Muzzle", gun.transform, 1f, 0f).transform;
 		return Build.Fill(gun);
 	}

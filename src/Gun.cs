@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Gun : MonoBehaviour {
 
-	public bool m_BulletAutoDestroy = true;
+	public bool m_BulletAutoDestroy = false;
 	public Transform m_RunFireSpawnPosition;
 
 	public float m_FireDelay = 0.2f;

@@ -121,6 +121,19 @@ public class WorldTests
 	}
 
 	[Fact]
+	public void TheGunStillFiresLongAfterTheLevelStarts()
+	{
+		Host host = Town(1);
+		Game.Instance.m_PlayerVehicle.m_TakeDamage = false;
+		PartInfo.Instance.m_InfoDefines[1].m_EndPosition = 100000f;
+		host.Run("wait 11");
+		host.Run("touch 900 300");
+		host.Run("wait 0.5");
+		Assert.DoesNotContain("is missing", Fresh.Log);
+		Assert.Contains(Object.FindObjectsOfType<Bullet>(), b => !b.m_Done);
+	}
+
+	[Fact]
 	public void TheShieldStopsDamage()
 	{
 		Town(1);
