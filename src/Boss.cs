@@ -62,6 +62,7 @@ public class Boss : MonoBehaviour
 	public virtual void Deactivate()
 	{
 		m_Active = false;
+		m_Activating = false;
 	}
 
 	public virtual void Activate()

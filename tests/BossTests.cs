@@ -93,6 +93,20 @@ public class BossTests
 	}
 
 	[Fact]
+	public void ABossCutOffWhileComingOnFightsAfterRetry()
+	{
+		Host host = Start("Town");
+		for (int i = 0; i < 120 && !Game.Instance.m_BossActivated; i++) host.Run("wait 0.25");
+		Boss boss = Object.FindObjectOfType<Boss>();
+		Assert.False(boss.m_Active);
+		Game.Instance.m_PlayerVehicle.TakeDamage(100, DynamicLoader.eObjectName.O_BOSS_CAT);
+		host.Run("wait 1");
+		Assert.True(Game.Instance.m_GameFailed);
+		host.Run("click Retry");
+		Assert.Same(boss, WaitForBoss(host));
+	}
+
+	[Fact]
 	public void DamageStatesSwitchOnAsTheHealthDropsBelowEachQuarter()
 	{
 		Host host;
