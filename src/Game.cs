@@ -494,7 +494,7 @@ public class Game : MonoBehaviour
 				boss.Pause ();
 			}
 
-			if (failed) {
+			if (failed && boss != null) {
 				PlayerPrefs.SetFloat ("BOSS_HEALTH", boss.GetHealthPercentage ());
 				PlayerPrefs.Save ();
 			}

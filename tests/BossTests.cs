@@ -107,6 +107,25 @@ public class BossTests
 	}
 
 	[Fact]
+	public void FailingAgainBeforeTheBossComesBackShowsTheFailedScreen()
+	{
+		Host host;
+		Boss boss = Fight("Town", out host);
+		boss.TakeDamage(50);
+		Game.Instance.m_PlayerVehicle.TakeDamage(100, DynamicLoader.eObjectName.O_BOSS_CAT);
+		host.Run("wait 1");
+		host.Run("click Retry");
+		host.Run("wait 1");
+		Assert.False(boss.gameObject.activeSelf);
+		Game.Instance.m_PlayerVehicle.TakeDamage(100, DynamicLoader.eObjectName.O_BOSS_CAT);
+		host.Run("wait 1");
+		Assert.True(Shown("Level Failed Screen"));
+		Assert.Equal(1, PlayerPrefs.GetInt("LIVES"));
+		Assert.Equal(0.75f, PlayerPrefs.GetFloat("BOSS_HEALTH"));
+		Assert.DoesNotContain("Exception", Fresh.Log);
+	}
+
+	[Fact]
 	public void DamageStatesSwitchOnAsTheHealthDropsBelowEachQuarter()
 	{
 		Host host;
