@@ -550,7 +550,9 @@ public class Game : MonoBehaviour
 
 			ScreenTransitionController.Instance.InScreen (ScreenTransitionController.eScreen.LEVEL_COMPLETE);
 
-			AnalyticsManager.Instance.LevelCompletion ();
+			if (AnalyticsManager.Instance != null) {
+				AnalyticsManager.Instance.LevelCompletion ();
+			}
 
 			LevelComplete ();
 		}

@@ -47,6 +47,17 @@ public class WorldTests
 	}
 
 	[Fact]
+	public void ALevelCompletesWithoutAnAnalyticsManager()
+	{
+		Host host = Town(1);
+		Object.Destroy(AnalyticsManager.Instance.gameObject);
+		PartInfo.Instance.m_InfoDefines[1].m_EndPosition = -90f;
+		host.Run("wait 9");
+		Assert.True(Game.Instance.isCurrentLevelComplete());
+		Assert.DoesNotContain("Exception", Fresh.Log);
+	}
+
+	[Fact]
 	public void HazardsWreckTheAutoAndTheFailedScreenShowsTheKiller()
 	{
 		Host host = Town(1);
