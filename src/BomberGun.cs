@@ -39,8 +39,8 @@ public class BomberGun : MonoBehaviour
 			Vector3 dir = m_AttackTarget.transform.position - transform.position;
 			dir = dir.normalized;
 
-			float z = Vector2.Angle(transform.right, dir);
-			float sign = Vector3.Cross(transform.right, dir).z;
+			float z = Vector2.Angle(Vector3.right, dir);
+			float sign = Vector3.Cross(Vector3.right, dir).z;
 			z = sign > 0.0f ? z : -z;
 
 			float localz = transform.rotation.eulerAngles.z;

@@ -177,6 +177,29 @@ public class SpellsTests
 	}
 
 	[Fact]
+	public void TheBomberGunTurnsToItsEnemyAndDropsOneBomb()
+	{
+		Host host = Town(1);
+		host.Run("click Close");
+		Bomb bomb;
+		using (Engine.PrefabScope())
+		{
+			bomb = new GameObject("Bomb").AddComponent<Bomb>();
+			bomb.gameObject.AddComponent<Rigidbody2D>().gravityScale = 0f;
+		}
+		BomberGun gun = new GameObject("Bomber Gun").AddComponent<BomberGun>();
+		gun.m_BombPrefab = bomb;
+		gun.transform.position = new Vector3(0f, 40f, 0f);
+		Enemy enemy = new GameObject("Enemy").AddComponent<Enemy>();
+		enemy.transform.position = new Vector3(0f, 30f, 0f);
+		gun.AttackEnemy(enemy);
+		host.Run("wait 0.2");
+		Assert.True(gun.m_Free);
+		Assert.Equal(270f, gun.transform.rotation.eulerAngles.z, 1);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<Bomb>());
+	}
+
+	[Fact]
 	public void CompletingALevelPopsItsSpellUpAndTheNextWorkshopHasItUnlocked()
 	{
 		Host host = Town(1);
