@@ -50,14 +50,14 @@ public class EndlessManager : MonoBehaviour
         {
             case GameDrops.HealthBoost:
                 Debug.Log("Drop HealthBoost");
-                Drop_DropsAtScreenSpace(m_PowerRechargeGO);
+                Drop_DropsAtScreenSpace(m_HealthBoostGO);
                 break;
             case GameDrops.PowerRecharge:
                 Debug.Log("Drop PowerRechargeBox");
                 break;
             case GameDrops.Shield:
                 Debug.Log("Drop Shield");
-                Drop_DropsAtScreenSpace(m_PowerRechargeGO);
+                Drop_DropsAtScreenSpace(m_ShieldGO);
                 break;
             default:
                 break;

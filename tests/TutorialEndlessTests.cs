@@ -177,4 +177,16 @@ public class TutorialEndlessTests
 		Assert.Equal("Main Menu", Application.loadedLevelName);
 		Assert.Equal(0, PlayerPrefs.GetInt("ShowLevelSelect"));
 	}
+
+	[Fact]
+	public void AnEndlessRunDropsAHealthBoostEveryTwentyFiveSecondsAndAShieldAfterAMinute()
+	{
+		Host host = World("Infinite", 0, 0);
+		Game.Instance.m_PlayerVehicle.m_TakeDamage = false;
+		host.Run("wait 61");
+		Transform drops = EndlessManager.s_Instance.m_GamePlayObjects.transform;
+		string[] names = new string[drops.childCount];
+		for (int i = 0; i < names.Length; i++) names[i] = drops.GetChild(i).name;
+		Assert.Equal(new[] { "Health Boost(Clone)", "Health Boost(Clone)", "Shield Drop(Clone)" }, names);
+	}
 }
