@@ -35,6 +35,7 @@ public class SkyUmbrella : LockReleaseObject
 	{	
 		iTween.Stop( m_Umbrella.gameObject );
 		iTween.Stop( gameObject );
+		transform.DOKill();
 		base.Reset();
 	}
 
@@ -49,6 +50,7 @@ public class SkyUmbrella : LockReleaseObject
 		base.Release();
 		iTween.Stop( m_Umbrella.gameObject );
 		iTween.Stop( gameObject );
+		transform.DOKill();
 	}
 
 	private void SetAngle()
