@@ -14,12 +14,20 @@ public class SkyBarrier : LockReleaseObject
 	
 	private bool m_Moving;
 	private float m_Timer;
+	private Vector3 m_BarrierParentLocalPosition;
 
 	public override void Activate()
 	{
 		base.Activate();
 
 		m_Timer = 0.0f;
+
+		if( m_BarrierParent.parent == transform )
+		{
+			m_BarrierParentLocalPosition = m_BarrierParent.localPosition;
+		}
+		m_BarrierParent.parent = transform;
+		m_BarrierParent.localPosition = m_BarrierParentLocalPosition;
 
 		for( int i = 0, count = m_BarrierPieces.Length; i < count; ++i )
 		{

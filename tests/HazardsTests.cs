@@ -180,6 +180,24 @@ public class HazardsTests
 	}
 
 	[Fact]
+	public void ASkyBarrierRunAgainCarriesItsPiecesWithIt()
+	{
+		Host host = World("Sky");
+		WithoutLevelObjects();
+		ObjectIDCard card = Spawn(Kind.O_SKY_BARRIER, 10f, 0f);
+		SkyBarrier barrier = card.GetComponent<SkyBarrier>();
+		Transform piece = barrier.m_BarrierPieces[0].transform;
+		Vector3 offset = piece.position - barrier.transform.position;
+		host.Run("wait 2");
+		Assert.NotEqual(offset, piece.position - barrier.transform.position);
+		DynamicLoader.Instance.Reset();
+		Assert.Same(card, Spawn(Kind.O_SKY_BARRIER, 40f, 0f));
+		Assert.Equal(offset, piece.position - barrier.transform.position);
+		host.Run("wait 0.3");
+		Assert.Equal(offset, piece.position - barrier.transform.position);
+	}
+
+	[Fact]
 	public void ResetPutsAHazardBackAsItCame()
 	{
 		Host host = World("Sky");
