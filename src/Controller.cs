@@ -237,7 +237,7 @@ public class Controller : MonoBehaviour {
         if (m_AutoFlyTween && !m_IsFlying)
         {
             m_IsFlying = true;
-            m_AutoFlyTween.gameObject.transform.DOLocalMoveY(4, 1).SetEase(Ease.OutSine).SetLoops(2).OnComplete(()=> { m_IsFlying = false; } );
+            m_AutoFlyTween.gameObject.transform.DOLocalMoveY(4, 1).SetEase(Ease.OutSine).SetLoops(2, LoopType.Yoyo).OnComplete(()=> { m_IsFlying = false; } );
         }
     }
 

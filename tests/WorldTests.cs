@@ -145,6 +145,22 @@ public class WorldTests
 	}
 
 	[Fact]
+	public void ADoubleTapLiftsTheAutoAndSetsItBackDown()
+	{
+		Host host = Town(1);
+		Transform lifted = Controller.Instance.m_AutoFlyTween.transform;
+		float y = lifted.localPosition.y;
+		host.Run("touch 600 300");
+		host.Run("release");
+		host.Run("touch 600 300");
+		host.Run("release");
+		host.Run("wait 0.5");
+		Assert.True(lifted.localPosition.y > y + 1f);
+		host.Run("wait 2");
+		Assert.Equal(y, lifted.localPosition.y, 3);
+	}
+
+	[Fact]
 	public void TheShieldStopsDamage()
 	{
 		Town(1);
