@@ -62,8 +62,8 @@ public class GunJoyStick : MonoBehaviour
 
         // Scaling by screen density makes a given finger distance give a similar angle on
         // different screens. At 260 dpi this is 0.05 per pixel, so a 200 pixel swipe up gives 10,
-        // which the multiplier doubles to a target of 20.
-        m_Sensitivity = 0.05f * (Screen.dpi / 260f);
+        // which the multiplier doubles to a target of 20. An unknown density (0) counts as 260.
+        m_Sensitivity = 0.05f * ((Screen.dpi > 0f ? Screen.dpi : 260f) / 260f);
     }
 
     float GetAngle(Vector2 position)
