@@ -41,6 +41,7 @@ public class SkyUmbrella : LockReleaseObject
 
 	private void Fire()
 	{
+		m_Shot = true;
 		SoundManager.Instance.PlayClip( m_FireSound );
 		m_Umbrella.Fire( -transform.right );
 	}
