@@ -76,6 +76,9 @@ public class PartInfo :MonoBehaviour {
 
     void OnDestroy()
     {
-        Instance = null;
+        if(Instance == this)
+        {
+            Instance = null;
+        }
     }
 }
