@@ -25,6 +25,7 @@ public class SkyCycle : LockReleaseObject
 		{
 			Rigidbody2D rb = m_Spikes[ i ].GetComponent<Rigidbody2D>();
 			rb.DOKill();
+			m_Spikes[ i ].transform.DOKill();
 
 			Resetter resetter = m_Spikes[ i ].GetComponent<Resetter>();
 			resetter.Resete();
@@ -49,6 +50,7 @@ public class SkyCycle : LockReleaseObject
 		{
 			Rigidbody2D rb = m_Spikes[ i ].GetComponent<Rigidbody2D>();
 			rb.DOKill();
+			m_Spikes[ i ].transform.DOKill();
 
 			m_Spikes[i].transform.parent = transform;
 		}
@@ -63,6 +65,7 @@ public class SkyCycle : LockReleaseObject
 		{
 			Rigidbody2D rb = m_Spikes[ i ].GetComponent<Rigidbody2D>();
 			rb.DOKill();
+			m_Spikes[ i ].transform.DOKill();
 
 			m_Spikes[i].transform.parent = transform;
 
