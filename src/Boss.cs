@@ -109,7 +109,7 @@ public class Boss : MonoBehaviour
 
 		m_Health -= damage;
         
-		if (m_Health <= 0)
+		if (m_Health <= 0 && m_Health + damage > 0)
 		{
 			Game.Instance.BossDestroyed(this.name);
 			Dead();
