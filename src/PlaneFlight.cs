@@ -18,7 +18,7 @@ public class PlaneFlight : MonoBehaviour
 	void Update () 
 	{
 		Vector3 p = transform.localPosition;
-		p += transform.right * m_MoveSpeed * m_Dir * Time.fixedDeltaTime;
+		p += transform.right * m_MoveSpeed * m_Dir * Time.deltaTime;
 		transform.localPosition = p;
 		if(Mathf.Abs(transform.localPosition.x - m_DestinationX) < 1.0f)
 			transform.localPosition = m_StartPosition;
