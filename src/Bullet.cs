@@ -188,7 +188,7 @@ public class Bullet : MonoBehaviour
 					return;
 				}
 				component.TakeDamage(122);
-				this.SpawnExplosion(0);
+				this.SpawnExplosion(other.gameObject.layer);
 				this.Die();
 			}
 			else
@@ -196,7 +196,7 @@ public class Bullet : MonoBehaviour
 				bool flag3 = other.CompareTag("Ground");
 				if (flag3)
 				{
-					this.SpawnExplosion(0);
+					this.SpawnExplosion(other.gameObject.layer);
 					this.Die();
 				}
 				else
@@ -234,7 +234,7 @@ public class Bullet : MonoBehaviour
 						{
 							component5.Hit();
 						}
-						this.SpawnExplosion(0);
+						this.SpawnExplosion(other.gameObject.layer);
 						this.Die();
 					}
 					else
@@ -247,7 +247,7 @@ public class Bullet : MonoBehaviour
 							if (flag10)
 							{
 								component6.Break();
-								this.SpawnExplosion(0);
+								this.SpawnExplosion(other.gameObject.layer);
 								this.Die();
 							}
 						}
@@ -258,7 +258,7 @@ public class Bullet : MonoBehaviour
 							{
 								EnemyBullet component7 = other.GetComponent<EnemyBullet>();
 								component7.TakeDamage(100);
-								this.SpawnExplosion(0);
+								this.SpawnExplosion(other.gameObject.layer);
 								this.Die();
 							}
 							else
@@ -271,7 +271,7 @@ public class Bullet : MonoBehaviour
 									if (flag13)
 									{
 										boss.TakeDamage(25);
-										this.SpawnExplosion(0);
+										this.SpawnExplosion(other.gameObject.layer);
 										this.Die();
 									}
 									GlowSpots componentInChildren = other.GetComponentInChildren<GlowSpots>();
