@@ -93,7 +93,7 @@ public class JoystickController : MonoBehaviour
 
     void Update()
     {
-        if (m_TouchStart)
+        if (m_TouchStart && m_GunConnector != null)
         {
             m_GunConnector.Fire();
         }
