@@ -187,7 +187,7 @@ public class Bullet : MonoBehaviour
 				{
 					return;
 				}
-				component.TakeDamage(122);
+				component.TakeDamage(this.m_Damage);
 				this.SpawnExplosion(other.gameObject.layer);
 				this.Die();
 			}
