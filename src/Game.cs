@@ -494,7 +494,7 @@ public class Game : MonoBehaviour
 				boss.Pause ();
 			}
 
-			if (failed) {
+			if (failed && boss != null) {
 				PlayerPrefs.SetFloat ("BOSS_HEALTH", boss.GetHealthPercentage ());
 				PlayerPrefs.Save ();
 			}
@@ -550,7 +550,9 @@ public class Game : MonoBehaviour
 
 			ScreenTransitionController.Instance.InScreen (ScreenTransitionController.eScreen.LEVEL_COMPLETE);
 
-			AnalyticsManager.Instance.LevelCompletion ();
+			if (AnalyticsManager.Instance != null) {
+				AnalyticsManager.Instance.LevelCompletion ();
+			}
 
 			LevelComplete ();
 		}

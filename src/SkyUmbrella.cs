@@ -35,11 +35,13 @@ public class SkyUmbrella : LockReleaseObject
 	{	
 		iTween.Stop( m_Umbrella.gameObject );
 		iTween.Stop( gameObject );
+		transform.DOKill();
 		base.Reset();
 	}
 
 	private void Fire()
 	{
+		m_Shot = true;
 		SoundManager.Instance.PlayClip( m_FireSound );
 		m_Umbrella.Fire( -transform.right );
 	}
@@ -49,6 +51,7 @@ public class SkyUmbrella : LockReleaseObject
 		base.Release();
 		iTween.Stop( m_Umbrella.gameObject );
 		iTween.Stop( gameObject );
+		transform.DOKill();
 	}
 
 	private void SetAngle()

@@ -47,6 +47,17 @@ public class WorldTests
 	}
 
 	[Fact]
+	public void ALevelCompletesWithoutAnAnalyticsManager()
+	{
+		Host host = Town(1);
+		Object.Destroy(AnalyticsManager.Instance.gameObject);
+		PartInfo.Instance.m_InfoDefines[1].m_EndPosition = -90f;
+		host.Run("wait 9");
+		Assert.True(Game.Instance.isCurrentLevelComplete());
+		Assert.DoesNotContain("Exception", Fresh.Log);
+	}
+
+	[Fact]
 	public void HazardsWreckTheAutoAndTheFailedScreenShowsTheKiller()
 	{
 		Host host = Town(1);
@@ -138,6 +149,35 @@ public class WorldTests
 		Assert.Equal(100, Game.Instance.m_PlayerVehicle.m_Health);
 		Assert.True(KillStreak.Instance.m_Count >= 1);
 		Assert.Equal("x" + KillStreak.Instance.m_Count, KillStreak.Instance.m_Muththirai.m_XText.text);
+	}
+
+	[Fact]
+	public void TheGunStillFiresLongAfterTheLevelStarts()
+	{
+		Host host = Town(1);
+		Game.Instance.m_PlayerVehicle.m_TakeDamage = false;
+		PartInfo.Instance.m_InfoDefines[1].m_EndPosition = 100000f;
+		host.Run("wait 11");
+		host.Run("touch 900 300");
+		host.Run("wait 0.5");
+		Assert.DoesNotContain("is missing", Fresh.Log);
+		Assert.Contains(Object.FindObjectsOfType<Bullet>(), b => !b.m_Done);
+	}
+
+	[Fact]
+	public void ADoubleTapLiftsTheAutoAndSetsItBackDown()
+	{
+		Host host = Town(1);
+		Transform lifted = Controller.Instance.m_AutoFlyTween.transform;
+		float y = lifted.localPosition.y;
+		host.Run("touch 600 300");
+		host.Run("release");
+		host.Run("touch 600 300");
+		host.Run("release");
+		host.Run("wait 0.5");
+		Assert.True(lifted.localPosition.y > y + 1f);
+		host.Run("wait 2");
+		Assert.Equal(y, lifted.localPosition.y, 3);
 	}
 
 	[Fact]
