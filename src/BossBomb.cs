@@ -9,7 +9,7 @@ public class BossBomb : HitBlastObject {
 		Destroy (gameObject, 4);
 	}
 
-	void Update(){
+	void FixedUpdate(){
 		m_RigidBody.AddForce(Vector2.right*(-3.2f));	
 	}
 }

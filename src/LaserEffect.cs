@@ -59,11 +59,11 @@ public class LaserEffect : MonoBehaviour {
 
 	void FadeUpdate()
 	{
-		m_Time += Time.deltaTime;
+		m_Time += 0.05f;
 		
 		m_Alpha = m_BeginTintAlpha - m_FadeSpeed * m_Time;
 
-        m_LaserSize = m_EnlargeSpeed * Time.deltaTime + m_LaserSize;
+        m_LaserSize = m_EnlargeSpeed * 0.05f + m_LaserSize;
         m_Laser.SetWidth(m_LaserSize, m_LaserSize);
 
         m_Laser.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(m_MyColor.r, m_MyColor.g, m_MyColor.b, m_Alpha));
