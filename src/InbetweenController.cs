@@ -89,7 +89,9 @@ public class InbetweenController : MonoBehaviour
 
     void OnDestroy()
     {
-        DOTween.KillAll();
+        m_Photo1.rectTransform.DOKill();
+        m_OsaBody.DOKill();
+        m_OsaHead.DOKill();
     }
 
     public void HideCurrent()

@@ -12,6 +12,7 @@ public class Settings : Screens
     public Sprite       m_UnmuteIcon;
 
     public LocalisationManager.eLanguages m_CurrentLanguage;
+    private LocalisationManager.eLanguages m_ShownLanguage;
     public Transform    m_OnText;
     public Transform    m_OffText;
     public Image        m_Language;
@@ -68,6 +69,7 @@ public class Settings : Screens
 
         LocalisationManager.Instance.RefreshCurrentLanguage();
         m_CurrentLanguage = LocalisationManager.Instance.m_CurrentLanguage;
+        m_ShownLanguage = m_CurrentLanguage;
         SetSound();
         SetCurrentLanguage();
     }
@@ -156,7 +158,7 @@ public class Settings : Screens
         LocalisationManager.eLanguages currLanguage =
             LocalisationManager.Instance.m_CurrentLanguage;
 
-        if (currLanguage != m_CurrentLanguage)
+        if (currLanguage != m_ShownLanguage)
         {
             string stringLang = currLanguage.ToString();
             stringLang = stringLang.Substring(9, stringLang.Length - 9);
