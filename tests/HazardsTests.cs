@@ -161,22 +161,18 @@ public class HazardsTests
 	{
 		Host host = World("Sky");
 		WithoutLevelObjects();
-		ObjectIDCard card = Spawn(Kind.O_SKY_UMBRELLA, 40f, 3f);
-		SkyUmbrella umbrella = card.GetComponent<SkyUmbrella>();
-		host.Run("wait 0.2");
-		card.GetComponentInChildren<LockRelease>().Release();
-		Vector3 at = umbrella.transform.position;
-		host.Run("wait 2");
-		Assert.Equal(at, umbrella.transform.position);
-		Assert.True(umbrella.m_Umbrella.m_RigidBody.isKinematic);
-
-		umbrella = Spawn(Kind.O_SKY_UMBRELLA, 40f, 3f).GetComponent<SkyUmbrella>();
-		host.Run("wait 0.2");
-		DynamicLoader.Instance.Reset();
-		at = umbrella.transform.position;
-		host.Run("wait 2");
-		Assert.Equal(at, umbrella.transform.position);
-		Assert.True(umbrella.m_Umbrella.m_RigidBody.isKinematic);
+		foreach (bool reset in new[] { false, true })
+		{
+			ObjectIDCard card = Spawn(Kind.O_SKY_UMBRELLA, 40f, 3f);
+			SkyUmbrella umbrella = card.GetComponent<SkyUmbrella>();
+			host.Run("wait 0.2");
+			if (reset) DynamicLoader.Instance.Reset();
+			else card.GetComponentInChildren<LockRelease>().Release();
+			Vector3 at = umbrella.transform.position;
+			host.Run("wait 2");
+			Assert.Equal(at, umbrella.transform.position);
+			Assert.True(umbrella.m_Umbrella.m_RigidBody.isKinematic);
+		}
 	}
 
 	[Fact]
