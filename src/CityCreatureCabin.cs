@@ -26,7 +26,7 @@ public class CityCreatureCabin : LockReleaseObject
 		m_Timer								=	0;
 		m_Fired								=	false;
 		m_Damager.GetComponent<Collider2D>().enabled	=	true;
-		((Behaviour)m_Damager).enabled				=	true;
+		m_Damager.enabled					=	true;
 		if (m_CreatureBullet != null)
 		{
 			m_CreatureBullet.Destroy();
@@ -43,7 +43,7 @@ public class CityCreatureCabin : LockReleaseObject
 
 	public override void Release()
 	{
-		((Behaviour)m_Damager).enabled				=	false;
+		m_Damager.enabled					=	false;
 		m_Damager.GetComponent<Collider2D>().enabled	=	false;
 		iTween.Stop(m_BarCompress.gameObject);
 		m_BarCompress.transform.DOKill();

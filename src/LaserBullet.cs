@@ -33,7 +33,7 @@ public class LaserBullet : EnemyBullet
 
         if (rayHit.fraction > 0)
         {
-            Vector3 point = (Vector3)rayHit.point;
+            Vector3 point = rayHit.point;
             point.z = 2;
             ExplosionEffect exp = BulletsCollector.Instance.GetExplosionEffect(m_ExplosionEffect);
             if (exp != null)

@@ -39,7 +39,7 @@ public class SkyAlienCabin : EnemyBullet
         RotatetoFacePlayer();
         while(true)
         {
-            EnemyBullet bullet = Instantiate(m_GunFireBulletPrefab) as EnemyBullet;
+            EnemyBullet bullet = Instantiate(m_GunFireBulletPrefab);
             Destroy(bullet.gameObject, 2f);
             bullet.transform.parent = m_GunFirePosition;
             bullet.transform.localPosition = Vector3.zero;

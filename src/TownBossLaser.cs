@@ -27,7 +27,7 @@ public class TownBossLaser : LockReleaseObject
 		{
 			if(m_LaserInstance==null)
 			{
-				m_LaserInstance = Instantiate (m_LaserPrefab) as LockReleaseObject;
+				m_LaserInstance = Instantiate (m_LaserPrefab);
 				m_LaserInstance.Activate();
 				m_LaserInstance.transform.parent = transform;
 				m_LaserInstance.transform.localPosition = m_LaserSpawnPosition.localPosition;
