@@ -12,8 +12,8 @@ public class TownClapperBottom : MonoBehaviour
 
 	public void Rest()
 	{
-		iTween.Stop(base.gameObject);
-		iTween.MoveTo(base.gameObject, iTween.Hash("y", m_RestPosition, "time", m_Time, "easetype", iTween.EaseType.easeOutExpo, "islocal", true));
+		iTween.Stop(gameObject);
+		iTween.MoveTo(gameObject, iTween.Hash("y", m_RestPosition, "time", m_Time, "easetype", iTween.EaseType.easeOutExpo, "islocal", true));
 	}
 
 	private void OnTriggerEnter2D(Collider2D other)
@@ -27,12 +27,12 @@ public class TownClapperBottom : MonoBehaviour
 
 	private void MoveDown()
 	{
-		iTween.MoveBy(base.gameObject, iTween.Hash("y", m_MoveBy, "time", m_Time, "easetype", iTween.EaseType.easeOutQuint, "oncomplete", "MoveDownComplete"));
+		iTween.MoveBy(gameObject, iTween.Hash("y", m_MoveBy, "time", m_Time, "easetype", iTween.EaseType.easeOutQuint, "oncomplete", "MoveDownComplete"));
 	}
 
 	private void MoveUp()
 	{
-		iTween.MoveBy(base.gameObject, iTween.Hash("y", 0f - m_MoveBy, "time", m_Time, "easetype", iTween.EaseType.easeInOutQuint, "oncomplete", "MoveUpComplete"));
+		iTween.MoveBy(gameObject, iTween.Hash("y", -m_MoveBy, "time", m_Time, "easetype", iTween.EaseType.easeInOutQuint, "oncomplete", "MoveUpComplete"));
 	}
 
 	private void MoveUpComplete()

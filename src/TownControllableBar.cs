@@ -11,6 +11,6 @@ public class TownControllableBar : LockReleaseObject
 	public override void Release()
 	{
 		base.Release();
-		iTween.MoveBy(base.gameObject, iTween.Hash("x", m_MoveBy, "time", m_Time, "easetype", m_EaseType));
+		iTween.MoveBy(gameObject, iTween.Hash("x", m_MoveBy, "time", m_Time, "easetype", m_EaseType));
 	}
 }

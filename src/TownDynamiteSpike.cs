@@ -16,14 +16,14 @@ public class TownDynamiteSpike : LockReleaseObject
 	public override void Release()
 	{
 		m_Object.DOKill();
-		base.transform.DOKill();
+		transform.DOKill();
 		base.Release();
 	}
 
 	public override void Deactivate()
 	{
 		m_Object.DOKill();
-		base.transform.DOKill();
+		transform.DOKill();
 		base.Deactivate();
 	}
 
@@ -31,10 +31,10 @@ public class TownDynamiteSpike : LockReleaseObject
 	{
 		base.Activate();
 		m_Object.DOKill();
-		base.transform.DOKill();
+		transform.DOKill();
 		m_Object.localRotation = Quaternion.identity;
 		m_Object.DORotate(m_EndRotation, m_RotateTime, RotateMode.FastBeyond360).SetLoops(-1, LoopType.Incremental).SetEase(Ease.InOutQuad);
-		base.transform.DOBlendableMoveBy(m_MoveDistance, m_MoveTime).SetEase(Ease.InOutQuad).SetLoops(-1, LoopType.Yoyo);
+		transform.DOBlendableMoveBy(m_MoveDistance, m_MoveTime).SetEase(Ease.InOutQuad).SetLoops(-1, LoopType.Yoyo);
 	}
 
 	private void Start()

@@ -34,6 +34,6 @@ public class TownLaserBeam : LockReleaseObject
 		m_LaserMachine.gameObject.SetActive(true);
 		m_LaserMachine.DOKill();
 		m_LaserMachine.localPosition = m_LaserMachineStartPosition;
-		m_LaserMachine.DOMoveX(base.transform.position.x + 10f, m_Time).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
+		m_LaserMachine.DOMoveX(transform.position.x + 10f, m_Time).SetLoops(-1, LoopType.Yoyo).SetEase(Ease.Linear);
 	}
 }

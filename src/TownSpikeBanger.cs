@@ -18,25 +18,25 @@ public class TownSpikeBanger : LockReleaseObject
 	public override void Activate()
 	{
 		base.Activate();
-		base.transform.DOKill();
-		base.transform.DOMoveY(base.transform.position.y + m_MoveDistance, m_MoveTime).SetEase(m_MoveEase).SetLoops(-1, LoopType.Yoyo);
+		transform.DOKill();
+		transform.DOMoveY(transform.position.y + m_MoveDistance, m_MoveTime).SetEase(m_MoveEase).SetLoops(-1, LoopType.Yoyo);
 	}
 
 	public override void Release()
 	{
-		base.transform.DOKill();
-		base.transform.DOMoveY(base.transform.position.y + m_ReleaseDistance, m_ReleaseTime).SetEase(m_ReleaseEase);
+		transform.DOKill();
+		transform.DOMoveY(transform.position.y + m_ReleaseDistance, m_ReleaseTime).SetEase(m_ReleaseEase);
 		base.Release();
 	}
 
 	public override void OnDestroy()
 	{
-		base.transform.DOKill();
+		transform.DOKill();
 	}
 
 	public override void Deactivate()
 	{
-		base.transform.DOKill();
+		transform.DOKill();
 		base.Deactivate();
 	}
 }

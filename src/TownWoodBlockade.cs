@@ -33,6 +33,6 @@ public class TownWoodBlockade : LockReleaseObject
 	{
 		base.Release();
 		m_TopPart.DOKill();
-		m_TopPart.DOMoveY(base.transform.position.y + 6f, m_Time).SetDelay(m_Delay).SetEase(Ease.OutBounce);
+		m_TopPart.DOMoveY(transform.position.y + 6f, m_Time).SetDelay(m_Delay).SetEase(Ease.OutBounce);
 	}
 }

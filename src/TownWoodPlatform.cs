@@ -11,6 +11,6 @@ public class TownWoodPlatform : LockReleaseObject
 	public override void Release()
 	{
 		base.Release();
-		iTween.MoveTo(base.gameObject, iTween.Hash("y", m_MoveTo, "time", m_Time, "easetype", m_EaseType, "islocal", true));
+		iTween.MoveTo(gameObject, iTween.Hash("y", m_MoveTo, "time", m_Time, "easetype", m_EaseType, "islocal", true));
 	}
 }
