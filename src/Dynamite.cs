@@ -38,9 +38,9 @@ public class Dynamite : Breaker
 			ee.Emit(1);
 		}
 
-		int m_LROCount = m_LockRelease.Length;
+		int lockReleaseCount = m_LockRelease.Length;
 
-		for (int i = 0; i < m_LROCount; i++)
+		for (int i = 0; i < lockReleaseCount; i++)
 		{
 			m_LockRelease[i].Release();
 		}

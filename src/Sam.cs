@@ -25,30 +25,30 @@ public class Sam : MonoBehaviour
         m_Leg.transform.localRotation = Quaternion.identity;
 
         float timeTaken = 0.2f;
-        Ease amount = Ease.InBack;
+        Ease ease = Ease.InBack;
 
         Vector3 newRotation = Vector3.zero;
         newRotation.z = -40;
-        m_Hand1.transform.DOLocalRotate(newRotation, timeTaken).SetEase(amount).OnComplete(Hand1Complete).SetUpdate(true);
+        m_Hand1.transform.DOLocalRotate(newRotation, timeTaken).SetEase(ease).OnComplete(Hand1Complete).SetUpdate(true);
 
         newRotation.z = -15;
-        m_Head.transform.DOLocalRotate(newRotation, timeTaken).SetEase(amount).SetUpdate(true);
+        m_Head.transform.DOLocalRotate(newRotation, timeTaken).SetEase(ease).SetUpdate(true);
 
-        m_Body.transform.DOLocalMoveY(0.26f, timeTaken).SetEase(amount).SetUpdate(true);
+        m_Body.transform.DOLocalMoveY(0.26f, timeTaken).SetEase(ease).SetUpdate(true);
 
         newRotation.z = -5;
-        m_Leg.transform.DOLocalRotate(newRotation, timeTaken).SetEase(amount).SetUpdate(true);
+        m_Leg.transform.DOLocalRotate(newRotation, timeTaken).SetEase(ease).SetUpdate(true);
 
         float timeTakenStarter = 0.2f;
 
         newRotation.z = 30;
-        m_Starter.transform.DOLocalRotate(newRotation, timeTakenStarter).SetEase(amount).SetDelay(timeTaken + timeTaken).SetUpdate(true);
+        m_Starter.transform.DOLocalRotate(newRotation, timeTakenStarter).SetEase(ease).SetDelay(timeTaken + timeTaken).SetUpdate(true);
 
         newRotation.z = 0;
-        m_Head.transform.DOLocalRotate(newRotation, timeTakenStarter).SetEase(amount).SetDelay(timeTaken + timeTaken).SetUpdate(true);
-        m_Body.transform.DOLocalMoveY(0.34f, timeTakenStarter).SetEase(amount).SetDelay(timeTaken + timeTaken).SetUpdate(true);
-        m_Leg.transform.DOLocalRotate(newRotation, timeTakenStarter).SetEase(amount).SetDelay(timeTaken + timeTaken).SetUpdate(true);
-        m_Starter.transform.DOLocalRotate(newRotation, timeTakenStarter).SetEase(amount).SetDelay(timeTaken + timeTaken + timeTakenStarter).SetUpdate(true);
+        m_Head.transform.DOLocalRotate(newRotation, timeTakenStarter).SetEase(ease).SetDelay(timeTaken + timeTaken).SetUpdate(true);
+        m_Body.transform.DOLocalMoveY(0.34f, timeTakenStarter).SetEase(ease).SetDelay(timeTaken + timeTaken).SetUpdate(true);
+        m_Leg.transform.DOLocalRotate(newRotation, timeTakenStarter).SetEase(ease).SetDelay(timeTaken + timeTaken).SetUpdate(true);
+        m_Starter.transform.DOLocalRotate(newRotation, timeTakenStarter).SetEase(ease).SetDelay(timeTaken + timeTaken + timeTakenStarter).SetUpdate(true);
     }
 
     public void Hand1Complete()
