@@ -19,12 +19,12 @@ public class Config : MonoBehaviour {
             Instance = this;
         }
 
-        DotheDo();
+        CopyDefaultConfigIfMissing();
 
         InitConfigFile();
     }
 
-    public void DotheDo() {
+    public void CopyDefaultConfigIfMissing() {
         string path     = Application.persistentDataPath + "/Config.xml";
 		
 		if(System.IO.File.Exists(path) == false) {
@@ -50,8 +50,7 @@ public class Config : MonoBehaviour {
         yield return loader;
 
         if (loader.text.Length > 0) {
-            string filePath = string.Empty;
-            filePath = Application.persistentDataPath;
+            string filePath = Application.persistentDataPath;
             System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument();
             xmlDoc.XmlResolver = null;
             try {
@@ -80,8 +79,7 @@ public class Config : MonoBehaviour {
     public string getConfigXML() {
         string xmlText = string.Empty;
 
-        string filePath = string.Empty;
-        filePath = Application.persistentDataPath;
+        string filePath = Application.persistentDataPath;
         xmlText = System.IO.File.ReadAllText(filePath + "/Config.xml");
 
         return xmlText;
