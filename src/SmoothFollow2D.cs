@@ -7,13 +7,13 @@ public class SmoothFollow2D : MonoBehaviour
 	public float m_DeltaDistanceX;
 	public float m_DeltaDistanceY;
 
-	private Vector3 m_StartPosition = new Vector3( 0.0f, 0.0f );
+	private Vector3 m_TargetPosition = new Vector3( 0.0f, 0.0f );
 
 	public float m_MoveSpeed = 10.0f;
 
 	void Start()
 	{
-		m_StartPosition = transform.position;
+		m_TargetPosition = transform.position;
 	}
 
 	public void LerpDeltaDistanceX( float targetDeltaDistance, float time )
@@ -55,9 +55,9 @@ public class SmoothFollow2D : MonoBehaviour
 
 	void Update()
 	{
-		m_StartPosition.x = m_DeltaDistanceX + m_Target.position.x;
-		m_StartPosition.y = m_DeltaDistanceY + m_Target.position.y;
+		m_TargetPosition.x = m_DeltaDistanceX + m_Target.position.x;
+		m_TargetPosition.y = m_DeltaDistanceY + m_Target.position.y;
 
-		transform.position = Vector3.Lerp( transform.position, m_StartPosition, m_MoveSpeed * Time.deltaTime );
+		transform.position = Vector3.Lerp( transform.position, m_TargetPosition, m_MoveSpeed * Time.deltaTime );
 	}
 }

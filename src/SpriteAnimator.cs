@@ -13,27 +13,27 @@ public class SpriteAnimator: MonoBehaviour
 
 	IEnumerator AnimateSprites()
 	{
-		Sprite[] m_Sprites = GetSprites(m_CurrentAnimation);
+		Sprite[] sprites = GetSprites(m_CurrentAnimation);
 
 		m_CurrentSprite = 0;
 		m_IncDirection = 1;
-		if (m_Sprites != null) 
+		if (sprites != null) 
 		{
-			m_MaxFrames = m_Sprites.Length - 1;
+			m_MaxFrames = sprites.Length - 1;
 		}
 
 		if (m_Image == null) m_Image = GetComponent<Image>();
 		if (m_UIIMage == null) m_UIIMage = GetComponent<Image>();
 
-		if (m_Sprites == null) yield break;
+		if (sprites == null) yield break;
 
 		while (true)
 		{
 
 
-			if (m_UIIMage != null) m_UIIMage.sprite = m_Sprites[m_CurrentSprite];
+			if (m_UIIMage != null) m_UIIMage.sprite = sprites[m_CurrentSprite];
 
-			if (m_Image!=null) m_Image.sprite = m_Sprites[m_CurrentSprite];
+			if (m_Image!=null) m_Image.sprite = sprites[m_CurrentSprite];
 
 			if ( m_CurrentSprite == 0 )
 			{

@@ -85,15 +85,15 @@ public class SpriteLooper : MonoBehaviour
 
 			if(m_FollowObject == null)
 			{
-				Vector3 moveSpeed = spriteSet.transform.localPosition;
-				moveSpeed.x += m_MoveDirection * m_MoveSpeed * Time.deltaTime;
-				spriteSet.transform.localPosition = moveSpeed;
+				Vector3 localPosition = spriteSet.transform.localPosition;
+				localPosition.x += m_MoveDirection * m_MoveSpeed * Time.deltaTime;
+				spriteSet.transform.localPosition = localPosition;
 			}
 			else
 			{
-				Vector3 moveSpeed = spriteSet.transform.localPosition;
-				moveSpeed.x += -distance * m_MoveSpeed * Time.fixedDeltaTime * 10;
-				spriteSet.transform.localPosition = moveSpeed;
+				Vector3 localPosition = spriteSet.transform.localPosition;
+				localPosition.x += -distance * m_MoveSpeed * Time.fixedDeltaTime * 10;
+				spriteSet.transform.localPosition = localPosition;
 			}
 		}
 
