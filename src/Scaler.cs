@@ -13,7 +13,7 @@ public class Scaler : MonoBehaviour
 
     void SetScale()
     {
-        float aspectRatio = (float)Screen.width / (float)Screen.height;
+        float aspectRatio = (float)Screen.width / Screen.height;
         float scaleFactor = aspectRatio / m_NativeAspectRatio;
         float x = (scaleFactor + 0.1f) * transform.localScale.x;
         float y = scaleFactor * transform.localScale.y;

@@ -138,7 +138,7 @@ public class SpriteAnimator: MonoBehaviour
 
 	public void CalculateFramerate()
 	{
-		m_FrameDeltaTime = 1.0f / (float)m_FrameRate;
+		m_FrameDeltaTime = 1.0f / m_FrameRate;
 	}
 
 	// Use this for initialization
