@@ -133,7 +133,7 @@ public class CraftingLab : Screens
 	{
 		for (int i = 0; i < m_Slots.Length; i++)
 		{
-			m_Slots[i].Blonk();
+			m_Slots[i].StopBlink();
 		}
 	}
 

@@ -2,7 +2,7 @@
  * Drives one crafting-lab UI slot that holds a single chosen spell. Pick saves the spell under
  * "SLOT_" plus the slot index, parents its icon here and shows the close button. OnCloseClicked
  * saves -1, hides the button and hands the spell back to CraftingLab. Blink pulses a red overlay
- * to draw attention, and Blonk stops and hides it.
+ * to draw attention, and StopBlink stops and hides it.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -35,7 +35,7 @@ public class WorkshopSpellSlot : MonoBehaviour
     }
 
     //_____________________________________
-    public void Blonk()
+    public void StopBlink()
     {
         // Kills any running fade before resetting the color, so the tween cannot overwrite the
         // white.
