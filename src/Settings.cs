@@ -65,7 +65,7 @@ public class Settings : Screens
     private void LoadValues()
     {
         int sound = PlayerPrefs.GetInt("SOUND", m_SoundOn ? 1 : 0);
-        m_SoundOn = (sound == 1) ? true : false;
+        m_SoundOn = sound == 1;
 
         LocalisationManager.Instance.RefreshCurrentLanguage();
         m_CurrentLanguage = LocalisationManager.Instance.m_CurrentLanguage;
@@ -102,8 +102,6 @@ public class Settings : Screens
 
     private void SetCurrentLanguage()
     {
-        string stringLang = m_CurrentLanguage.ToString();
-        stringLang = stringLang.Substring(9, stringLang.Length - 9);
         PlayerPrefs.SetInt("LANGUAGE", (int)m_CurrentLanguage);
         PlayerPrefs.Save();
 
@@ -127,7 +125,7 @@ public class Settings : Screens
     {
         m_CurrentLanguage = (LocalisationManager.eLanguages)((int)m_CurrentLanguage - 1);
 
-        m_CurrentLanguage = (m_CurrentLanguage < 0 ? (LocalisationManager.eLanguages)4 :
+        m_CurrentLanguage = (m_CurrentLanguage < 0 ? LocalisationManager.eLanguages.LANGUAGE_MALAYALAM :
                 m_CurrentLanguage);
 
         SetCurrentLanguage();
