@@ -26,8 +26,7 @@ public class LevelExplanation : MonoBehaviour
 	public int GetCurrentLevelIndex()
 	{
 
-		int levelIndex = PlayerPrefs.GetInt("LevelIndex", 0);
-		return levelIndex;
+		return PlayerPrefs.GetInt("LevelIndex", 0);
 	}
 	// Use this for initialization
 	void Start ()

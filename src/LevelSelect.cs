@@ -263,8 +263,7 @@ public class LevelSelect : Screens
 
     public int GetCurrentLevelIndex()
     {
-        int index = PlayerPrefs.GetInt("LevelIndex", 0);
-        return index;
+        return PlayerPrefs.GetInt("LevelIndex", 0);
     }
     public void SetCurrentLevelIndex(int index)
     {
@@ -471,11 +470,10 @@ public class LevelSelect : Screens
                 PlayerPrefs.Save();
                 m_ShownUnlock = true;
                 m_Sequence.Pause();
-                SpellManager.eSpells toUnlock = (SpellManager.eSpells)spellUnlockIndex;
                 SoundManager.Instance.PlayClip(SoundManager.eSounds.SOUND_SPELL_UNLOCKED_NOTIFICATION);
                 m_TaptoContinueText.gameObject.SetActive(true);
                 m_SpellUnlocked.gameObject.SetActive(true);
-                m_SpellUnlocked.PopUp(toUnlock);
+                m_SpellUnlocked.PopUp(spell);
             }
         }
     }

@@ -13,8 +13,7 @@ public class PreviewScreen : MonoBehaviour
 
     Reward LoadReward(string rewardName)
     {
-        Reward obj = (Reward)Resources.Load(rewardName, typeof(Reward));
-        return obj;
+        return (Reward)Resources.Load(rewardName, typeof(Reward));
     }
 
     public void PreviewReward(Reward reward)

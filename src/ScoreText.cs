@@ -51,7 +51,7 @@ public class ScoreText : MonoBehaviour
         gameObject.transform.parent = parent;
 
         text.text = sb.ToString();
-        float size = (float)score/(float)maxScore;
+        float size = (float)score/maxScore;
         size = Mathf.Exp(size);
         transform.Translate(-1f, 0f, 0f);
 

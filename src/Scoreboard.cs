@@ -53,7 +53,7 @@ public class Scoreboard : MonoBehaviour
             whiteText =  (digit % 10)+"  " + whiteText;
             digit     /= 10;
         }
-        m_WhiteText.text = whiteText.ToString();
+        m_WhiteText.text = whiteText;
     }
 
     // Update is called once per frame
