@@ -44,9 +44,9 @@ public class LevelBase : MonoBehaviour {
 
 	void EnableDisableDots(GameObject parent, bool enable)
 	{
-		Image[] t = parent.GetComponentsInChildren<Image>();
-		foreach(Image m in t)
-			m.color = enable ? Color.white : Color.gray;
+		Image[] dots = parent.GetComponentsInChildren<Image>();
+		foreach(Image dot in dots)
+			dot.color = enable ? Color.white : Color.gray;
 		
 	}
 

@@ -25,12 +25,12 @@ public class LevelButton : MonoBehaviour
 	{
 		if(m_ShowEmblem)
 		{
-			Color colorGrey = Color.white;
-			colorGrey.a = targetOpacity;
+			Color colorWhite = Color.white;
+			colorWhite.a = targetOpacity;
 			m_Emblem.gameObject.SetActive(false);
 			
-			m_LevelBigGraphic.ColorBlend(colorGrey, time, immediate, 0, DG.Tweening.LoopType.Yoyo, false);
-			m_Text.ColorBlend(colorGrey, time, immediate, 0, DG.Tweening.LoopType.Yoyo, false);
+			m_LevelBigGraphic.ColorBlend(colorWhite, time, immediate, 0, DG.Tweening.LoopType.Yoyo, false);
+			m_Text.ColorBlend(colorWhite, time, immediate, 0, DG.Tweening.LoopType.Yoyo, false);
 		}
 		else
 		{

@@ -122,8 +122,8 @@ public class LevelSelect : Screens
         }
         if (m_CurrentLevelIndex == 0)
         {
-            int list = ((int)m_CurrentLevel - 1);
-            m_LevelSelectInfos[list].m_LevelSelectFlag.Off();
+            int levelNo = ((int)m_CurrentLevel - 1);
+            m_LevelSelectInfos[levelNo].m_LevelSelectFlag.Off();
         }
         UnlockLevel(eLevels.LEVEL_TOWN, 0);
         for (int i = 0; i < m_LevelSelectInfos.Length; i++)

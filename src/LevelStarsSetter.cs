@@ -26,8 +26,8 @@ public class LevelStarsSetter : MonoBehaviour
     {
         int numStars = PlayerPrefs.GetInt(m_LevelId + "_score", 0);
 
-        Color unprocessed = Color.white;
-        unprocessed.a = 0.1f;
+        Color unearned = Color.white;
+        unearned.a = 0.1f;
         for (int i = 0; i < 3; i++)
         {
             if (numStars > i)
@@ -36,7 +36,7 @@ public class LevelStarsSetter : MonoBehaviour
             }
             else
             {
-                m_EndStars[i].color = unprocessed;
+                m_EndStars[i].color = unearned;
             }
         }
     }

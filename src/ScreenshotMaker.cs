@@ -10,11 +10,11 @@ public class ScreenshotMaker : MonoBehaviour
         public string              m_SlideName;
         public Texture2D[]         m_LanguageTitles;
 
-        public Sprite GetRandomTexture()
+        public Sprite GetSlideSprite()
         {
-            Sprite level = Instantiate(Resources.Load("ScreenShots/" + m_SlideName, typeof(Sprite))) as Sprite;
+            Sprite slide = Instantiate(Resources.Load("ScreenShots/" + m_SlideName, typeof(Sprite))) as Sprite;
             Resources.UnloadUnusedAssets();
-            return level;
+            return slide;
         }
 
         public Texture2D GetLanguageTitle()
@@ -60,7 +60,7 @@ public class ScreenshotMaker : MonoBehaviour
         m_Level      = level;
         m_LevelIndex = levelIndex;
 
-        Sprite baseImage = m_BaseImagesInfo[(int)m_Level - 1].GetRandomTexture();
+        Sprite baseImage = m_BaseImagesInfo[(int)m_Level - 1].GetSlideSprite();
         Texture2D texture = Instantiate(baseImage.texture);
         CombineTexture(437, 545, 466, 47, m_LevelTextImages[levelIndex], texture);
         CombineTexture(35, 505, 323, 111, m_BaseImagesInfo[(int)m_Level - 1].GetLanguageTitle(), texture);

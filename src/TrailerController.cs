@@ -43,10 +43,10 @@ public class TrailerController : MonoBehaviour
 
 	private void ResetObject(GameObject targetObject)
 	{
-		Resetter component = targetObject.GetComponent<Resetter>();
-		if (component != null)
+		Resetter resetter = targetObject.GetComponent<Resetter>();
+		if (resetter != null)
 		{
-			component.Resete();
+			resetter.Resete();
 		}
 	}
 
