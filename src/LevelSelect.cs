@@ -122,8 +122,8 @@ public class LevelSelect : Screens
         }
         if (m_CurrentLevelIndex == 0)
         {
-            int list = ((int)m_CurrentLevel - 1);
-            m_LevelSelectInfos[list].m_LevelSelectFlag.Off();
+            int levelNo = ((int)m_CurrentLevel - 1);
+            m_LevelSelectInfos[levelNo].m_LevelSelectFlag.Off();
         }
         UnlockLevel(eLevels.LEVEL_TOWN, 0);
         for (int i = 0; i < m_LevelSelectInfos.Length; i++)
@@ -263,8 +263,7 @@ public class LevelSelect : Screens
 
     public int GetCurrentLevelIndex()
     {
-        int index = PlayerPrefs.GetInt("LevelIndex", 0);
-        return index;
+        return PlayerPrefs.GetInt("LevelIndex", 0);
     }
     public void SetCurrentLevelIndex(int index)
     {
@@ -471,11 +470,10 @@ public class LevelSelect : Screens
                 PlayerPrefs.Save();
                 m_ShownUnlock = true;
                 m_Sequence.Pause();
-                SpellManager.eSpells toUnlock = (SpellManager.eSpells)spellUnlockIndex;
                 SoundManager.Instance.PlayClip(SoundManager.eSounds.SOUND_SPELL_UNLOCKED_NOTIFICATION);
                 m_TaptoContinueText.gameObject.SetActive(true);
                 m_SpellUnlocked.gameObject.SetActive(true);
-                m_SpellUnlocked.PopUp(toUnlock);
+                m_SpellUnlocked.PopUp(spell);
             }
         }
     }
