@@ -1,4 +1,4 @@
-// The host's commands (design.md, The host): wait, click, touch, drag, release, key, screen, prefs, quit.
+// The host's commands: wait, click, touch, drag, release, key, screen, prefs, quit.
 using System;
 using System.Globalization;
 using System.IO;
