@@ -3,34 +3,34 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		static int m_Seed;
-		static uint m_S0, m_S1, m_S2, m_S3;
+		static int s_Seed;
+		static uint s_S0, s_S1, s_S2, s_S3;
 
 		static Random() { seed = System.Environment.TickCount; }
 
 		public static int seed
 		{
-			get { return m_Seed; }
+			get { return s_Seed; }
 			set
 			{
-				m_Seed = value;
-				m_S0 = (uint)value;
-				m_S1 = m_S0 * 1812433253u + 1u;
-				m_S2 = m_S1 * 1812433253u + 1u;
-				m_S3 = m_S2 * 1812433253u + 1u;
-				if ((m_S0 | m_S1 | m_S2 | m_S3) == 0u)
-					m_S3 = 1u;
+				s_Seed = value;
+				s_S0 = (uint)value;
+				s_S1 = s_S0 * 1812433253u + 1u;
+				s_S2 = s_S1 * 1812433253u + 1u;
+				s_S3 = s_S2 * 1812433253u + 1u;
+				if ((s_S0 | s_S1 | s_S2 | s_S3) == 0u)
+					s_S3 = 1u;
 			}
 		}
 
 		static uint Next()
 		{
-			uint t = m_S0 ^ (m_S0 << 11);
-			m_S0 = m_S1;
-			m_S1 = m_S2;
-			m_S2 = m_S3;
-			m_S3 = m_S3 ^ (m_S3 >> 19) ^ t ^ (t >> 8);
-			return m_S3;
+			uint t = s_S0 ^ (s_S0 << 11);
+			s_S0 = s_S1;
+			s_S1 = s_S2;
+			s_S2 = s_S3;
+			s_S3 = s_S3 ^ (s_S3 >> 19) ^ t ^ (t >> 8);
+			return s_S3;
 		}
 
 		public static float value { get { return (Next() & 0x7FFFFFu) / 8388607f; } }
