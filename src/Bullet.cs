@@ -37,11 +37,9 @@ public class Bullet : MonoBehaviour
 
     public ExplosionEffect.eExplosionEffect GetEffectType(int layer)
 	{
-		int num = this.m_ExplosionEffectsInfo.Length;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < this.m_ExplosionEffectsInfo.Length; i++)
 		{
-			bool flag = (this.m_ExplosionEffectsInfo[i].m_Layer.value & 1 << layer) > 0;
-			if (flag)
+			if ((this.m_ExplosionEffectsInfo[i].m_Layer.value & 1 << layer) > 0)
 			{
 				return this.m_ExplosionEffectsInfo[i].m_ExplosionEffectType;
 			}
@@ -51,11 +49,9 @@ public class Bullet : MonoBehaviour
 
 	public Vector3 GetRotation(int layer)
 	{
-		int num = this.m_ExplosionEffectsInfo.Length;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < this.m_ExplosionEffectsInfo.Length; i++)
 		{
-			bool flag = (this.m_ExplosionEffectsInfo[i].m_Layer.value & 1 << layer) > 0;
-			if (flag)
+			if ((this.m_ExplosionEffectsInfo[i].m_Layer.value & 1 << layer) > 0)
 			{
 				return this.m_ExplosionEffectsInfo[i].m_Rotation;
 			}
@@ -65,8 +61,7 @@ public class Bullet : MonoBehaviour
 
 	public void OnDestroy()
 	{
-		bool flag = this.m_RigidBody != null;
-		if (flag)
+		if (this.m_RigidBody != null)
 		{
 			this.m_RigidBody.DOKill(false);
 		}
@@ -74,8 +69,7 @@ public class Bullet : MonoBehaviour
 
 	public virtual void Reset()
 	{
-		bool flag = this.m_RigidBody != null;
-		if (flag)
+		if (this.m_RigidBody != null)
 		{
 			this.m_RigidBody.isKinematic = true;
 		}
@@ -96,15 +90,13 @@ public class Bullet : MonoBehaviour
 
 	public virtual void Respawn()
 	{
-		bool flag = this.m_RigidBody != null;
-		if (flag)
+		if (this.m_RigidBody != null)
 		{
 			this.m_RigidBody.isKinematic = true;
 		}
 		this.m_SpawnedExplosion = false;
 		this.m_Done = false;
-		bool flag2 = this.m_BulletShowObject != null;
-		if (flag2)
+		if (this.m_BulletShowObject != null)
 		{
 			this.m_BulletShowObject.gameObject.SetActive(false);
 		}
@@ -116,15 +108,13 @@ public class Bullet : MonoBehaviour
 
 	public virtual void Die()
 	{
-		bool flag = this.m_BulletShowObject != null;
-		if (flag)
+		if (this.m_BulletShowObject != null)
 		{
 			this.m_BulletShowObject.gameObject.SetActive(true);
 		}
 		this.m_Done = true;
 		base.GetComponent<Collider2D>().enabled = false;
-		bool destroy = this.m_Destroy;
-		if (destroy)
+		if (this.m_Destroy)
 		{
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
@@ -134,8 +124,7 @@ public class Bullet : MonoBehaviour
 
 	public void EnableParticleEffect()
 	{
-		bool flag = this.m_BulletShowObject != null;
-		if (flag)
+		if (this.m_BulletShowObject != null)
 		{
 			this.m_BulletShowObject.SetActive(true);
 		}
@@ -143,26 +132,22 @@ public class Bullet : MonoBehaviour
 
 	public virtual void Zoom(Vector3 dir)
 	{
-		bool flag = this.m_BulletShowObject != null;
-		if (flag)
+		if (this.m_BulletShowObject != null)
 		{
 			this.m_BulletShowObject.SetActive(false);
 		}
 		base.CancelInvoke("EnableParticleEffect");
 		base.Invoke("EnableParticleEffect", 0.01f);
-		bool flag2 = this.m_DontGoThroughThings != null;
-		if (flag2)
+		if (this.m_DontGoThroughThings != null)
 		{
 			this.m_DontGoThroughThings.Awake();
 		}
-		bool flag3 = base.GetComponent<AudioSource>() != null;
-		if (flag3)
+		if (base.GetComponent<AudioSource>() != null)
 		{
 			base.GetComponent<AudioSource>().Play();
 		}
 		this.m_RigidBody = base.GetComponent<Rigidbody2D>();
-		bool flag4 = this.m_RigidBody != null;
-		if (flag4)
+		if (this.m_RigidBody != null)
 		{
 			this.m_RigidBody.isKinematic = false;
 			this.m_RigidBody.angularVelocity = 0f;
@@ -175,15 +160,12 @@ public class Bullet : MonoBehaviour
 
 	public virtual void DoCollision(Collider2D other)
 	{
-		bool done = this.m_Done;
-		if (!done)
+		if (!this.m_Done)
 		{
-			bool flag = other.CompareTag("Enemy");
-			if (flag)
+			if (other.CompareTag("Enemy"))
 			{
 				Enemy component = other.GetComponent<Enemy>();
-				bool flag2 = component == null;
-				if (flag2)
+				if (component == null)
 				{
 					return;
 				}
@@ -193,44 +175,37 @@ public class Bullet : MonoBehaviour
 			}
 			else
 			{
-				bool flag3 = other.CompareTag("Ground");
-				if (flag3)
+				if (other.CompareTag("Ground"))
 				{
 					this.SpawnExplosion(other.gameObject.layer);
 					this.Die();
 				}
 				else
 				{
-					bool flag4 = other.CompareTag("Obstacles");
-					if (flag4)
+					if (other.CompareTag("Obstacles"))
 					{
 						Obstacle component2 = other.GetComponent<Obstacle>();
-						bool flag5 = component2 != null;
-						if (flag5)
+						if (component2 != null)
 						{
 							print("obstacle hit " + component2.name + " " + component2.m_Destroyed);
-							bool destroyed = component2.m_Destroyed;
-							if (destroyed)
+							if (component2.m_Destroyed)
 							{
 								return;
 							}
 							component2.Hit();
 						}
 						Breaker component3 = other.GetComponent<Breaker>();
-						bool flag6 = component3 != null;
-						if (flag6)
+						if (component3 != null)
 						{
 							component3.Break();
 						}
 						HitBlastObject component4 = other.GetComponent<HitBlastObject>();
-						bool flag7 = component4 != null;
-						if (flag7)
+						if (component4 != null)
 						{
 							component4.Hit();
 						}
 						DamageStateObject component5 = other.GetComponent<DamageStateObject>();
-						bool flag8 = component5 != null;
-						if (flag8)
+						if (component5 != null)
 						{
 							component5.Hit();
 						}
@@ -239,12 +214,10 @@ public class Bullet : MonoBehaviour
 					}
 					else
 					{
-						bool flag9 = other.CompareTag("Breaker");
-						if (flag9)
+						if (other.CompareTag("Breaker"))
 						{
 							Breaker component6 = other.GetComponent<Breaker>();
-							bool flag10 = component6 != null;
-							if (flag10)
+							if (component6 != null)
 							{
 								component6.Break();
 								this.SpawnExplosion(other.gameObject.layer);
@@ -253,8 +226,7 @@ public class Bullet : MonoBehaviour
 						}
 						else
 						{
-							bool flag11 = other.gameObject.layer == LayerMask.NameToLayer("EnemyBullet");
-							if (flag11)
+							if (other.gameObject.layer == LayerMask.NameToLayer("EnemyBullet"))
 							{
 								EnemyBullet component7 = other.GetComponent<EnemyBullet>();
 								component7.TakeDamage(100);
@@ -263,28 +235,24 @@ public class Bullet : MonoBehaviour
 							}
 							else
 							{
-								bool flag12 = other.CompareTag("Boss");
-								if (flag12)
+								if (other.CompareTag("Boss"))
 								{
 									Boss boss = UnityEngine.Object.FindObjectOfType<Boss>();
-									bool flag13 = boss != null;
-									if (flag13)
+									if (boss != null)
 									{
 										boss.TakeDamage(25);
 										this.SpawnExplosion(other.gameObject.layer);
 										this.Die();
 									}
 									GlowSpots componentInChildren = other.GetComponentInChildren<GlowSpots>();
-									bool flag14 = componentInChildren != null;
-									if (flag14)
+									if (componentInChildren != null)
 									{
 										componentInChildren.Glow();
 									}
 								}
 								else
 								{
-									bool flag15 = other.CompareTag("Bounds");
-									if (flag15)
+									if (other.CompareTag("Bounds"))
 									{
 										this.Die();
 									}
@@ -309,13 +277,11 @@ public class Bullet : MonoBehaviour
 
 	public virtual void SpawnExplosion(int layer)
 	{
-		bool spawnedExplosion = this.m_SpawnedExplosion;
-		if (!spawnedExplosion)
+		if (!this.m_SpawnedExplosion)
 		{
 			this.m_SpawnedExplosion = true;
 			ExplosionEffect explosionEffect = BulletsCollector.Instance.GetExplosionEffect(this.GetEffectType(layer));
-			bool flag = explosionEffect == null;
-			if (!flag)
+			if (explosionEffect != null)
 			{
 				explosionEffect.transform.position = base.transform.position;
 				explosionEffect.transform.rotation = Quaternion.Euler(this.GetRotation(layer));
