@@ -164,12 +164,12 @@ public class Bullet : MonoBehaviour
 		{
 			if (other.CompareTag("Enemy"))
 			{
-				Enemy component = other.GetComponent<Enemy>();
-				if (component == null)
+				Enemy enemy = other.GetComponent<Enemy>();
+				if (enemy == null)
 				{
 					return;
 				}
-				component.TakeDamage(this.m_Damage);
+				enemy.TakeDamage(this.m_Damage);
 				this.SpawnExplosion(other.gameObject.layer);
 				this.Die();
 			}
@@ -184,30 +184,30 @@ public class Bullet : MonoBehaviour
 				{
 					if (other.CompareTag("Obstacles"))
 					{
-						Obstacle component2 = other.GetComponent<Obstacle>();
-						if (component2 != null)
+						Obstacle obstacle = other.GetComponent<Obstacle>();
+						if (obstacle != null)
 						{
-							print("obstacle hit " + component2.name + " " + component2.m_Destroyed);
-							if (component2.m_Destroyed)
+							print("obstacle hit " + obstacle.name + " " + obstacle.m_Destroyed);
+							if (obstacle.m_Destroyed)
 							{
 								return;
 							}
-							component2.Hit();
+							obstacle.Hit();
 						}
-						Breaker component3 = other.GetComponent<Breaker>();
-						if (component3 != null)
+						Breaker breaker = other.GetComponent<Breaker>();
+						if (breaker != null)
 						{
-							component3.Break();
+							breaker.Break();
 						}
-						HitBlastObject component4 = other.GetComponent<HitBlastObject>();
-						if (component4 != null)
+						HitBlastObject hitBlastObject = other.GetComponent<HitBlastObject>();
+						if (hitBlastObject != null)
 						{
-							component4.Hit();
+							hitBlastObject.Hit();
 						}
-						DamageStateObject component5 = other.GetComponent<DamageStateObject>();
-						if (component5 != null)
+						DamageStateObject damageStateObject = other.GetComponent<DamageStateObject>();
+						if (damageStateObject != null)
 						{
-							component5.Hit();
+							damageStateObject.Hit();
 						}
 						this.SpawnExplosion(other.gameObject.layer);
 						this.Die();
@@ -216,10 +216,10 @@ public class Bullet : MonoBehaviour
 					{
 						if (other.CompareTag("Breaker"))
 						{
-							Breaker component6 = other.GetComponent<Breaker>();
-							if (component6 != null)
+							Breaker breaker = other.GetComponent<Breaker>();
+							if (breaker != null)
 							{
-								component6.Break();
+								breaker.Break();
 								this.SpawnExplosion(other.gameObject.layer);
 								this.Die();
 							}
@@ -228,8 +228,8 @@ public class Bullet : MonoBehaviour
 						{
 							if (other.gameObject.layer == LayerMask.NameToLayer("EnemyBullet"))
 							{
-								EnemyBullet component7 = other.GetComponent<EnemyBullet>();
-								component7.TakeDamage(100);
+								EnemyBullet enemyBullet = other.GetComponent<EnemyBullet>();
+								enemyBullet.TakeDamage(100);
 								this.SpawnExplosion(other.gameObject.layer);
 								this.Die();
 							}
@@ -244,10 +244,10 @@ public class Bullet : MonoBehaviour
 										this.SpawnExplosion(other.gameObject.layer);
 										this.Die();
 									}
-									GlowSpots componentInChildren = other.GetComponentInChildren<GlowSpots>();
-									if (componentInChildren != null)
+									GlowSpots glowSpots = other.GetComponentInChildren<GlowSpots>();
+									if (glowSpots != null)
 									{
-										componentInChildren.Glow();
+										glowSpots.Glow();
 									}
 								}
 								else
