@@ -404,22 +404,22 @@ public class Game : MonoBehaviour
 		}
 
 		Enemy[] enemies = (Enemy[]) FindObjectsOfType (typeof(Enemy));
-		foreach (Enemy spriteMover in enemies) {
+		foreach (Enemy enemy in enemies) {
 
-			spriteMover.enabled = false;
+			enemy.enabled = false;
 
-			if(spriteMover.m_RigidBody){
-				spriteMover.m_RigidBody.DOPause ();
+			if(enemy.m_RigidBody){
+				enemy.m_RigidBody.DOPause ();
 			}
 
-			spriteMover.transform.DOPause ();
+			enemy.transform.DOPause ();
 		}
 
 		EnemyBullet[] enemyBullets = (EnemyBullet[]) FindObjectsOfType (typeof(EnemyBullet));
 
-		foreach (EnemyBullet spriteMover in enemyBullets) {
-			spriteMover.enabled = false;
-			spriteMover.transform.DOPause ();
+		foreach (EnemyBullet bullet in enemyBullets) {
+			bullet.enabled = false;
+			bullet.transform.DOPause ();
 		}
 
 		CancelInvoke ("ResumeAllMotion");
@@ -459,9 +459,9 @@ public class Game : MonoBehaviour
 
 		EnemyBullet[] enemyBullets = (EnemyBullet[]) FindObjectsOfType (typeof(EnemyBullet));
 
-		foreach (EnemyBullet spriteMover in enemyBullets) {
-			spriteMover.enabled = true;
-			spriteMover.transform.DOPlay ();
+		foreach (EnemyBullet bullet in enemyBullets) {
+			bullet.enabled = true;
+			bullet.transform.DOPlay ();
 		}
 	}
 
@@ -654,9 +654,9 @@ public class Game : MonoBehaviour
 			Destroy(o.gameObject);
 		}
 
-		ExplosionEffect[] spawners = (ExplosionEffect[])FindObjectsOfType (typeof(ExplosionEffect));
+		ExplosionEffect[] effects = (ExplosionEffect[])FindObjectsOfType (typeof(ExplosionEffect));
 		
-		foreach (ExplosionEffect o in spawners) {
+		foreach (ExplosionEffect o in effects) {
 			Destroy(o.gameObject);
 		}
 

@@ -19,15 +19,15 @@ public class TriggerLoader : MonoBehaviour
 		if (collider.gameObject.CompareTag("Auto") && !m_Activated)
 		{
 			m_Activated = true;
-			GameObject val = Resources.Load(m_ResourceName) as GameObject;
-			if (val != null)
+			GameObject prefab = Resources.Load(m_ResourceName) as GameObject;
+			if (prefab != null)
 			{
-				GameObject obj = Object.Instantiate<GameObject>(val);
+				GameObject obj = Object.Instantiate<GameObject>(prefab);
 				obj.transform.parent = base.transform.parent.parent;
 				obj.transform.localPosition = m_Position;
 				obj.transform.localRotation = Quaternion.Euler(m_EulerAngles);
 			}
-			val = null;
+			prefab = null;
 			Resources.UnloadUnusedAssets();
 		}
 	}
