@@ -1,11 +1,9 @@
-using System;using System.Collections.Generic;
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class ReplaceObject : MonoBehaviour
 {
-    public ReplaceObject()
-    {
-    }
     void Update()
     {
     }
