@@ -18,7 +18,7 @@ public class Bomber : Spells
 				"time", 0.7f));
 
 			yield return new WaitForSeconds(0.3f);
-			GameObject wave = (GameObject)Instantiate(m_WavePrefab);
+			GameObject wave = Instantiate(m_WavePrefab);
 			wave.transform.parent = transform;
 			iTween.MoveBy(wave.gameObject, iTween.Hash ("x", 25.0f, "time",1.0f,"easetype", iTween.EaseType.linear,"islocal", true));
 			wave.transform.position = m_WaveStartPosition.position;

@@ -51,7 +51,7 @@ public class Boss : MonoBehaviour
 
 	public float GetHealthPercentage()
 	{
-		return (float)m_Health / (float)m_StartHealth;
+		return (float)m_Health / m_StartHealth;
 	}
     
     public virtual void HitBoss()
@@ -92,7 +92,7 @@ public class Boss : MonoBehaviour
 
 	public void SpawnSmallExplosion()
 	{
-		ParticleSystem spawn = Instantiate(m_SmallExplosion) as ParticleSystem;
+		ParticleSystem spawn = Instantiate(m_SmallExplosion);
 		spawn.transform.position = this.transform.position;
 	}
 
@@ -172,7 +172,7 @@ public class Boss : MonoBehaviour
 
 	void Dead()
 	{
-        ParticleSystem spawn = Instantiate(m_ExplosionEffect) as ParticleSystem;
+        ParticleSystem spawn = Instantiate(m_ExplosionEffect);
         spawn.transform.position = this.transform.position;
 
         transform.DOKill();

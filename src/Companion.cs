@@ -104,7 +104,7 @@ public class Companion : Spells
 			return;
 		}
 
-		Bullet clone = (Bullet)Instantiate(m_GunFireBulletPrefab);
+		Bullet clone = Instantiate(m_GunFireBulletPrefab);
 		Destroy(clone.gameObject, 2);
 		clone.transform.parent = firePosition;
 		clone.transform.localPosition = Vector3.zero;

@@ -1014,7 +1014,7 @@ public class Game : MonoBehaviour
 	public void SpawnText( int count, Vector3 position )
 	{
 		
-		SpawnText st = Instantiate (m_SpawnTextPrefab, position, Quaternion.identity) as SpawnText;
+		SpawnText st = Instantiate (m_SpawnTextPrefab, position, Quaternion.identity);
 		
 		st.SetText (count);
 	}
@@ -1178,7 +1178,7 @@ public class Game : MonoBehaviour
 	}
 
 	public void SpawnText( Vector3 position, string text, float scale, Vector3 moveDir, float time, Color textColor ){
-		ScoreText txt = GameObject.Instantiate (m_ScoreTextPrefab, position, Quaternion.identity) as ScoreText;
+		ScoreText txt = GameObject.Instantiate (m_ScoreTextPrefab, position, Quaternion.identity);
 
 		Vector3 pos = txt.transform.position;
 

@@ -74,7 +74,7 @@ public class Gun : MonoBehaviour {
         
         for (int i = 0; i < m_BulletPoolCount; ++i)
         {
-            m_BulletPool[i] = Instantiate(m_BulletPrefab) as Bullet;
+            m_BulletPool[i] = Instantiate(m_BulletPrefab);
             m_BulletPool[i].Die();
             if (m_BulletAutoDestroy)
             {

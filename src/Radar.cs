@@ -20,7 +20,7 @@ public class Radar : Spells
 
     public void NewObject(ObjectIDCard newObject)
     {
-        F3DBeam newBeam = (F3DBeam)Instantiate(m_IncomingBeamPrefab);
+        F3DBeam newBeam = Instantiate(m_IncomingBeamPrefab);
         Destroy(newBeam.gameObject, 0.2f);
         newBeam.transform.parent = transform;
         newBeam.transform.localPosition = m_NewBeamLocalPosition;

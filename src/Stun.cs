@@ -35,7 +35,7 @@ public class Stun : MonoBehaviour
 	}
 	public void SpawnExplosion()
 	{
-		GameObject go = Instantiate(m_ExplosionEffect) as GameObject;
+		GameObject go = Instantiate(m_ExplosionEffect);
 		go.transform.position = transform.position;
 		go.transform.rotation = transform.rotation;
 	}

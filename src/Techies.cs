@@ -61,7 +61,7 @@ public class Techies : Spells
 	{
 		if (m_GunFireBulletPrefab == null)
 						return;
-		Bullet b = Instantiate (m_GunFireBulletPrefab)as Bullet;
+		Bullet b = Instantiate (m_GunFireBulletPrefab);
 		Destroy (b.gameObject, 2f);
 		// Parenting to the fire point and then unparenting puts the bullet at the muzzle's world
 		// position and rotation. That makes b.transform.right the muzzle's facing when it is
