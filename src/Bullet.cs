@@ -73,18 +73,18 @@ public class Bullet : MonoBehaviour
 		{
 			this.m_RigidBody.isKinematic = true;
 		}
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public virtual void Start()
 	{
-		this.m_RigidBody = base.GetComponent<Rigidbody2D>();
+		this.m_RigidBody = GetComponent<Rigidbody2D>();
 	}
 
 	public virtual void InitBullet()
 	{
-		this.m_DontGoThroughThings = base.GetComponent<DontGoThroughThings>();
-		base.gameObject.SetActive(false);
+		this.m_DontGoThroughThings = GetComponent<DontGoThroughThings>();
+		gameObject.SetActive(false);
 		this.m_Done = true;
 	}
 
@@ -100,10 +100,10 @@ public class Bullet : MonoBehaviour
 		{
 			this.m_BulletShowObject.gameObject.SetActive(false);
 		}
-		base.GetComponent<Collider2D>().enabled = true;
-		base.gameObject.SetActive(true);
-		base.CancelInvoke("Reset");
-		base.Invoke("Reset", this.m_ResetTime);
+		GetComponent<Collider2D>().enabled = true;
+		gameObject.SetActive(true);
+		CancelInvoke("Reset");
+		Invoke("Reset", this.m_ResetTime);
 	}
 
 	public virtual void Die()
@@ -113,12 +113,12 @@ public class Bullet : MonoBehaviour
 			this.m_BulletShowObject.gameObject.SetActive(true);
 		}
 		this.m_Done = true;
-		base.GetComponent<Collider2D>().enabled = false;
+		GetComponent<Collider2D>().enabled = false;
 		if (this.m_Destroy)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
-		base.CancelInvoke("EnableParticleEffect");
+		CancelInvoke("EnableParticleEffect");
 		this.Reset();
 	}
 
@@ -136,25 +136,25 @@ public class Bullet : MonoBehaviour
 		{
 			this.m_BulletShowObject.SetActive(false);
 		}
-		base.CancelInvoke("EnableParticleEffect");
-		base.Invoke("EnableParticleEffect", 0.01f);
+		CancelInvoke("EnableParticleEffect");
+		Invoke("EnableParticleEffect", 0.01f);
 		if (this.m_DontGoThroughThings != null)
 		{
 			this.m_DontGoThroughThings.Awake();
 		}
-		if (base.GetComponent<AudioSource>() != null)
+		if (GetComponent<AudioSource>() != null)
 		{
-			base.GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().Play();
 		}
-		this.m_RigidBody = base.GetComponent<Rigidbody2D>();
+		this.m_RigidBody = GetComponent<Rigidbody2D>();
 		if (this.m_RigidBody != null)
 		{
 			this.m_RigidBody.isKinematic = false;
 			this.m_RigidBody.angularVelocity = 0f;
 			this.m_RigidBody.velocity = Vector2.zero;
 			this.m_RigidBody.AddForce(dir * this.m_ImpulseForce, ForceMode2D.Impulse);
-			base.CancelInvoke("Die");
-			base.Invoke("Die", 3f);
+			CancelInvoke("Die");
+			Invoke("Die", 3f);
 		}
 	}
 
@@ -283,7 +283,7 @@ public class Bullet : MonoBehaviour
 			ExplosionEffect explosionEffect = BulletsCollector.Instance.GetExplosionEffect(this.GetEffectType(layer));
 			if (explosionEffect != null)
 			{
-				explosionEffect.transform.position = base.transform.position;
+				explosionEffect.transform.position = transform.position;
 				explosionEffect.transform.rotation = Quaternion.Euler(this.GetRotation(layer));
 				explosionEffect.Emit(1);
 			}

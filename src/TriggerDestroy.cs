@@ -17,7 +17,7 @@ public class TriggerDestroy : MonoBehaviour
 			m_Activated = true;
 			if (m_ObjecttoDestroy != null)
 			{
-				MonoBehaviour.print("Trigger Destroy " + base.name);
+				MonoBehaviour.print("Trigger Destroy " + name);
 				Object.Destroy(m_ObjecttoDestroy);
 				m_ObjecttoDestroy = null;
 			}

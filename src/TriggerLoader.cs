@@ -23,7 +23,7 @@ public class TriggerLoader : MonoBehaviour
 			if (prefab != null)
 			{
 				GameObject obj = Object.Instantiate<GameObject>(prefab);
-				obj.transform.parent = base.transform.parent.parent;
+				obj.transform.parent = transform.parent.parent;
 				obj.transform.localPosition = m_Position;
 				obj.transform.localRotation = Quaternion.Euler(m_EulerAngles);
 			}

@@ -14,7 +14,7 @@ public class TriggerPositioner : MonoBehaviour
 		{
 			if (m_TargetObject != null)
 			{
-				m_TargetObject.transform.localPosition = base.transform.parent.localPosition + m_LocalPosition;
+				m_TargetObject.transform.localPosition = transform.parent.localPosition + m_LocalPosition;
 			}
 			if (m_EndlessSpawner != null)
 			{
