@@ -37,11 +37,9 @@ public class Bullet : MonoBehaviour
 
     public ExplosionEffect.eExplosionEffect GetEffectType(int layer)
 	{
-		int num = this.m_ExplosionEffectsInfo.Length;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < this.m_ExplosionEffectsInfo.Length; i++)
 		{
-			bool flag = (this.m_ExplosionEffectsInfo[i].m_Layer.value & 1 << layer) > 0;
-			if (flag)
+			if ((this.m_ExplosionEffectsInfo[i].m_Layer.value & 1 << layer) > 0)
 			{
 				return this.m_ExplosionEffectsInfo[i].m_ExplosionEffectType;
 			}
@@ -51,11 +49,9 @@ public class Bullet : MonoBehaviour
 
 	public Vector3 GetRotation(int layer)
 	{
-		int num = this.m_ExplosionEffectsInfo.Length;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < this.m_ExplosionEffectsInfo.Length; i++)
 		{
-			bool flag = (this.m_ExplosionEffectsInfo[i].m_Layer.value & 1 << layer) > 0;
-			if (flag)
+			if ((this.m_ExplosionEffectsInfo[i].m_Layer.value & 1 << layer) > 0)
 			{
 				return this.m_ExplosionEffectsInfo[i].m_Rotation;
 			}
@@ -65,8 +61,7 @@ public class Bullet : MonoBehaviour
 
 	public void OnDestroy()
 	{
-		bool flag = this.m_RigidBody != null;
-		if (flag)
+		if (this.m_RigidBody != null)
 		{
 			this.m_RigidBody.DOKill(false);
 		}
@@ -74,68 +69,62 @@ public class Bullet : MonoBehaviour
 
 	public virtual void Reset()
 	{
-		bool flag = this.m_RigidBody != null;
-		if (flag)
+		if (this.m_RigidBody != null)
 		{
 			this.m_RigidBody.isKinematic = true;
 		}
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public virtual void Start()
 	{
-		this.m_RigidBody = base.GetComponent<Rigidbody2D>();
+		this.m_RigidBody = GetComponent<Rigidbody2D>();
 	}
 
 	public virtual void InitBullet()
 	{
-		this.m_DontGoThroughThings = base.GetComponent<DontGoThroughThings>();
-		base.gameObject.SetActive(false);
+		this.m_DontGoThroughThings = GetComponent<DontGoThroughThings>();
+		gameObject.SetActive(false);
 		this.m_Done = true;
 	}
 
 	public virtual void Respawn()
 	{
-		bool flag = this.m_RigidBody != null;
-		if (flag)
+		if (this.m_RigidBody != null)
 		{
 			this.m_RigidBody.isKinematic = true;
 		}
 		this.m_SpawnedExplosion = false;
 		this.m_Done = false;
-		bool flag2 = this.m_BulletShowObject != null;
-		if (flag2)
+		if (this.m_BulletShowObject != null)
 		{
 			this.m_BulletShowObject.gameObject.SetActive(false);
 		}
-		base.GetComponent<Collider2D>().enabled = true;
-		base.gameObject.SetActive(true);
-		base.CancelInvoke("Reset");
-		base.Invoke("Reset", this.m_ResetTime);
+		GetComponent<Collider2D>().enabled = true;
+		gameObject.SetActive(true);
+		CancelInvoke("Reset");
+		Invoke("Reset", this.m_ResetTime);
 	}
 
 	public virtual void Die()
 	{
-		bool flag = this.m_BulletShowObject != null;
-		if (flag)
+		if (this.m_BulletShowObject != null)
 		{
 			this.m_BulletShowObject.gameObject.SetActive(true);
 		}
 		this.m_Done = true;
-		base.GetComponent<Collider2D>().enabled = false;
-		bool destroy = this.m_Destroy;
-		if (destroy)
+		GetComponent<Collider2D>().enabled = false;
+		if (this.m_Destroy)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
-		base.CancelInvoke("EnableParticleEffect");
+		CancelInvoke("EnableParticleEffect");
 		this.Reset();
 	}
 
 	public void EnableParticleEffect()
 	{
-		bool flag = this.m_BulletShowObject != null;
-		if (flag)
+		if (this.m_BulletShowObject != null)
 		{
 			this.m_BulletShowObject.SetActive(true);
 		}
@@ -143,148 +132,127 @@ public class Bullet : MonoBehaviour
 
 	public virtual void Zoom(Vector3 dir)
 	{
-		bool flag = this.m_BulletShowObject != null;
-		if (flag)
+		if (this.m_BulletShowObject != null)
 		{
 			this.m_BulletShowObject.SetActive(false);
 		}
-		base.CancelInvoke("EnableParticleEffect");
-		base.Invoke("EnableParticleEffect", 0.01f);
-		bool flag2 = this.m_DontGoThroughThings != null;
-		if (flag2)
+		CancelInvoke("EnableParticleEffect");
+		Invoke("EnableParticleEffect", 0.01f);
+		if (this.m_DontGoThroughThings != null)
 		{
 			this.m_DontGoThroughThings.Awake();
 		}
-		bool flag3 = base.GetComponent<AudioSource>() != null;
-		if (flag3)
+		if (GetComponent<AudioSource>() != null)
 		{
-			base.GetComponent<AudioSource>().Play();
+			GetComponent<AudioSource>().Play();
 		}
-		this.m_RigidBody = base.GetComponent<Rigidbody2D>();
-		bool flag4 = this.m_RigidBody != null;
-		if (flag4)
+		this.m_RigidBody = GetComponent<Rigidbody2D>();
+		if (this.m_RigidBody != null)
 		{
 			this.m_RigidBody.isKinematic = false;
 			this.m_RigidBody.angularVelocity = 0f;
 			this.m_RigidBody.velocity = Vector2.zero;
 			this.m_RigidBody.AddForce(dir * this.m_ImpulseForce, ForceMode2D.Impulse);
-			base.CancelInvoke("Die");
-			base.Invoke("Die", 3f);
+			CancelInvoke("Die");
+			Invoke("Die", 3f);
 		}
 	}
 
 	public virtual void DoCollision(Collider2D other)
 	{
-		bool done = this.m_Done;
-		if (!done)
+		if (!this.m_Done)
 		{
-			bool flag = other.CompareTag("Enemy");
-			if (flag)
+			if (other.CompareTag("Enemy"))
 			{
-				Enemy component = other.GetComponent<Enemy>();
-				bool flag2 = component == null;
-				if (flag2)
+				Enemy enemy = other.GetComponent<Enemy>();
+				if (enemy == null)
 				{
 					return;
 				}
-				component.TakeDamage(this.m_Damage);
+				enemy.TakeDamage(this.m_Damage);
 				this.SpawnExplosion(other.gameObject.layer);
 				this.Die();
 			}
 			else
 			{
-				bool flag3 = other.CompareTag("Ground");
-				if (flag3)
+				if (other.CompareTag("Ground"))
 				{
 					this.SpawnExplosion(other.gameObject.layer);
 					this.Die();
 				}
 				else
 				{
-					bool flag4 = other.CompareTag("Obstacles");
-					if (flag4)
+					if (other.CompareTag("Obstacles"))
 					{
-						Obstacle component2 = other.GetComponent<Obstacle>();
-						bool flag5 = component2 != null;
-						if (flag5)
+						Obstacle obstacle = other.GetComponent<Obstacle>();
+						if (obstacle != null)
 						{
-							print("obstacle hit " + component2.name + " " + component2.m_Destroyed);
-							bool destroyed = component2.m_Destroyed;
-							if (destroyed)
+							print("obstacle hit " + obstacle.name + " " + obstacle.m_Destroyed);
+							if (obstacle.m_Destroyed)
 							{
 								return;
 							}
-							component2.Hit();
+							obstacle.Hit();
 						}
-						Breaker component3 = other.GetComponent<Breaker>();
-						bool flag6 = component3 != null;
-						if (flag6)
+						Breaker breaker = other.GetComponent<Breaker>();
+						if (breaker != null)
 						{
-							component3.Break();
+							breaker.Break();
 						}
-						HitBlastObject component4 = other.GetComponent<HitBlastObject>();
-						bool flag7 = component4 != null;
-						if (flag7)
+						HitBlastObject hitBlastObject = other.GetComponent<HitBlastObject>();
+						if (hitBlastObject != null)
 						{
-							component4.Hit();
+							hitBlastObject.Hit();
 						}
-						DamageStateObject component5 = other.GetComponent<DamageStateObject>();
-						bool flag8 = component5 != null;
-						if (flag8)
+						DamageStateObject damageStateObject = other.GetComponent<DamageStateObject>();
+						if (damageStateObject != null)
 						{
-							component5.Hit();
+							damageStateObject.Hit();
 						}
 						this.SpawnExplosion(other.gameObject.layer);
 						this.Die();
 					}
 					else
 					{
-						bool flag9 = other.CompareTag("Breaker");
-						if (flag9)
+						if (other.CompareTag("Breaker"))
 						{
-							Breaker component6 = other.GetComponent<Breaker>();
-							bool flag10 = component6 != null;
-							if (flag10)
+							Breaker breaker = other.GetComponent<Breaker>();
+							if (breaker != null)
 							{
-								component6.Break();
+								breaker.Break();
 								this.SpawnExplosion(other.gameObject.layer);
 								this.Die();
 							}
 						}
 						else
 						{
-							bool flag11 = other.gameObject.layer == LayerMask.NameToLayer("EnemyBullet");
-							if (flag11)
+							if (other.gameObject.layer == LayerMask.NameToLayer("EnemyBullet"))
 							{
-								EnemyBullet component7 = other.GetComponent<EnemyBullet>();
-								component7.TakeDamage(100);
+								EnemyBullet enemyBullet = other.GetComponent<EnemyBullet>();
+								enemyBullet.TakeDamage(100);
 								this.SpawnExplosion(other.gameObject.layer);
 								this.Die();
 							}
 							else
 							{
-								bool flag12 = other.CompareTag("Boss");
-								if (flag12)
+								if (other.CompareTag("Boss"))
 								{
 									Boss boss = UnityEngine.Object.FindObjectOfType<Boss>();
-									bool flag13 = boss != null;
-									if (flag13)
+									if (boss != null)
 									{
 										boss.TakeDamage(25);
 										this.SpawnExplosion(other.gameObject.layer);
 										this.Die();
 									}
-									GlowSpots componentInChildren = other.GetComponentInChildren<GlowSpots>();
-									bool flag14 = componentInChildren != null;
-									if (flag14)
+									GlowSpots glowSpots = other.GetComponentInChildren<GlowSpots>();
+									if (glowSpots != null)
 									{
-										componentInChildren.Glow();
+										glowSpots.Glow();
 									}
 								}
 								else
 								{
-									bool flag15 = other.CompareTag("Bounds");
-									if (flag15)
+									if (other.CompareTag("Bounds"))
 									{
 										this.Die();
 									}
@@ -309,15 +277,13 @@ public class Bullet : MonoBehaviour
 
 	public virtual void SpawnExplosion(int layer)
 	{
-		bool spawnedExplosion = this.m_SpawnedExplosion;
-		if (!spawnedExplosion)
+		if (!this.m_SpawnedExplosion)
 		{
 			this.m_SpawnedExplosion = true;
 			ExplosionEffect explosionEffect = BulletsCollector.Instance.GetExplosionEffect(this.GetEffectType(layer));
-			bool flag = explosionEffect == null;
-			if (!flag)
+			if (explosionEffect != null)
 			{
-				explosionEffect.transform.position = base.transform.position;
+				explosionEffect.transform.position = transform.position;
 				explosionEffect.transform.rotation = Quaternion.Euler(this.GetRotation(layer));
 				explosionEffect.Emit(1);
 			}
