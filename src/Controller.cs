@@ -74,7 +74,7 @@ public class Controller : MonoBehaviour {
 
         m_TouchDown = true;
 
-        DoTheDo(gesture.position);
+        AimAndShoot(gesture.position);
 
         ControlGlowOn();
     }
@@ -85,7 +85,7 @@ public class Controller : MonoBehaviour {
         }
 
         m_TouchDown = false;
-        DoTheDo(gesture.position);
+        AimAndShoot(gesture.position);
 
         ControlGlowOff();
     }
@@ -181,7 +181,7 @@ public class Controller : MonoBehaviour {
         }
 
         m_TouchDown = false;
-        DoTheDo(gesture.position);
+        AimAndShoot(gesture.position);
     }
 
     private void EasyTouch_On_Swipe(Gesture gesture) {
@@ -190,7 +190,7 @@ public class Controller : MonoBehaviour {
         }
 
         m_TouchDown = true;
-        DoTheDo(gesture.position);
+        AimAndShoot(gesture.position);
     }
 
     private void EasyTouch_On_SwipeStart(Gesture gesture) {
@@ -199,10 +199,10 @@ public class Controller : MonoBehaviour {
         }
 
         m_TouchDown = true;
-        DoTheDo(gesture.position);
+        AimAndShoot(gesture.position);
     }
 
-    void DoTheDo(Vector2 position) {
+    void AimAndShoot(Vector2 position) {
         if (!m_InputEnabled) {
             return;
         }
