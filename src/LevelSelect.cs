@@ -511,7 +511,7 @@ public class LevelSelect : Screens
     {
         if (m_LevelRings == null)
         {
-            m_LevelRings = Instantiate(m_LevelRingsPrefab) as GameObject;
+            m_LevelRings = Instantiate(m_LevelRingsPrefab);
         }
         int levelNo = (int)m_CurrentLevel - 1;
         m_LevelRings.transform.position = m_LevelSelectInfos[levelNo].m_ConnectionDefines[m_CurrentLevelIndex].m_LevelButton.transform.position;

@@ -67,7 +67,7 @@ public class OceanShield : MonoBehaviour
 	{
 		// Needs at least five sprites. For example, 300/500 is 0.6, which is not above 0.6, so
 		// index 2 is used.
-		float rat = (float)m_Health / (float)m_StartHealth;
+		float rat = (float)m_Health / m_StartHealth;
 		int index = 0;
 		if(rat > 0.9f) {
 			index = 0;

@@ -42,7 +42,7 @@ public class PreviewScreen : MonoBehaviour
         }
 
         Reward reward = LoadReward(rewardName);
-        m_PrevReward = (Reward)Instantiate(reward, Vector3.zero, Quaternion.identity);
+        m_PrevReward = Instantiate(reward, Vector3.zero, Quaternion.identity);
         PreviewReward(m_PrevReward);
     }
 }

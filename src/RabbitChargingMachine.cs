@@ -79,7 +79,7 @@ public class RabbitChargingMachine : HitBlastObject
 
     float GetHealthPercentage()
     {
-        return (float)m_Health / (float)m_StartHealth;
+        return (float)m_Health / m_StartHealth;
     }
 
     void OnTriggerEnter2D(Collider2D other)

@@ -31,7 +31,7 @@ public class StoryboardManager : MonoBehaviour
 			m_PreviousSceneInstance = m_CurrentSceneInstance ;
 		}
 
-		m_CurrentSceneInstance = Instantiate(m_Scenes[scene]) as Scene;
+		m_CurrentSceneInstance = Instantiate(m_Scenes[scene]);
 		m_CurrentSceneInstance.transform.parent = transform;
 		m_CurrentSceneInstance.transform.localPosition = position;
 	}

@@ -64,7 +64,7 @@ public class TutorialLevel3 : TutorialLevel
 
 	private void SpawnBombs()
 	{
-		HitBlastObject bomb = Instantiate(m_BombPrefab) as HitBlastObject;
+		HitBlastObject bomb = Instantiate(m_BombPrefab);
 
 		bomb.transform.position = m_BombSpawnPosition.position;
 		bomb.GetComponent<Rigidbody2D>().isKinematic = false;
