@@ -155,9 +155,9 @@ public class Boss : MonoBehaviour
 
 		for (int i = 0, iMax = m_DamageSmokeStates.Length; i < iMax; i++)
 		{
-			float val = 1.0f - div * mult;
+			float threshold = 1.0f - div * mult;
 
-			if (health < val)
+			if (health < threshold)
 			{
 				m_DamageSmokeStates[i].m_EnableObject.SetActive(true);
 			}

@@ -26,23 +26,23 @@ public class Companion : Spells
 	
 	IEnumerator StartAnimation()
 	{
-		Vector3 temp = Vector3.zero;
+		Vector3 target = Vector3.zero;
 
 		m_FallBody.SetActive(true);
 		m_Body.SetActive(false);
 		m_Gun.SetActive(false);
 		m_Seat.SetActive(true);
 
-		temp.y = 10;
-		m_Seat.transform.localPosition = temp;
-		m_FallBody.transform.localPosition = temp;
+		target.y = 10;
+		m_Seat.transform.localPosition = target;
+		m_FallBody.transform.localPosition = target;
 
 		m_Seat.transform.DOLocalMoveY(-0.3f, 0.5f).SetEase(Ease.InOutBounce);
 		yield return new WaitForSeconds(0.5f);
 
-		temp.x = 0.13f;
-		temp.y = -0.31f;
-		m_FallBody.transform.DOLocalMove(temp, 0.5f).SetEase(Ease.InOutBounce);
+		target.x = 0.13f;
+		target.y = -0.31f;
+		m_FallBody.transform.DOLocalMove(target, 0.5f).SetEase(Ease.InOutBounce);
 		yield return new WaitForSeconds(0.5f);
 		
 		m_FallBody.SetActive(false);
@@ -51,14 +51,14 @@ public class Companion : Spells
 
 		m_Gun.transform.localRotation = Quaternion.Euler(0, 0, 105);
 		
-		temp.x = temp.y = 0;
-		temp.z = -5;
-		m_Gun.transform.DORotate(temp, 0.5f, RotateMode.Fast).SetEase(Ease.OutElastic);
+		target.x = target.y = 0;
+		target.z = -5;
+		m_Gun.transform.DORotate(target, 0.5f, RotateMode.Fast).SetEase(Ease.OutElastic);
 		yield return new WaitForSeconds(0.6f);
 
 		m_Gun.transform.DOLocalMoveX(-0.1f, 0.1f).SetEase(Ease.OutQuint).SetLoops(-1, LoopType.Yoyo);
-		temp.z = 25;
-		m_Gun.transform.DORotate(temp, 0.8f, RotateMode.Fast).SetEase(Ease.InOutCubic).SetLoops(-1, LoopType.Yoyo);
+		target.z = 25;
+		m_Gun.transform.DORotate(target, 0.8f, RotateMode.Fast).SetEase(Ease.InOutCubic).SetLoops(-1, LoopType.Yoyo);
 
 		StopCoroutine("Fire");
 		StartCoroutine("Fire");

@@ -16,12 +16,12 @@ public class Fixit : Spells
 
 	IEnumerator Healer()
 	{
-		Vehicle vehc = FindObjectOfType<Vehicle>();
+		Vehicle vehicle = FindObjectOfType<Vehicle>();
 		
 		while (true)
 		{
 			m_Damage = true;
-			vehc.AddHealth (10);
+			vehicle.AddHealth (10);
 			yield return new WaitForSeconds(m_HealTimer);
 			m_Damage = false;
 		}

@@ -53,12 +53,12 @@ public class Magneto : Spells
 	{
 		base.PackUp ();
 		
-		int mapWave = m_MapWaves.Length;
-		for (int i = 0; i < mapWave; i++) {
+		int mapWaveCount = m_MapWaves.Length;
+		for (int i = 0; i < mapWaveCount; i++) {
 			m_MapWaves [i].enabled = false;
 		}
-		int mapGlow = m_MapGlows.Length;
-		for (int i = 0; i < mapGlow; i++) {
+		int mapGlowCount = m_MapGlows.Length;
+		for (int i = 0; i < mapGlowCount; i++) {
 			m_MapGlows [i].enabled = false;
 		}
 
@@ -72,8 +72,8 @@ public class Magneto : Spells
 			return;
 		}
 
-		int enemies = m_EnemyDetector.m_Objects.Count;
-		for (int i = 0; i < enemies; i ++)
+		int count = m_EnemyDetector.m_Objects.Count;
+		for (int i = 0; i < count; i ++)
 		{
 			Enemy enemy = m_EnemyDetector.m_Objects[i].GetComponent<Enemy>();
 			if (!enemy)
@@ -88,16 +88,16 @@ public class Magneto : Spells
 		}
 		m_EnemyDetector.ClearObjects();
 
-		enemies = m_EnemyBulletsDetector.m_Objects.Count;
-		for (int i = 0; i < enemies; i ++)
+		count = m_EnemyBulletsDetector.m_Objects.Count;
+		for (int i = 0; i < count; i ++)
 		{
-			EnemyBullet enemy = m_EnemyBulletsDetector.m_Objects[i];
-			if (enemy.m_Destroyed || enemy.m_Sucking)
+			EnemyBullet bullet = m_EnemyBulletsDetector.m_Objects[i];
+			if (bullet.m_Destroyed || bullet.m_Sucking)
 			{
 				continue;
 			}
 			
-			enemy.Suck(m_MiddlePosition.position, 0.4f);
+			bullet.Suck(m_MiddlePosition.position, 0.4f);
 		}
 		m_EnemyBulletsDetector.ClearObjects();
 	}

@@ -36,10 +36,10 @@ public class ObjectSpawner : MonoBehaviour {
 				SetEndlessPositions();
 			}
 
-			EndlessGeneratorRecursive erg = GetComponent<EndlessGeneratorRecursive>();
+			EndlessGeneratorRecursive generator = GetComponent<EndlessGeneratorRecursive>();
 
-			if(erg) {				
-				erg.SetNextActive();
+			if(generator) {				
+				generator.SetNextActive();
 			}
 			// While m_Activated is true, further Auto entries never reach ObjectHit.
 			if(!m_Activated) {

@@ -32,8 +32,8 @@ public class PartInfo :MonoBehaviour {
         // Cached before any tween runs, so BossOn and BossOff always build on the original colors,
         // not on a half-tweened one.
         m_WhiteLayerColors = new Color[m_WhiteLayers.Length];
-        int len_ = m_WhiteLayers.Length;
-        for(int i=0;i< len_; ++i)
+        int len = m_WhiteLayers.Length;
+        for(int i=0;i< len; ++i)
         {
             m_WhiteLayerColors[i] = m_WhiteLayers[i].color;
         }
@@ -45,8 +45,8 @@ public class PartInfo :MonoBehaviour {
     public void BossOn()
     {
         print("Boss On");
-        int len_ = m_WhiteLayers.Length;
-        for(int i=0; i< len_; i++)
+        int len = m_WhiteLayers.Length;
+        for(int i=0; i< len; i++)
         {
             Color newColor = m_WhiteLayerColors[i];
             newColor.a += 0.2f;
@@ -61,8 +61,8 @@ public class PartInfo :MonoBehaviour {
 
     public void BossOff()
     {
-        int len_ = m_WhiteLayers.Length;
-        for(int i = 0; i < len_; i++)
+        int len = m_WhiteLayers.Length;
+        for(int i = 0; i < len; i++)
         {
             Color newColor = m_WhiteLayerColors[i];
             newColor.a += 0.2f;            

@@ -52,33 +52,33 @@ public class Spells : MonoBehaviour
 		float startVal = 1;
 		int spellDefineCount = m_Order.Length;
 		for (int i = 0; i < spellDefineCount; i++) {
-			SpellsDefine define1 = m_Order [i];
-			if (define1 == null) {
+			SpellsDefine define = m_Order [i];
+			if (define == null) {
 				continue;
 			}
 
-			SpriteScaler spriteScaler = define1.m_Item.GetComponent<SpriteScaler> ();
+			SpriteScaler spriteScaler = define.m_Item.GetComponent<SpriteScaler> ();
 			if (spriteScaler) {
 				spriteScaler.enabled = true;
 			}
 
 			float timer = 0;
 			if (spriteScaler) {
-				timer = define1.m_Time * m_TimeScale;
+				timer = define.m_Time * m_TimeScale;
 
 				if (m_Accelerate) {
 					timer *= startVal;
 				}
 
 				spriteScaler.m_Time = timer;
-				spriteScaler.m_Delay = define1.m_Delay;
+				spriteScaler.m_Delay = define.m_Delay;
 				spriteScaler.ScaleMe ();
 				startVal *= 0.9f;
 			}
 
 
 			if (m_ChainEvents) {
-				yield return new WaitForSeconds (timer + define1.m_Delay);
+				yield return new WaitForSeconds (timer + define.m_Delay);
 			}
 
 
@@ -127,8 +127,8 @@ public class Spells : MonoBehaviour
 		float currentOpacity = 0.5f;
 
 		for (int i = spellDefineCount; i > 0; i--) {
-			SpellsDefine define1 = m_Order [i - 1];
-			if (define1 == null) {
+			SpellsDefine define = m_Order [i - 1];
+			if (define == null) {
 				continue;
 			}
 

@@ -22,10 +22,10 @@ public class TriggerLoader : MonoBehaviour
 			GameObject prefab = Resources.Load(m_ResourceName) as GameObject;
 			if (prefab != null)
 			{
-				GameObject obj = Object.Instantiate<GameObject>(prefab);
-				obj.transform.parent = transform.parent.parent;
-				obj.transform.localPosition = m_Position;
-				obj.transform.localRotation = Quaternion.Euler(m_EulerAngles);
+				GameObject instance = Object.Instantiate<GameObject>(prefab);
+				instance.transform.parent = transform.parent.parent;
+				instance.transform.localPosition = m_Position;
+				instance.transform.localRotation = Quaternion.Euler(m_EulerAngles);
 			}
 			prefab = null;
 			Resources.UnloadUnusedAssets();
