@@ -30,8 +30,7 @@ public class BossActivator : MonoBehaviour {
 			Game.Instance.BossActivate();
 
 			m_Boss.transform.parent = DynamicLoader.Instance.gameObject.transform;
-			Vector3 l_Pos = m_SpawnPosition.position;
-			m_Boss.transform.position = l_Pos;
+			m_Boss.transform.position = m_SpawnPosition.position;
 			m_Boss.transform.rotation = Quaternion.identity;
 		}
 

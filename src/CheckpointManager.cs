@@ -24,13 +24,11 @@ public class CheckpointManager : MonoBehaviour
 
 	public void InitCheckPointManager()
 	{
-		CheckPoints[]	checkpoints;
-		checkpoints			=	(CheckPoints[])FindObjectsOfType(typeof(CheckPoints));
+		CheckPoints[]	checkpoints	=	(CheckPoints[])FindObjectsOfType(typeof(CheckPoints));
 		int	len				=	checkpoints.Length;
 		m_CheckPointPositions	=	new Vector3[len];
 		for (int i=0; i<len; i++)
 		{
-			m_CheckPointPositions[i]				=	new Vector3();
 			m_CheckPointPositions[i]				=	checkpoints[i].transform.localPosition;
 			if (!checkpoints[i].m_Main)
 			{

@@ -1055,9 +1055,7 @@ public class Game : MonoBehaviour
 
 	public int GetCurrentLevelIndex()
 	{
-		int indexToLoad = PlayerPrefs.GetInt("LevelIndex", 0);
-
-		return indexToLoad;
+		return PlayerPrefs.GetInt("LevelIndex", 0);
 	}
 
 	public void SetCurrentLevelIndex( int index )

@@ -70,8 +70,7 @@ public class GunJoyStick : MonoBehaviour
     {
         Vector2 v2Direction = position - m_MouseDownPosition;
 
-        float angle = v2Direction.y * m_Sensitivity;
-        return angle;
+        return v2Direction.y * m_Sensitivity;
     }
 
     void Rotategun(float angle)

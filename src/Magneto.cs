@@ -43,10 +43,7 @@ public class Magneto : Spells
 
 	Vector3 getCurvePosition (Vector3 startPosition, float time)
 	{
-		Vector3 position = Vector3.zero;
-		
-		position = (1f - time) * (1f - time) * startPosition + 2f * (1f - time) * time * this.m_MiddlePosition.position + time * time * this.m_Magnet.transform.position;
-		return (position);	
+		return (1f - time) * (1f - time) * startPosition + 2f * (1f - time) * time * this.m_MiddlePosition.position + time * time * this.m_Magnet.transform.position;
 	}
 
 	public override void PackUp ()
