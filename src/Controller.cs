@@ -299,7 +299,7 @@ public class Controller : MonoBehaviour {
     }
 
     void SetGunAngle() {
-        Vector3 worldPos = Vector3.zero;
+        Vector3 worldPos;
 
         RectTransformUtility.ScreenPointToWorldPointInRectangle(m_RectTransform, RectTransformUtility.WorldToScreenPoint(Camera.main, m_HitterObject.transform.position), Camera.main, out worldPos);
 

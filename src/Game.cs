@@ -234,9 +234,9 @@ public class Game : MonoBehaviour
 	{
 	}
 
-	private void VolumeChange( float val )
+	private void VolumeChange( float volume )
 	{
-		m_BGMAudioSource.volume = val;
+		m_BGMAudioSource.volume = volume;
 	}
 
 	public string GetLevelName()

@@ -65,9 +65,9 @@ public class SinglePunch : MonoBehaviour
         }
     }
 
-    private void ScalePunch(float val)
+    private void ScalePunch(float scale)
     {
-        transform.localScale = new Vector3(val, 1f, 0f);
+        transform.localScale = new Vector3(scale, 1f, 0f);
     }
 
     private void PunchComplete()

@@ -30,10 +30,10 @@ public class SplashDrop : MonoBehaviour
 
 	}
 
-	void Fade(float val)
+	void Fade(float alpha)
 	{
 		Color color = m_Image.color;
-		color.a = val;
+		color.a = alpha;
 		m_Image.color = color;
 	}
 
