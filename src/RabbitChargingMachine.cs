@@ -1,4 +1,5 @@
-using System;using UnityEngine;
+using System;
+using UnityEngine;
 
 public class RabbitChargingMachine : HitBlastObject
 {
@@ -21,7 +22,8 @@ public class RabbitChargingMachine : HitBlastObject
             SoundManager.Instance.PlayClip(SoundManager.eSounds.LEVEL_SMALL_WOOD_BREAK);
             gameObject.SetActive(false);
             m_Rabbit.ChargingMachineDestroyed();
-            ExplosionEffect emitter = BulletsCollector.Instance.GetExplosionEffect(ExplosionEffect.eExplosionEffect.EFFECT_EGG_SHELL_BREAK); if (emitter != null)
+            ExplosionEffect emitter = BulletsCollector.Instance.GetExplosionEffect(ExplosionEffect.eExplosionEffect.EFFECT_EGG_SHELL_BREAK);
+            if (emitter != null)
             {
                 emitter.gameObject.SetActive(true);
                 emitter.transform.position = transform.position;

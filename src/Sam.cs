@@ -1,5 +1,6 @@
 using UnityEngine;
-using System;using System.Collections;
+using System;
+using System.Collections;
 using DG.Tweening;
 
 public class Sam : MonoBehaviour
