@@ -44,11 +44,11 @@ public class LockReleaseObject : MonoBehaviour {
 			hitBlastObject.Reset();
 		}
 
-		LockKeyObjectActivator[] objects = gameObject.GetComponentsInChildren<LockKeyObjectActivator>();
-		int count = objects.Length;
-		for (int i = 0; i < count; i++)
+		LockKeyObjectActivator[] keyActivators = gameObject.GetComponentsInChildren<LockKeyObjectActivator>();
+		int keyActivatorCount = keyActivators.Length;
+		for (int i = 0; i < keyActivatorCount; i++)
 		{
-			LockKeyObjectActivator keyActivator= objects[i];
+			LockKeyObjectActivator keyActivator= keyActivators[i];
 			keyActivator.Reset();
 		}
 

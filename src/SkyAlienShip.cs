@@ -95,15 +95,15 @@ public class SkyAlienShip : LockReleaseObject
 				{
 					for( int i = 0; i < 2; ++i )
 					{
-						SkyAlienCabin newEntry = Instantiate( m_AlienCabin );	
-						newEntry.transform.parent = transform;
-						newEntry.transform.localPosition = Vector3.zero;
-						newEntry.transform.localScale = m_AlienCabinSpawnScale;		
-						newEntry.Respawn();
+						SkyAlienCabin cabin = Instantiate( m_AlienCabin );	
+						cabin.transform.parent = transform;
+						cabin.transform.localPosition = Vector3.zero;
+						cabin.transform.localScale = m_AlienCabinSpawnScale;		
+						cabin.Respawn();
 						
-						Game.Instance.MakeMeNonMovable( newEntry.transform );
-						newEntry.transform.DOKill( false );
-						newEntry.transform.DOMoveY( transform.position.y - 4.0f - ( i * 5.0f ), 0.5f * i ).SetEase( Ease.InOutQuad );
+						Game.Instance.MakeMeNonMovable( cabin.transform );
+						cabin.transform.DOKill( false );
+						cabin.transform.DOMoveY( transform.position.y - 4.0f - ( i * 5.0f ), 0.5f * i ).SetEase( Ease.InOutQuad );
 						SoundManager.Instance.PlayClip( m_FireSound );
 					}
 

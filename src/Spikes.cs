@@ -69,9 +69,9 @@ public class Spikes: Obstacle
 
 	void Comeup()
 	{
-		Vector3 random = transform.up * Random.Range(1.0f, 2.5f);
+		Vector3 amount = transform.up * Random.Range(1.0f, 2.5f);
 		float delay = Random.Range(0.3f, 0.6f);
-		iTween.MoveBy(gameObject, iTween.Hash("amount", random,
+		iTween.MoveBy(gameObject, iTween.Hash("amount", amount,
 			"time", 0.5f,
 			"islocal", true,
 			"delay", delay,
