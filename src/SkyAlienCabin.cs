@@ -28,8 +28,8 @@ public class SkyAlienCabin : EnemyBullet
             transform.position).normalized;
 
         float angle = Vector2.Angle(-transform.right, playerDir);
-        float sign = Vector3.Cross(-transform.right, playerDir).z;
-        transform.rotation = Quaternion.Euler(0f, 0f, angle * Mathf.Sign(sign));
+        float crossProduct = Vector3.Cross(-transform.right, playerDir).z;
+        transform.rotation = Quaternion.Euler(0f, 0f, angle * Mathf.Sign(crossProduct));
         return true;
     }
 
