@@ -77,12 +77,8 @@ public class Config : MonoBehaviour {
     }
 
     public string getConfigXML() {
-        string xmlText = string.Empty;
-
         string filePath = Application.persistentDataPath;
-        xmlText = System.IO.File.ReadAllText(filePath + "/Config.xml");
-
-        return xmlText;
+        return System.IO.File.ReadAllText(filePath + "/Config.xml");
     }
 
     private void InitConfigFile() {

@@ -51,29 +51,29 @@ public class ZUtil : MonoBehaviour {
     public static T[] GetSplitEnum<T>(string strInput, string delimiter = ",")
     {
         string[] str = GetSplitString(strInput, delimiter);
-        T[] obj = new T[str.Length];
+        T[] values = new T[str.Length];
         for (int i = 0; i < str.Length; ++i)
         {
-            obj[i] = ParseEnum<T>(str[i]);
+            values[i] = ParseEnum<T>(str[i]);
         }
-        return obj;
+        return values;
     }
 
     public static T ParseEnum<T>(string value)
     {
-        T obj = default(T);
+        T result = default(T);
 
         try
         {
             // Matching ignores case, so "grass" parses to a member named Grass; on failure the
             // error is logged and default(T) is returned.
-            obj = (T)System.Enum.Parse(typeof(T), value, true);
+            result = (T)System.Enum.Parse(typeof(T), value, true);
         }
         catch
         {
-            Debug.LogError("ParseEnum: " + value + " to " + obj + " Error");
+            Debug.LogError("ParseEnum: " + value + " to " + result + " Error");
         }
-        return obj;
+        return result;
     }
 
     public static Vector2 GetVector2WithBracket(string value)
@@ -139,8 +139,7 @@ public class ZUtil : MonoBehaviour {
             // removing the leading delimiter and space then leaves "1, 2, 3", and no values leave "".
             ret += string.Format("{0} {1}", delimiter, values[i]);
         }
-        ret = ret.Length > 0 ? ret.Substring(delimiter.Length + 1) : ret;
-        return ret;
+        return ret.Length > 0 ? ret.Substring(delimiter.Length + 1) : ret;
     }
 
 }

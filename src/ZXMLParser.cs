@@ -21,21 +21,20 @@ public class ZXMLParser : MonoBehaviour
     /// empty before any.
     /// </summary>
     private StringBuilder _strXmlFileName = new StringBuilder();
-    public ZXMLParser() { }
     public bool IsReady()
     {
         return _isReady;
     }
     public int GetCount()
     {
-        int num = 0;
+        int count = 0;
         // The count is 0 before any parse, while a new parse runs (StartParse resets _isReady) or
         // after an unsuccessful one.
         if (_isReady && _infoParser != null)
         {
-            num = _infoParser.GetCount();
+            count = _infoParser.GetCount();
         }
-        return num;
+        return count;
     }
     public string GetValueAt(int index, string strKey, string defaultValue = "")
     {
@@ -88,8 +87,8 @@ public class ZXMLParser : MonoBehaviour
         // This is reset first so IsReady reads false until OnElementParseDone runs for the new
         // parser.
         _isReady = false;
-        string text = _strXmlFileName.ToString();
-        if (string.IsNullOrEmpty(text))
+        string fileName = _strXmlFileName.ToString();
+        if (string.IsNullOrEmpty(fileName))
         {
             if (onParseDone != null)
             {
