@@ -17,10 +17,10 @@ public class ImageAlphaAnimation : MonoBehaviour
 			iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong, "onupdate", "AlphaChange", "onupdatetarget", gameObject));
 	}
 
-	public void AlphaChange(float val)
+	public void AlphaChange(float alpha)
 	{
 		Color color = m_Image.color;
-		color.a = val;
+		color.a = alpha;
 		m_Image.color = color;
 	}
 

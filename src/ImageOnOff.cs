@@ -95,10 +95,10 @@ public class ImageOnOff : MonoBehaviour
         }
     }
 
-    public void AlphaChange(float val)
+    public void AlphaChange(float alpha)
     {
         Color color = m_Image.color;
-        color.a = val;
+        color.a = alpha;
         m_Image.color = color;
     }
 

@@ -23,9 +23,9 @@ public class SmoothFollow2D : MonoBehaviour
 		iTween.ValueTo( gameObject, iTween.Hash( "from", m_DeltaDistanceX, "to", targetDeltaDistance, "time", time, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "DeltaDistanceUpdateX", "name", "DeltaXChange" ) );
 	}
 
-	void DeltaDistanceUpdateX( float val )
+	void DeltaDistanceUpdateX( float deltaDistance )
 	{
-		m_DeltaDistanceX = val;
+		m_DeltaDistanceX = deltaDistance;
 	}
 
 	public void LerpDeltaDistanceY( float targetDeltaDistance, float time )
@@ -43,14 +43,14 @@ public class SmoothFollow2D : MonoBehaviour
 		iTween.ValueTo( gameObject, iTween.Hash( "from", m_MoveSpeed, "to", 0.0f, "time", time, "easetype", iTween.EaseType.easeInOutQuad, "onupdate", "MoveSpeedUpdate", "name", "MoveSpeedUpdate" ) );
 	}
 
-	void MoveSpeedUpdate( float val )
+	void MoveSpeedUpdate( float moveSpeed )
 	{
-		m_MoveSpeed = val;
+		m_MoveSpeed = moveSpeed;
 	}
 
-	void DeltaDistanceUpdateY( float val )
+	void DeltaDistanceUpdateY( float deltaDistance )
 	{
-		m_DeltaDistanceY = val;
+		m_DeltaDistanceY = deltaDistance;
 	}
 
 	void Update()

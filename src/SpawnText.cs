@@ -20,8 +20,8 @@ public class SpawnText : MonoBehaviour
 		iTween.ValueTo(gameObject, iTween.Hash("onupdate","FadeText","from", Color.black, "to", new Color(1, 0.5f, 0.5f, 1), "time", 1.5f, "easetype", iTween.EaseType.linear));
     }
 
-    void FadeText(Color val)
+    void FadeText(Color color)
     {
-        m_TextMesh.color = val;
+        m_TextMesh.color = color;
     }
 }

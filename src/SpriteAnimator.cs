@@ -84,13 +84,13 @@ public class SpriteAnimator: MonoBehaviour
 		}
 	}
 
-	public void Animate(int num)
+	public void Animate(int index)
 	{
-		num = Mathf.Clamp(num, 0, m_SpritesInfo.Length - 1);
+		index = Mathf.Clamp(index, 0, m_SpritesInfo.Length - 1);
 
-		if (m_SpritesInfo[num].m_AnimationName == m_CurrentAnimation) return;
+		if (m_SpritesInfo[index].m_AnimationName == m_CurrentAnimation) return;
 		Stop();
-		m_CurrentAnimation = m_SpritesInfo[num].m_AnimationName;
+		m_CurrentAnimation = m_SpritesInfo[index].m_AnimationName;
 		StopCoroutine("AnimateSprites");
 		if (gameObject.activeInHierarchy)
 		{
@@ -122,9 +122,9 @@ public class SpriteAnimator: MonoBehaviour
 		StopAllCoroutines();
 	}
 
-	public void SetMaxFrames(int num)
+	public void SetMaxFrames(int maxFrames)
 	{
-		m_MaxFrames = num;
+		m_MaxFrames = maxFrames;
 	}
 
 	void OnEnable()

@@ -14,9 +14,9 @@ public class SpriteClipEffect : MonoBehaviour
 		m_Image.enabled = false;
 	}
 
-	public void SetProgess(float val)
+	public void SetProgess(float progress)
 	{
-		m_Image.material.SetFloat("_Length",val);
+		m_Image.material.SetFloat("_Length",progress);
 	}
 
 	public bool isLoading()
@@ -38,8 +38,7 @@ public class SpriteClipEffect : MonoBehaviour
 		if(m_Loading)
 		{
 			m_Timer += Time.deltaTime;
-			float val = m_Timer/m_TimeLoad;
-			SetProgess(val);
+			SetProgess(m_Timer/m_TimeLoad);
 
 			if(m_Timer > m_TimeLoad)
 			{

@@ -85,11 +85,11 @@ public class SpriteMover : MonoBehaviour
 			iTween.EaseType.easeInOutQuad, "onupdate", "TimeScaleUpdate", "onupdatetarget", gameObject, "ignoretimescale",true));
 	}
 
-	public void TimeScaleUpdate(float val)
+	public void TimeScaleUpdate(float timeScale)
 	{
 		if(m_Tweener != null)
 		{
-			m_Tweener.timeScale = val;
+			m_Tweener.timeScale = timeScale;
 		}
 	}
 }

@@ -81,10 +81,10 @@ public class SpriteRendererOnOff : MonoBehaviour
 
 	}
 
-	public void AlphaChange(float val)
+	public void AlphaChange(float alpha)
 	{
 		Color color = m_SpriteRenderer.color;
-		color.a = val;
+		color.a = alpha;
 		m_SpriteRenderer.color = color;
 	}
 

@@ -37,9 +37,9 @@ public class SpriteRotater : MonoBehaviour
 		transform.DOPlay();
 	}
 
-	void AngleChange(Vector3 val)
+	void AngleChange(Vector3 eulerAngle)
 	{
-		transform.rotation = Quaternion.Euler(val);
+		transform.rotation = Quaternion.Euler(eulerAngle);
 	}
 
 	void OnDestroy()

@@ -50,7 +50,7 @@ public class SpriteScaler : MonoBehaviour
 		}
 	}
 
-	void ScaleChange(Vector3 val)
+	void ScaleChange(Vector3 scale)
 	{
 	}
 }
