@@ -32,9 +32,9 @@ public class ParticleSystemTimer : MonoBehaviour {
 				br.Break();
 			}
 
-			HitBlastObject blg = other.GetComponent<HitBlastObject>();
-			if(blg != null) {
-				blg.Hit();
+			HitBlastObject hitBlastObject = other.GetComponent<HitBlastObject>();
+			if(hitBlastObject != null) {
+				hitBlastObject.Hit();
 			}
 
 			DamageStateObject dso = other.GetComponent<DamageStateObject>();
