@@ -6,11 +6,6 @@ public class KillStreakRedStar : MonoBehaviour {
 
     public SpriteRenderer m_Image;
 
-    public KillStreakRedStar()
-    {
-
-    }
-
 	void Start () {
 	}
 

@@ -6,11 +6,6 @@ public class KillStreakText : MonoBehaviour {
 
     TextMesh m_TextMesh;
 
-    public KillStreakText()
-    {
-
-    }
-
     void Start()
     {
         m_TextMesh = GetComponent<TextMesh>();

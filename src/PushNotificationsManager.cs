@@ -4,9 +4,5 @@ using UnityEngine;
 
 public class PushNotificationsManager : MonoBehaviour {
 
-    public PushNotificationsManager()
-    {
-
-    }
 	
 }
