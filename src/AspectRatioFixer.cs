@@ -71,8 +71,8 @@ public class AspectRatioFixer : MonoBehaviour {
 		iTween.Resume(gameObject);
 	}
 
-	void ZoomUpdate(float val){
-		m_ZoomRatio = val;
+	void ZoomUpdate(float zoomRatio){
+		m_ZoomRatio = zoomRatio;
 
 		m_CameraOrthoSize = Mathf.Lerp(m_StartOrthoSize, m_StartOrthoSize+2, m_ZoomRatio);
 		m_Camera.orthographicSize = m_CameraOrthoSize;

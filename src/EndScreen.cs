@@ -22,13 +22,13 @@ public class EndScreen : MonoBehaviour
 		iTween.ValueTo(m_WhiteBackground.gameObject, iTween.Hash("from", 1.0f, "to", 0.0f, "onupdate", "WhiteBGFade", "onupdatetarget", gameObject, "time", 1, "delay", 0.3));
 	}
 
-	public void ProgressTextValue(float val)
+	public void ProgressTextValue(float percent)
 	{
-		m_ProgressText.text = (int)val + "%";
+		m_ProgressText.text = (int)percent + "%";
 
 		float scaleMax = 2.74f;
 
-		float scalenormal = val * 0.01f;
+		float scalenormal = percent * 0.01f;
 
 		m_ProgressBarLocalScale.x = scaleMax * scalenormal;
 		m_ProgressBarLocalScale.y = 0.35f;
@@ -59,11 +59,11 @@ public class EndScreen : MonoBehaviour
 		m_RetryButton.transform.localPosition = rbpos;
 	}
 
-	private void WhiteBGFade(float val)
+	private void WhiteBGFade(float alpha)
 	{
 		Color colorClear = Color.white;
 
-		colorClear.a = val;
+		colorClear.a = alpha;
 
 		m_WhiteBackground.color = colorClear;
 	}

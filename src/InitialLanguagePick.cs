@@ -50,9 +50,9 @@ public class InitialLanguagePick : MonoBehaviour {
 
     void SetCurrentLanguage()
     {
-        string str = m_CurrentLanguage.ToString();
-        str = str.Substring(9, str.Length-9);
-        AnalyticsManager.Instance.LanguageUsed(str);
+        string language = m_CurrentLanguage.ToString();
+        language = language.Substring(9, language.Length-9);
+        AnalyticsManager.Instance.LanguageUsed(language);
 
         PlayerPrefs.SetInt("LANGUAGE", (int)m_CurrentLanguage);
         PlayerPrefs.Save();

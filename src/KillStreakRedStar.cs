@@ -36,9 +36,9 @@ public class KillStreakRedStar : MonoBehaviour {
         iTween.ValueTo(this.gameObject, iTween.Hash("from", m_Image.color, "to", col, "time", m_Time, "easetype", m_MoveOutEaseType, "onupdate", "ColorChange"));
     }
 
-    public void ColorChange(Color val)
+    public void ColorChange(Color color)
     {
-        m_Image.color = val;
+        m_Image.color = color;
     }
 
     void Destroy()

@@ -68,16 +68,16 @@ public class LevelFailedScreen : Screens
         }
     }
 
-    void Progress(float val)
+    void Progress(float progress)
     {
-        m_ProgressText.text = ((int)(val*100))+"%";
-        m_MainProgressBar.fillAmount = val;
+        m_ProgressText.text = ((int)(progress*100))+"%";
+        m_MainProgressBar.fillAmount = progress;
     }
 
-    void BossProgress(float val)
+    void BossProgress(float progress)
     {    
-        m_BossProgressText.text = ((int)(val*100))+"";
-        m_BossMainProgressBar.fillAmount = val;
+        m_BossProgressText.text = ((int)(progress*100))+"";
+        m_BossMainProgressBar.fillAmount = progress;
     }
     public override void Hide()
     {

@@ -214,10 +214,10 @@ public class LevelSelect : Screens
             return;
         }
 
-        float val = gesture.swipeVector.x * 10.0f;
-        val += m_TargetPosition.x;
-        val = Mathf.Clamp(val, -10256.0f, -100.0f);
-        m_TargetPosition.x = val;
+        float targetX = gesture.swipeVector.x * 10.0f;
+        targetX += m_TargetPosition.x;
+        targetX = Mathf.Clamp(targetX, -10256.0f, -100.0f);
+        m_TargetPosition.x = targetX;
         m_TargetPosition.y = -50.0f;
     }
 
@@ -437,10 +437,10 @@ public class LevelSelect : Screens
         }
 
         float dur = 2.0f;
-        int levels = m_LevelSelectInfos[levelNo].m_ConnectionDefines[m_CurrentLevelIndex].m_Intermediates.Length;
-        if (levels != 0)
+        int intermediateCount = m_LevelSelectInfos[levelNo].m_ConnectionDefines[m_CurrentLevelIndex].m_Intermediates.Length;
+        if (intermediateCount != 0)
         {
-            dur /= (levels);
+            dur /= (intermediateCount);
         }
         for (int i = 0, cnt = m_LevelSelectInfos[levelNo].m_ConnectionDefines[m_CurrentLevelIndex].m_Intermediates.Length; i < cnt; i++)
         {

@@ -10,11 +10,11 @@ public class ProgressBar : MonoBehaviour
 
     }
 
-    public void UpdateBar(float val)
+    public void UpdateBar(float progress)
     {
-        val = Mathf.Clamp(val, 0, 1);
+        progress = Mathf.Clamp(progress, 0, 1);
         Vector3 scale = transform.localScale;
-        scale.y = m_InitialScale * val;
+        scale.y = m_InitialScale * progress;
         transform.localScale = scale;
     }
 

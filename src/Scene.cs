@@ -23,14 +23,14 @@ public class Scene : MonoBehaviour
     }
 
     // Change sprite alpha
-    private void Fade(float val)
+    private void Fade(float alpha)
     {
-        m_Subtitle.color = new Color(1f, 1f, 1f, val * 0.05f);
+        m_Subtitle.color = new Color(1f, 1f, 1f, alpha * 0.05f);
         for (int x = 0, len = m_ChildSprites.Length; x < len; ++x)
         {
             SpriteRenderer child = m_ChildSprites[x];
             Color childColor = child.color;
-            childColor.a = val;
+            childColor.a = alpha;
             child.color = childColor;
         }
     }

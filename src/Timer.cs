@@ -76,14 +76,14 @@ public class Timer : MonoBehaviour
 			"ignoretimescale", true
 		));
 	}
-	void ColorChange(float val)
+	void ColorChange(float progress)
 	{
-		if(val>0.5f)
+		if(progress>0.5f)
 		{
-			// Colour changes only in the second half of the time. val 0.5 maps to 0, 0.75 to 0.5
+			// Colour changes only in the second half of the time. progress 0.5 maps to 0, 0.75 to 0.5
 			// and 1 to 1 between m_FromColor and m_ToColor.
-			float newVal = (1f-((1f-val)/0.5f));
-			m_Background.color = Color.Lerp (m_FromColor, m_ToColor, newVal);
+			float blend = (1f-((1f-progress)/0.5f));
+			m_Background.color = Color.Lerp (m_FromColor, m_ToColor, blend);
 				                              }
 	}
 	// Update is called once per frame
