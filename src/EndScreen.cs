@@ -42,7 +42,6 @@ public class EndScreen : MonoBehaviour
 
 		if (progress < 0)
 		{
-			m_ProgressText.text = "Text";
 			m_ProgressText.text = "Level Complete";
 			rbpos.x = -1;
 		}
