@@ -314,8 +314,7 @@ namespace UnityEngine
 			if (obj == null) return;
 			if (obj is GameObject go)
 			{
-				bool active = go.activeInHierarchy;
-				if (active && !go.m_IsAsset) ActivationChanged(go, false);
+				if (go.activeInHierarchy && !go.m_IsAsset) ActivationChanged(go, false);
 				DestroyTree(go.transform);
 				if (go.transform.m_Parent != null) go.transform.m_Parent.m_Children.Remove(go.transform);
 			}
