@@ -25,8 +25,8 @@ namespace UnityEngine
 
 		public static bool operator ==(Object a, Object b)
 		{
-			bool aa = IsAlive(a), ba = IsAlive(b);
-			if (!aa || !ba) return aa == ba;
+			bool aAlive = IsAlive(a), bAlive = IsAlive(b);
+			if (!aAlive || !bAlive) return aAlive == bAlive;
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
